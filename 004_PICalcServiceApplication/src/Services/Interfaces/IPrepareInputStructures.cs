@@ -1,0 +1,13 @@
+using PICalcService.Core.Structs;
+using PICalcService.QUAMERAGetData;
+
+namespace PICalcService.Application.Services.Interfaces
+{
+    /// <summary>
+    /// Provides the two QUAMERA data inputs and the value-code table used to fetch account data.
+    /// </summary>
+    public interface IPrepareInputStructures
+    {
+        (InputQUAMERAGetData inputGetDataQUAMERAEst, InputQUAMERAGetData inputGetDataQUAMERAFtf, SValCode[] lSValCode) GetStructsGetDataQUAMERA();
+    }
+}

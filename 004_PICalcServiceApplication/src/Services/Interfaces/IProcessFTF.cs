@@ -1,0 +1,21 @@
+using PICalcService.Core.Entities;
+using PICalcService.Core.Entities.Dll;
+using PICalcService.Core.Models;
+using System.Collections.Generic;
+
+namespace PICalcService.Application.Services.Interfaces
+{
+    /// <summary>
+    /// Builds the FTF report rows for one module from penalty results and calculation data.
+    /// </summary>
+    public interface IProcessFTF
+    {
+        /// <summary>
+        /// The penalty code of each report line comes from the key formed by its link number and
+        /// report code.
+        /// </summary>
+        IEnumerable<ReportFTFDataModel> LoadReportTable(IEnumerable<FTFa1Dll> ftfa1s, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> fTPCalcs, Module module);
+
+        ReportHeaderModel GetHeader(int reportLinkNumber, int reportCode, System.DateTime runToDate, CalcInfoModel calcInfo);
+    }
+}

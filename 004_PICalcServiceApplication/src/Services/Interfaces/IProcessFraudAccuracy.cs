@@ -1,0 +1,24 @@
+using PICalcService.Core.Entities;
+using PICalcService.Core.Entities.Dll;
+using PICalcService.Core.Models;
+using System.Collections.Generic;
+
+namespace PICalcService.Application.Services.Interfaces
+{
+    /// <summary>
+    /// Builds the fraud and accuracy report rows for one module.
+    /// </summary>
+    public interface IProcessFraudAccuracy
+    {
+        /// <summary>
+        /// The dictionary resolves each pair of link number and report code to its penalty code
+        /// before penalty results are read.
+        /// </summary>
+        IEnumerable<ReportFraudAccuracyDataModel> LoadReportTable(IEnumerable<FraudAccuracyDll> fraudAccuracies, 
+            IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, 
+            IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<AccCalcModel> accCalcs,
+            Module module);
+
+        ReportHeaderModel GetHeader(int reportLinkNumber, int reportCode, System.DateTime runToDate, CalcInfoModel calcInfo);
+    }
+}

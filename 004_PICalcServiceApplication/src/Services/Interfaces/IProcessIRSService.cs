@@ -1,0 +1,12 @@
+using PICalcService.Core.Requests;
+
+namespace PICalcService.Application.Services.Interfaces
+{
+    /// <summary>
+    /// Returns the decoded result string and the entity result string for one request.
+    /// </summary>
+    public interface IProcessIRSService
+    {
+        (string decodedResultStr, string entityResultStr) Process(ProcessIRSRequest request);
+    }
+}

@@ -1,0 +1,15 @@
+using PICalcService.Core.Models;
+using PICalcService.Core.Responses;
+using System.Collections.Generic;
+
+namespace PICalcService.Application.Services.Interfaces
+{
+    /// <summary>
+    /// Computes penalties and also returns the estimated-tax extras that report building consumes
+    /// later.
+    /// </summary>
+    public interface IProcessPenalties
+    {
+        (ResponseINPenalty, IEnumerable<EstIndOtherModel>) RunComputations(ResponseProcessQUAMERAGetData response, InputProcessModel inputProcess);
+    }
+}

@@ -1,0 +1,35 @@
+using System.Runtime.InteropServices;
+
+namespace PICalcService.Core.Structs
+{
+    /// <summary>
+    /// Differs from STranCode: adds Desc and UsedFor, and ProgCode here is a one-character text
+    /// buffer rather than an integer.
+    /// </summary>
+    public struct STranCodeINCalc
+    {
+        [MarshalAs(UnmanagedType.I4)]
+        public int Code;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 50)]
+        public string Desc;
+        [MarshalAs(UnmanagedType.I4)]
+        public int DbcrSign;
+        [MarshalAs(UnmanagedType.I4)]
+        public int TranType;
+        [MarshalAs(UnmanagedType.I4)]
+        public int SuspCode;
+        /// <summary>
+        /// SizeConst 1 leaves room only for the terminator, so this buffer holds no visible
+        /// characters.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1)]
+        public string ProgCode;
+        [MarshalAs(UnmanagedType.I4)]
+        public int GattWd;
+        /// <summary>
+        /// Inline 14-character buffer; longer text is truncated.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 14)]
+        public string UsedFor;
+    }
+}
