@@ -1,5 +1,3 @@
-using PICalcService.Core.Bridge;
-using PICalcService.Core.Enumerations;
 using PICalcService.Core.Structs;
 
 

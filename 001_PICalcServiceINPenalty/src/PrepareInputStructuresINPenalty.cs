@@ -25,7 +25,7 @@ namespace PICalcService.INPenalty
     public (InputINPenalty, IEnumerable<EstIndOtherModel>) GetStructsINPenalty(InputProcessModel inputProcess, ResponseProcessQUAMERAGetData response)
     {
       // Decides whether interest rate rows are loaded for the module's IntNo.
-      var prepareRateUnders = inputProcess.PenMains.Any(pm => pm.PenaltyType == PenaltyType.Interest);
+      var prepareRateUnders = inputProcess.PenMains.Any(pm => pm.PenaltyType == PenaltyType.EstIndCalc);
       // Only the first module is used, and First throws if Modules is empty.
       var module = response.Modules.First();
       //General Calc structs
@@ -260,7 +260,7 @@ namespace PICalcService.INPenalty
         listEstIndOtherModels.Add(new EstIndOtherModel
         {
           Quarter = item.Quarter,
-          Type = EstIndOtherType.Payment,
+          Type = EstIndOtherType.Payments,
           Amount = -tran.Amount
         });
       }
@@ -294,7 +294,7 @@ namespace PICalcService.INPenalty
 
         listEstIndOtherModels2.Add(new EstIndOtherModel
         {
-          Type = EstIndOtherType.Whitholdings,
+          Type = EstIndOtherType.Witholdings,
           Amount = -tran.Amount
         });
       }
@@ -307,7 +307,7 @@ namespace PICalcService.INPenalty
     //RateUnders
     private SRateUnder[] PrepareRateUnders(bool prepareRateUnders, int intNo)
     {
-      // Rates are loaded only when at least one penalty is of the Interest type. Otherwise only
+      // Rates are loaded only when at least one penalty is of the EstIndCalc type. Otherwise only
       // the default element is returned.
       if (!prepareRateUnders)
         return new SRateUnder[1];
@@ -357,7 +357,7 @@ namespace PICalcService.INPenalty
           DueDate = calcInfo.DueDate.ParseInt(),
           ExtDueDate = pm.PenCode == 101002 ? 0 : calcInfo.ExtendedDueDate.ParseInt(),
           RetRecDate = pm.PenCode == 101002 ? 0 : calcInfo.ReturnReceivedDate.ParseInt(),
-          ThruDate = pm.PenaltyType == PenaltyType.FTP || pm.PenaltyType == PenaltyType.Interest ? calcInfo.RunToDate.ParseInt() : 20991230
+          ThruDate = pm.PenaltyType == PenaltyType.FTPCalc || pm.PenaltyType == PenaltyType.EstIndCalc ? calcInfo.RunToDate.ParseInt() : 20991230
         };
         a++;
       }
@@ -479,7 +479,7 @@ namespace PICalcService.INPenalty
             : t.Date.IsBetween(periodDates.PeriodDT2.AddDays(8), periodDates.PeriodDT3.AddDays(7)) ? 3
             : t.Date.IsBetween(periodDates.PeriodDT3.AddDays(8), periodDates.PeriodDT4.AddDays(7)) ? 4 : 5,
         TxnNo = t.TxnNo,
-        Type = EstIndOtherType.Payment,
+        Type = EstIndOtherType.Payments,
       });
     }
 
@@ -494,7 +494,7 @@ namespace PICalcService.INPenalty
         ModNo = module.ModNo,
         Quarter = 0,
         TxnNo = t.TxnNo,
-        Type = EstIndOtherType.Elct,
+        Type = EstIndOtherType.Credits,
       });
     }
 
@@ -508,7 +508,7 @@ namespace PICalcService.INPenalty
         ModNo = module.ModNo,
         Quarter = 0,
         TxnNo = t.TxnNo,
-        Type = EstIndOtherType.Whitholdings
+        Type = EstIndOtherType.Witholdings
       });
     }
   }

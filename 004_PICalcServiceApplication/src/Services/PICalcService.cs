@@ -118,7 +118,7 @@ namespace PICalcService.Application.Services
                 var typeOfResponse = inputProcess.CalcInfo.TypeOfResponse;
 
                 // A basic response stops here and skips link numbering and report building.
-                if (typeOfResponse == TypeOfResponse.Basic)
+                if (typeOfResponse == TypeOfResponse.Summary)
                 {
                     return GetResponseBase(responseInCalc, inputProcess, responsePenalties.Results);
                 }
@@ -367,7 +367,7 @@ namespace PICalcService.Application.Services
 
             // PDF entries are added only for IncrementalRelief, and the fraud entry only when its
             // bytes are not null.
-            if (typeOfResponse == TypeOfResponse.IncrementalRelief)
+            if (typeOfResponse == TypeOfResponse.ReportTables)
             {
                 responseReports.Add(new ReportsResponse
                 {

@@ -86,14 +86,14 @@ namespace PICalcService.Application.Services
 
                     // RTS sections need a matching FTP_Calc entry and ARE sections a matching
                     // Acc_Calc entry. First throws when none exists.
-                    if (penType == PenaltyType.RTS)
+                    if (penType == PenaltyType.FTPCalc)
                     {
                         var ftpCalcPayload = payload.FTP_Calc.First(f => f.PenSection == p.PenSection);
 
                         previouslyAssessedPenaltyAmount = ftpCalcPayload.PreviouslyAssessedPenaltyAmount;
                         subjectPenaltyAmt = ftpCalcPayload.AssessmentAmount ?? 0d;
                     }
-                    else if (penType == PenaltyType.ARE)
+                    else if (penType == PenaltyType.AccCalc)
                     {
                         var accCalcPayload = payload.Acc_Calc.First(f => f.PenSection == p.PenSection);
 
@@ -125,7 +125,7 @@ namespace PICalcService.Application.Services
                         AdjustmentNotPenalizedAmt = adjustmentNotPenalizedAmt
                     });
 
-                    if (penType == PenaltyType.RTS)
+                    if (penType == PenaltyType.FTPCalc)
                     {
                         var ftpCalcPayload = payload.FTP_Calc.First(f => f.PenSection == p.PenSection);
                         // First has already thrown if nothing matched, so this check only guards a
@@ -180,7 +180,7 @@ namespace PICalcService.Application.Services
                                 });
                             });
                     }
-                    else if (penType == PenaltyType.ARE)
+                    else if (penType == PenaltyType.AccCalc)
                     {
                         var accCalcPayload = payload.Acc_Calc.First(f => f.PenSection == p.PenSection);
                         if (accCalcPayload is not null)

@@ -51,7 +51,7 @@ namespace PICalcService.Application.Services
 			if (!isEntityCalledSuccessfully)
 			{
 				(bool entityStatus, string entityData) = CallData(module.IDRSEntityString, module.Tin, server, seid);
-				if (!VerifyDataResponse(entityStatus, entityData, module, TypeCallIRS.ENTITY, server, seid))
+				if (!VerifyDataResponse(entityStatus, entityData, module, TypeCallIRS.Entity, server, seid))
 				{
 					throw new ProcessModuleException("Error verifying entity data: " + GetMFUIRNErrorEndSubstring(entityData));
 				}
@@ -60,7 +60,7 @@ namespace PICalcService.Application.Services
 			(status, data) = CallData(module.IDRSString, module.Tin, server, seid);
 			// Tax account data must verify, or the whole module fails even if entity data was
 			// already gathered.
-			if (!VerifyDataResponse(status, data, module, TypeCallIRS.TAX_ACCOUNT, server, seid))
+			if (!VerifyDataResponse(status, data, module, TypeCallIRS.TaxModule, server, seid))
 			{
 				throw new ProcessModuleException("Error verifying tax module data: " + GetMFUIRNErrorEndSubstring(data));
 			}
@@ -155,7 +155,7 @@ namespace PICalcService.Application.Services
 				case 0:
 				case 40:
 				case 44:
-					if (typeCallIRS == TypeCallIRS.ENTITY)
+					if (typeCallIRS == TypeCallIRS.Entity)
 					{
 						MarkEntityDone(idrsRespCode, data);
 					}
@@ -168,7 +168,7 @@ namespace PICalcService.Application.Services
 						return true;
 					}
 
-					string requestCFOL = typeCallIRS == TypeCallIRS.ENTITY ? module.CFOLEntityString : module.CFOLString;
+					string requestCFOL = typeCallIRS == TypeCallIRS.Entity ? module.CFOLEntityString : module.CFOLString;
 					(bool statusCFOL, string dataCFOL) = CallData(requestCFOL, module.Tin, server, seid);
 
 					return VerificationDataCFOLResponse(statusCFOL, dataCFOL, typeCallIRS);
@@ -191,7 +191,7 @@ namespace PICalcService.Application.Services
 				return 40;
 			}
 
-			if (responseType == TypeCallIRS.TAX_ACCOUNT)
+			if (responseType == TypeCallIRS.TaxModule)
 			{
 				// Characters 16 to 19 must be numeric, or Convert.ToInt32 throws FormatException.
 				var mfCode = Convert.ToInt32(data.Substring(16, 4));
@@ -243,7 +243,7 @@ namespace PICalcService.Application.Services
 			{
 				case 0:
 				case 2:
-					if (typeCallIRS == TypeCallIRS.ENTITY)
+					if (typeCallIRS == TypeCallIRS.Entity)
 					{
 						MarkEntityDone(scapErrorCode, data);
 					}

@@ -26,14 +26,14 @@ namespace PICalcService.Core.Attributes
         bool convertToBool = false,
         string trueStringValue = null,
         string falseStringValue = null,
-        bool convertToDateTime = false,
+        bool asciiDates = false,
         string defaultDateTimeValue = "0001-01-01")
         {
             DllProperty = dllProperty;
             ConvertToBool = convertToBool;
             TrueStringValue = trueStringValue;
             FalseStringValue = falseStringValue;
-            ConvertToDateTime = convertToDateTime;
+            ConvertToDateTime = asciiDates;
             // A default date string that cannot be parsed gives DateTime.MinValue, which is also
             // the date the default "0001-01-01" parses to. Parsing follows the current culture.
             DefaultDateTimeValue = DateTime.TryParse(defaultDateTimeValue, out var dateResult) ? dateResult : DateTime.MinValue;

@@ -9,7 +9,7 @@ namespace PICalcService.Core.Helpers
         /// of the larger magnitude. For example, 1000 and 1009 differ by 9, which is less than 10,
         /// so they compare equal.
         /// </summary>
-        public static bool CompareDoubles(double doubleOne, double doubleTwo)
+        public static bool CompareDoubles(this double doubleOne, double doubleTwo)
         {
             if (doubleOne == doubleTwo)
             {

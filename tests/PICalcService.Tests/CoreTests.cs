@@ -1,0 +1,66 @@
+using PICalcService.Core.Requests;
+using PICalcService.Infrastructure.Data;
+using PICalcService.Infrastructure.Repositories;
+using PICalcService.Core.Entities;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace PICalcService.Tests
+{
+    public class CoreTests
+    {
+        private static List<string> Validate(object model)
+        {
+            var results = new List<ValidationResult>();
+            Validator.TryValidateObject(model, new ValidationContext(model), results, true);
+            return results.Select(r => r.ErrorMessage).ToList();
+        }
+
+        [Fact]
+        public void RequestAnnotationsRejectBadTinDateAndPenaltyCodes()
+        {
+            var calcInfo = new CalcInfoRequest
+            {
+                Tin = "12345678", TaxTypeCode = 30, TaxYear = 2022, TaxMonth = 12, DueDate = "4/18/2023",
+                ExtendedDueDate = "0", ReturnReceivedDate = "04/18/2023", ReportDate = "04/18/2023",
+                RunToDate = "04/18/2023", TaxAmt = 1, EffectiveDate = "04/18/2023", TranCode = 290,
+                Server = "Local", ReturnOption = 1, UseTranscript = 1
+            };
+            var errors = Validate(calcInfo);
+            Assert.Contains("The tin must be in the format 999999999.", errors);
+            Assert.Contains("The dueDt field must be a valid date in MM/dd/yyyy format.", errors);
+            Assert.Equal(2, errors.Count);
+
+            calcInfo.Tin = "123456789";
+            calcInfo.DueDate = "04/18/2023";
+            calcInfo.InterestPenaltyCode = new[] { "interest", "6651 (a)(1)", "6654" };
+            var request = new PICalcRequest { AgreedCd = "Total", CalcInfo = calcInfo,
+                PenMain = new[] { new PenMainRequest { PenSection = "6651 (a)(1)" } } };
+            var requestErrors = Validate(request);
+            Assert.Contains("Invalid InterestPenaltyCode(s): 6654. These codes are not part of PenMain.", requestErrors);
+            Assert.Contains("Invalid Penalties: 6651 (a)(1). These codes do not have defined penalties.", requestErrors);
+            Assert.Single(Validate(new PenMainRequest { PenSection = "6651 (z)" }));
+        }
+
+        [Fact]
+        public void XmlRepositoryReadsTableByAttributeAndColumnNames()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "picalc-xml-" + System.Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "a.xml"),
+                "<Data><InterestTbls><IntNo>1</IntNo><BegDate>20230101</BegDate><EndDate>20231231</EndDate><RUnder>7</RUnder></InterestTbls></Data>");
+            File.WriteAllText(Path.Combine(dir, "b.xml"),
+                "<Data><InterestTbls><IntNo>1</IntNo><BegDate>20240101</BegDate><EndDate>20241231</EndDate><RUnder>8</RUnder></InterestTbls></Data>");
+
+            var rows = new XmlRepository<Interest>(new XmlDataLoader(dir)).GetAll().OrderBy(i => i.BeginDate).ToList();
+
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(1, rows[0].InterestNo);
+            Assert.Equal(20231231, rows[0].EndDate);
+            Assert.Equal(8.0, rows[1].RUnder);
+        }
+    }
+}
