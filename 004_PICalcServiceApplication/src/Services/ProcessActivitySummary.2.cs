@@ -1,10 +1,7 @@
 using PICalcService.Application.Services.Interfaces;
-using PICalcService.Business.Interfaces;
 using PICalcService.Core.Constants;
 using PICalcService.Core.Exceptions;
 using PICalcService.Core.Models;
-using PICalcService.QUAMERAGetData.Services.Interfaces;
-using PICalcService.GenerateReports.Services.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,10 +1,10 @@
 namespace PICalcService.Application.Services
 {
-    using PICalcService.Application.Services.Interfaces;
-    using PICalcService.Core.Entities;
-    using PICalcService.Core.Entities.Dll;
-    using PICalcService.Core.Helpers;
-    using PICalcService.Core.Models;
+    using global::PICalcService.Application.Services.Interfaces;
+    using global::PICalcService.Core.Entities;
+    using global::PICalcService.Core.Entities.Dll;
+    using global::PICalcService.Core.Helpers;
+    using global::PICalcService.Core.Models;
     using System;
     using System.Collections.Generic;
     using System.Linq;

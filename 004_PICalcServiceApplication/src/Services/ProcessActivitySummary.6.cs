@@ -4,7 +4,6 @@ using System.Linq;
 using PICalcService.Application.Services.Interfaces;
 using PICalcService.Core;
 using PICalcService.Core.Entities;
-using PICalcService.Core.Entities.Config;
 using PICalcService.Core.Entities.Dll;
 using PICalcService.Core.Helpers;
 using PICalcService.Core.Interfaces;

@@ -1,11 +1,9 @@
-using Eclass490;
 using PICalcService.Application.Services.Interfaces;
 using PICalcService.Core.Entities;
 using PICalcService.Core.Entities.Dll;
 using PICalcService.Core.Helpers;
 using PICalcService.Core.Interfaces;
 using PICalcService.Core.Models;
-using PICalcService.Core.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

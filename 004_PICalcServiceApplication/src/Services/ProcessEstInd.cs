@@ -28,9 +28,9 @@ namespace PICalcService.Application.Services
             _reportListRepository = reportListRepository;
         }
 
-        public (IEnumerable<ReportEstIndDataModel> Data, IEnumerable<EstIndRepInstallmentsModel> Installments)
+        public (IEnumerable<ReportEstIndDataModel> reports, IEnumerable<EstIndRepInstallmentsModel> reportsInstallments)
             LoadReportTable(IEnumerable<EstIndPayDll> estIndPays,
-                    IDictionary<(int PenaltyCode, int PenaltyCode1), int> reportLinkNumberPenCode,
+                    IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode,
                     IEnumerable<PenaltyResultDll> penaltyResults, EstIndCalcModel estIndCalc, Module module,
                     IEnumerable<EstIndOtherModel> estIndOthers)
         {

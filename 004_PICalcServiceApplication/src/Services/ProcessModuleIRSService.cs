@@ -2,12 +2,12 @@ namespace PICalcService.Application.Services
 {
 	using System;
 	using System.Text;
-	using PICalcService.Core.Enums;
-	using PICalcService.Core.Entities;
-	using PICalcService.Application.Models;
-	using PICalcService.Core.Exceptions;
-	using PICalcService.Application.Helpers;
-	using PICalcService.Application.Services.Interfaces;
+	using global::PICalcService.Core.Enums;
+	using global::PICalcService.Core.Entities;
+	using global::PICalcService.Application.Models;
+	using global::PICalcService.Core.Exceptions;
+	using global::PICalcService.Application.Helpers;
+	using global::PICalcService.Application.Services.Interfaces;
 	
 	/// <summary>
 	/// Runs the entity query (when still needed) and then the tax account query, falling back to

@@ -8,6 +8,6 @@ namespace PICalcService.Application.Services.Interfaces
     /// </summary>
     public interface IPrepareInputStructures
     {
-        (InputQUAMERAGetData inputGetDataQUAMERAEst, InputQUAMERAGetData inputGetDataQUAMERAFtf, SValCode[] lSValCode) GetStructsGetDataQUAMERA();
+        (InputQUAMERAGetData inputQUAMERAGetDataPenThresholds, InputQUAMERAGetData inputQUAMERAGetDataDeadlines, SValCode[] valCodes) GetStructsGetDataQUAMERA();
     }
 }

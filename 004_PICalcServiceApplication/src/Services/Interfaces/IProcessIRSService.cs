@@ -7,6 +7,6 @@ namespace PICalcService.Application.Services.Interfaces
     /// </summary>
     public interface IProcessIRSService
     {
-        (string decodedResultStr, string entityResultStr) Process(ProcessIRSRequest request);
+        (string idrsResponse, string cfolResponse) Process(ProcessIRSRequest request);
     }
 }

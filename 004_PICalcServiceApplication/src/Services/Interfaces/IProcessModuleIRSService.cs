@@ -9,6 +9,6 @@ namespace PICalcService.Application.Services.Interfaces
     /// </summary>
     public interface IProcessModuleIRSService
     {
-        (bool isEntityCalledSuccessfully, string decodedResultStr, string entityResultStr) Process(ModuleIRS module, Server server, bool isEntityCalledSuccessfully, string seid);
+        (bool isEntityCalledSuccessfully, string idrsData, string cfolData) Process(ModuleIRS module, Server server, bool isEntityCalledSuccessfully, string seid);
     }
 }

@@ -10,6 +10,6 @@ namespace PICalcService.Application.Services.Interfaces
     /// </summary>
     public interface IProcessPenalties
     {
-        (ResponseINPenalty, IEnumerable<EstIndOtherModel>) RunComputations(ResponseProcessQUAMERAGetData response, InputProcessModel inputProcess);
+        (ResponseINPenalty responsePenalty, IEnumerable<EstIndOtherModel> estIndOthers) RunComputations(ResponseProcessQUAMERAGetData response, InputProcessModel inputProcess);
     }
 }
