@@ -38,9 +38,11 @@ namespace PICalcService.Application.Mappings
 
 							if (mapFromDllAttribute.ConvertToBool && value is string strValue)
 							{
-								// Any string other than TrueStringValue, including null, maps to
-								// false.
-								value = strValue == mapFromDllAttribute.TrueStringValue;
+								// Without a TrueStringValue, any string other than FalseStringValue
+								// maps to true; otherwise only TrueStringValue does.
+								value = mapFromDllAttribute.TrueStringValue == null
+									? strValue != mapFromDllAttribute.FalseStringValue
+									: strValue == mapFromDllAttribute.TrueStringValue;
 							}
 
 							if (mapFromDllAttribute.ConvertToDateTime && value is int intValue)

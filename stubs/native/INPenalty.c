@@ -1,0 +1,141 @@
+/* Stand-in for INPenalty.dll, the native penalty engine, which can't be had. It takes the arguments
+ * that WrapperINPenalty's DllImport declares, reads every input table up to its trailing default
+ * entry, and computes for each SPenMain entry one penalty with the plain statutory rules:
+ *   100001 failure to file, 6651(a)(1): 5% of the assessed tax a month or part month late, at most 25%
+ *   100002 / 100003 failure to pay, 6651(a)(2)/(a)(3): 0.5% a month or part month, at most 25%
+ *   102001 fraud, 6663: 75%; 103001-103003 accuracy, 6662: PenRate % (20 when unset)
+ *   101002 estimated tax, 6654: each installment's shortfall at the underpayment rate
+ * It answers the tables in the result text format that ParserINPenalty reads. */
+#include "stub_common.h"
+
+/* Marshalled sizes and field offsets of the structs in PICalcService.Core.Structs. */
+enum { RATE = 16, FTPNOT = 28, FTPCALC = 56, ESTOTH = 27, ESTCALC = 284, PENMAIN = 24, ACC = 64 };
+
+/* Underpayment interest on amount from start to end, split where the rate changes. */
+static double rate_interest(const void *rates, int nRates, double amount, int start, int end, double *lastRate) {
+    double total = 0;
+    for (int r = 0; r < nRates; r++) {
+        int b = I4(rates, RATE, r, 0), e = add_days(I4(rates, RATE, r, 4), 1);
+        int from = start > b ? start : b, to = end < e ? end : e;
+        if (to <= from) continue;
+        *lastRate = R8(rates, RATE, r, 8);
+        total += amount * *lastRate * (day_number(to) - day_number(from)) / 365.0;
+    }
+    return total;
+}
+
+/* Monthly rows of a failure to file or failure to pay penalty; returns the penalty. */
+static double monthly(Text *t, int a3, int pnum, int notDate, int start, int end, double tax, double rate, int maxMonths, int a1) {
+    int months = months_or_part(start, end);
+    if (months > maxMonths) months = maxMonths;
+    double cum = 0;
+    for (int m = 1; m <= months; m++) {
+        double pen = tax * rate;
+        cum += pen;
+        int s = add_months(start, m - 1), e = add_days(add_months(start, m), -1);
+        if (a3) put(t, "%d\t%d\t", pnum, notDate);
+        put(t, "%d\t%d\t%d\t%d\t%d\t%d\t%.2f\t%.2f\t0\t0\t%.2f\t%.4f\t%.4f\t", s, e, s, e, m, 1, tax, tax, tax, rate, rate * m);
+        if (a1) put(t, "%.2f\t0\t", pen);
+        put(t, "%.2f\t%.2f\r\n", pen, cum);
+    }
+    return cum;
+}
+
+int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc, const void *ftpAssPayExist,
+                   const void *ftpAgreements, const void *ftdRoft, const void *ftdNotice, const void *ftdMakeUpdates,
+                   const void *ftdDesg, const void *ftdCredits, const void *ftdAdditional, const void *estIndOther,
+                   const void *estIndCalc, const void *estCorpOther, const void *estCorpCalc, const void *runPen,
+                   const void *penTranscript, const void *penMain, const void *accCalc, const void *accAdjTaxItc,
+                   const void *runMod, const void *nmRec, const void *intTbls, const void *runSet, const void *decRate,
+                   const void *tranCodes, int debugOptions, void **resultText) {
+    int nRates = COUNT(underInt, RATE, 0), nNot = COUNT(ftpNot, FTPNOT, 0), nFtp = COUNT(ftpCalc, FTPCALC, 0);
+    int nOth = COUNT(estIndOther, ESTOTH, 0), nEst = COUNT(estIndCalc, ESTCALC, 0);
+    int nPen = COUNT(penMain, PENMAIN, 0), nAcc = COUNT(accCalc, ACC, 0);
+    /* Tables this stand-in reads but computes nothing from. */
+    COUNT(ftpAssPayExist, 32, 0); COUNT(ftpAgreements, 24, 0); COUNT(ftdRoft, 48, 0); COUNT(ftdNotice, 32, 0);
+    COUNT(ftdMakeUpdates, 12, 0); COUNT(ftdDesg, 48, 0); COUNT(ftdCredits, 64, 0); COUNT(ftdAdditional, 36, 0);
+    COUNT(estCorpOther, 24, 0); COUNT(estCorpCalc, 256, 0); COUNT(runPen, 8, 0); COUNT(penTranscript, 680, 0);
+    COUNT(accAdjTaxItc, 32, 0); COUNT(runMod, 328, 0); COUNT(nmRec, 28, 0); COUNT(intTbls, 76, 0);
+    COUNT(runSet, 28, 0); COUNT(decRate, 36, 0); COUNT(tranCodes, 92, 0);
+
+    Text res = {0}, a1 = {0}, a2 = {0}, a3 = {0}, frd = {0}, est = {0};
+    for (int p = 0; p < nPen; p++) {
+        int code = I4(penMain, PENMAIN, p, 0), num = I4(penMain, PENMAIN, p, 4);
+        int due = I4(penMain, PENMAIN, p, 8), thru = I4(penMain, PENMAIN, p, 12);
+        int extDue = I4(penMain, PENMAIN, p, 16), received = I4(penMain, PENMAIN, p, 20);
+        double amount = 0; int date = 0, tc = 0, penNum = num;
+        if (code >= 100001 && code <= 100003) {
+            int f = -1;
+            for (int i = 0; i < nFtp; i++)
+                if (I4(ftpCalc, FTPCALC, i, 0) == code && I4(ftpCalc, FTPCALC, i, 4) == num) f = i;
+            if (f < 0) continue;
+            double tax = R8(ftpCalc, FTPCALC, f, 40);
+            if (code == 100001) {
+                int start = extDue > 0 ? extDue : due;
+                amount = monthly(&a1, 0, 0, 0, start, received, tax, 0.05, 5, 1);
+                date = received; tc = 166;
+            } else if (code == 100002) {
+                amount = monthly(&a2, 0, 0, 0, due, thru, tax, 0.005, 50, 0);
+                date = thru; tc = 276;
+            } else {
+                int n = -1;
+                for (int i = 0; i < nNot; i++)
+                    if (I4(ftpNot, FTPNOT, i, 0) == code && I4(ftpNot, FTPNOT, i, 4) == num) n = i;
+                if (n < 0) continue;
+                int notDate = I4(ftpNot, FTPNOT, n, 8);
+                double unpaid = R8(ftpNot, FTPNOT, n, 20) != 0 ? R8(ftpNot, FTPNOT, n, 20) : tax;
+                amount = monthly(&a3, 1, num, notDate, add_days(notDate, 21), thru, unpaid, 0.005, 50, 0);
+                date = thru; tc = 276;
+            }
+        } else if (code == 102001 || (code >= 103001 && code <= 103003)) {
+            int a = -1;
+            for (int i = 0; i < nAcc; i++)
+                if (I4(accCalc, ACC, i, 0) == code && I4(accCalc, ACC, i, 4) == num) a = i;
+            if (a < 0) continue;
+            double rate = code == 102001 ? 0.75 : (R8(accCalc, ACC, a, 16) != 0 ? R8(accCalc, ACC, a, 16) : 20) / 100.0;
+            double base = R8(accCalc, ACC, a, 32);
+            amount = base * rate;
+            date = due; tc = code == 102001 ? 320 : 240;
+            put(&frd, "%d\t%d\t%d\t%d\t0\t%d\t%.4f\t%.2f\t%.2f\t0\t0\t0\t0\t0\t%.2f\t%d\t%d\r\n",
+                code, num, due, extDue, thru, rate, base, base, amount, due, thru);
+        } else if (code == 101002) {
+            int e = -1;
+            for (int i = 0; i < nEst; i++) if (I4(estIndCalc, ESTCALC, i, 0) == code) e = i;
+            if (e < 0) continue;
+            double currTax = R8(estIndCalc, ESTCALC, e, 12), withheld = 0;
+            for (int i = 0; i < nOth; i++) if (I4(estIndOther, ESTOTH, i, 0) == 5) withheld -= R8(estIndOther, ESTOTH, i, 16);
+            /* The shortfall runs to the thru date, but no later than the return's due date. */
+            int end = due > 0 && due < thru ? due : thru;
+            for (int q = 1; q <= 4; q++) {
+                int instDue = I4(estIndCalc, ESTCALC, e, 196 + 4 * (q - 1));
+                double paid = 0, lastRate = 0;
+                for (int i = 0; i < nOth; i++)
+                    if (I4(estIndOther, ESTOTH, i, 0) == 2 && I4(estIndOther, ESTOTH, i, 4) == q) paid -= R8(estIndOther, ESTOTH, i, 16);
+                double required = currTax / 4, shortfall = required - paid - withheld / 4;
+                double pen = shortfall > 0 ? rate_interest(underInt, nRates, shortfall, instDue, end, &lastRate) : 0;
+                int days = end > instDue ? (int)(day_number(end) - day_number(instDue)) : 0;
+                amount += pen;
+                put(&est, "%d\t1\t%d\t%d\t0\t0\t0\t0\t0\t0\t%.2f\t%.2f\t0\t0\t0\t0\t0\t%.2f\t%d\t%d\t%d\t%.2f\t%.2f\t0\t0\t0\t%d\t%d\t365\t%d\t%.4f\t%.2f\r\n",
+                    code, due, I4(estIndCalc, ESTCALC, e, 216) * 10000 + 1231, withheld, currTax, currTax, q, instDue, end, required, paid,
+                    add_months(instDue, -3), instDue, days, lastRate, pen);
+            }
+            date = end; tc = 176; penNum = 0;
+        } else continue;
+        amount = (double)(long long)(amount * 100 + (amount >= 0 ? 0.5 : -0.5)) / 100;
+        put(&res, "%d\t%d\t%d\t%.2f\t%d\t0\t0\r\n", code, penNum, date, amount, tc);
+    }
+
+    Text out = {0};
+    struct { const char *name; Text *t; } tables[] = {
+        {"pen_res.csv", &res}, {"ftf_a1.csv", &a1}, {"ftp_a2.csv", &a2}, {"ftp_a3.csv", &a3},
+        {"frdacc.csv", &frd}, {"estpayind.csv", &est}, {"estpay.csv", NULL}};
+    for (size_t i = 0; i < sizeof tables / sizeof tables[0]; i++) {
+        table_start(&out, tables[i].name);
+        if (tables[i].t && tables[i].t->len) put(&out, "%s", tables[i].t->p);
+        if (tables[i].t) free(tables[i].t->p);
+        table_end(&out, tables[i].name);
+    }
+    (void)debugOptions;
+    *resultText = to_bstr(&out);
+    return 0;
+}

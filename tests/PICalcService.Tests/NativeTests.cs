@@ -1,0 +1,122 @@
+using PICalcService.Core.Responses;
+using PICalcService.Core.Structs;
+using PICalcService.INPenalty;
+using PICalcService.QUAMERAGetData;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+namespace PICalcService.Tests
+{
+    public class NativeTests
+    {
+        public static string PlapFile(string suffix) =>
+            File.ReadAllText(Directory.GetFiles("../../../../../stubs/plap").Single(f => f.EndsWith(suffix)));
+
+        [Fact]
+        public void SampleAccountTextGivesModuleAndTransactions()
+        {
+            var input = new InputQUAMERAGetData
+            {
+                TranCode = new[] { new STranCode { Code = 150, TranType = 10 }, new STranCode { Code = 806, TranType = 20 }, new STranCode() }
+            };
+            var idrs = Encoding.ASCII.GetBytes(PlapFile("0204") + PlapFile("50525354596062"));
+
+            var response = new WrapperQUAMERAGetData(new ParserQUAMERAGetData())
+                .QUAMERAGetData(idrs, new byte[0], input, new InputQUAMERAGetData(), new SValCode[1]);
+
+            var module = Assert.Single(response.Modules);
+            Assert.Equal(30, module.TaxType);
+            Assert.Equal(2022, module.TaxYear);
+            Assert.Equal(new[] { 430, 806, 150, 610, 670 }, response.Trans.Select(t => t.Code));
+            Assert.Equal(10000, response.Trans.Single(t => t.Code == 150).Amount);
+            Assert.Equal(new[] { 0, 20, 10, 0, 0 }, response.Trans.Select(t => t.TranType));
+            Assert.Single(response.TinVals);
+            Assert.Empty(response.Notices);
+        }
+
+        private static ResponseINPenalty Run(InputINPenalty input) => new WrapperINPenalty(new ParserINPenalty()).RunPenalty(input);
+
+        [Fact]
+        public void FailureToFileAndToPayFollowTheMonthsLate()
+        {
+            var input = new InputINPenalty
+            {
+                PenMains = new[]
+                {
+                    new SPenMain { PenCode = 100001, CalcNo = 1, DueDate = 20230418, ThruDate = 20991230, RetRecDate = 20230601 },
+                    new SPenMain { PenCode = 100002, CalcNo = 1, DueDate = 20230418, ThruDate = 20230901 },
+                    new SPenMain { PenCode = 100003, CalcNo = 1, DueDate = 20230418, ThruDate = 20240101 },
+                    new SPenMain()
+                },
+                FTPCalcs = new[]
+                {
+                    new SFTPCalc { PenNo = 100001, CalcNo = 1, OAssAmt = 1000 },
+                    new SFTPCalc { PenNo = 100002, CalcNo = 1, OAssAmt = 1000 },
+                    new SFTPCalc { PenNo = 100003, CalcNo = 1, OAssAmt = 1000 },
+                    new SFTPCalc()
+                },
+                FTPNotices = new[] { new SFTPNotice { PenCode = 100003, CalcNo = 1, AssDate = 20230701, PenAmt = 2000 }, new SFTPNotice() }
+            };
+
+            var r = Run(input);
+
+            // 04/18 to 06/01 is two months or part months: 10%; 04/18 to 09/01 is five: 2.5%;
+            // 07/22 to 01/01 is six: 3% of the notice amount.
+            Assert.Equal(new[] { 100.0, 25.0, 60.0 }, r.Results.Select(p => p.PenAmount));
+            Assert.Equal(new[] { 166, 276, 276 }, r.Results.Select(p => p.Code));
+            Assert.Equal(20230601, r.Results.First().PenDate);
+            Assert.Equal(2, r.FTFa1.Count());
+            Assert.Equal(100.0, r.FTFa1.Last().CumPen);
+            Assert.Equal(5, r.FTPa2.Count());
+            Assert.Equal(20230722, r.FTPa3.First().StartDate);
+        }
+
+        [Fact]
+        public void FraudAccuracyAndEstimatedTaxPenalties()
+        {
+            var input = new InputINPenalty
+            {
+                PenMains = new[]
+                {
+                    new SPenMain { PenCode = 102001, CalcNo = 1, DueDate = 20230418 },
+                    new SPenMain { PenCode = 103001, CalcNo = 1, DueDate = 20230418 },
+                    new SPenMain { PenCode = 101002, CalcNo = 1, DueDate = 20230418, ThruDate = 20240101 },
+                    new SPenMain()
+                },
+                AccCalcs = new[] { new SAccCalc { PenNo = 102001, CalcNo = 1, OAdjAmt = 1000 }, new SAccCalc { PenNo = 103001, CalcNo = 1, OAdjAmt = 1000 }, new SAccCalc() },
+                EstIndCalcs = new[] { new SEstIndCalc { PenNo = 101002, CurrTax = 4000, Per1Dt = 20220415, Per2Dt = 20220615, Per3Dt = 20220915, Per4Dt = 20230115, FormYr = 2022 }, new SEstIndCalc() },
+                // A first quarter payment of 1000 and a withholding of 2000, credited a quarter at a time.
+                EstIndOthers = new[] { new SEstIndOther { Type = 2, Qtr = 1, Amt = -1000 }, new SEstIndOther { Type = 5, Amt = -2000 }, new SEstIndOther() },
+                RateUnders = new[] { new SRateUnder { BeginDate = 20220101, EndDate = 20221231, RateUnder = 0.05 }, new SRateUnder { BeginDate = 20230101, EndDate = 20231231, RateUnder = 0.07 }, new SRateUnder() }
+            };
+
+            var r = Run(input);
+
+            Assert.Equal(new[] { 750.0, 200.0 }, r.Results.Take(2).Select(p => p.PenAmount));
+            Assert.Equal(new[] { 320, 240 }, r.Results.Take(2).Select(p => p.Code));
+            Assert.Equal(new[] { 0.75, 0.2 }, r.FraudAccuracy.Select(f => f.Rate));
+            var est = r.Results.Last();
+            Assert.Equal(0, est.PenNum);
+            Assert.Equal(176, est.Code);
+            Assert.Equal(new[] { 1, 2, 3, 4 }, r.EstPayInd.Select(e => e.InstNo));
+            Assert.Equal(0, r.EstPayInd.First().Result);
+            // Quarters 2 to 4 are each 500 short (1000 due, 500 withheld): 5% in 2022 and 7% in
+            // 2023 until the 04/18/2023 due date.
+            var expected = new[] { (20220615, 500.0), (20220915, 500.0), (20230115, 500.0) }
+                .Sum(q => Interest(q.Item2, q.Item1));
+            Assert.Equal(System.Math.Round(expected, 2), est.PenAmount, 2);
+        }
+
+        private static double Interest(double amount, int start)
+        {
+            var from = System.DateTime.ParseExact(start.ToString(), "yyyyMMdd", null);
+            var yearEnd = new System.DateTime(2023, 1, 1);
+            var due = new System.DateTime(2023, 4, 18);
+            var in2022 = from < yearEnd ? (yearEnd - from).TotalDays : 0;
+            var in2023 = (due - (from > yearEnd ? from : yearEnd)).TotalDays;
+            return amount * (0.05 * in2022 + 0.07 * in2023) / 365;
+        }
+    }
+}
