@@ -5,36 +5,43 @@
  *   100002 / 100003 failure to pay, 6651(a)(2)/(a)(3): 0.5% a month or part month, at most 25%
  *   102001 fraud, 6663: 75%; 103001-103003 accuracy, 6662: PenRate % (20 when unset)
  *   101002 estimated tax, 6654: each installment's shortfall at the underpayment rate
- * It answers the tables in the result text format that ParserINPenalty reads. */
+ * Each result row carries the penalty's date as its suspension date, and as its adjustment date the
+ * date from which interest on it runs. It answers the tables in the result text format that
+ * ParserINPenalty reads. */
 #include "stub_common.h"
 
 /* Marshalled sizes and field offsets of the structs in PICalcService.Core.Structs. */
 enum { RATE = 16, FTPNOT = 28, FTPCALC = 56, ESTOTH = 27, ESTCALC = 284, PENMAIN = 24, ACC = 64 };
 
-/* Underpayment interest on amount from start to end, split where the rate changes. */
-static double rate_interest(const void *rates, int nRates, double amount, int start, int end, double *lastRate) {
+/* Underpayment interest on amount from start to end, split where the rate changes: one RecType 2
+ * row of the installment for each rate period; returns the interest. */
+static double rate_interest(Text *t, const char *row, const void *rates, int nRates, double amount, int start, int end, double *lastRate) {
     double total = 0;
-    for (int r = 0; r < nRates; r++) {
+    for (int r = 0, n = 0; r < nRates; r++) {
         int b = I4(rates, RATE, r, 0), e = add_days(I4(rates, RATE, r, 4), 1);
         int from = start > b ? start : b, to = end < e ? end : e;
         if (to <= from) continue;
         *lastRate = R8(rates, RATE, r, 8);
-        total += amount * *lastRate * (day_number(to) - day_number(from)) / 365.0;
+        long days = day_number(to) - day_number(from);
+        double interest = amount * *lastRate * days / 365.0;
+        total += interest;
+        put(t, "%s\t%d\t0\t%d\t%d\t365\t%ld\t%.4f\t%.2f\r\n", row, ++n, from, to, days, *lastRate, interest);
     }
     return total;
 }
 
-/* Monthly rows of a failure to file or failure to pay penalty; returns the penalty. */
+/* Rows of a failure to file or failure to pay penalty: month 0 holds the balance as of the start
+ * date, then one row a month or part month; returns the penalty. */
 static double monthly(Text *t, int a3, int pnum, int notDate, int start, int end, double tax, double rate, int maxMonths, int a1) {
     int months = months_or_part(start, end);
     if (months > maxMonths) months = maxMonths;
     double cum = 0;
-    for (int m = 1; m <= months; m++) {
-        double pen = tax * rate;
+    for (int m = 0; m <= months; m++) {
+        double pen = m ? tax * rate : 0;
         cum += pen;
-        int s = add_months(start, m - 1), e = add_days(add_months(start, m), -1);
+        int s = m ? add_days(add_months(start, m - 1), 1) : start, e = m ? add_months(start, m) : start;
         if (a3) put(t, "%d\t%d\t", pnum, notDate);
-        put(t, "%d\t%d\t%d\t%d\t%d\t%d\t%.2f\t%.2f\t0\t0\t%.2f\t%.4f\t%.4f\t", s, e, s, e, m, 1, tax, tax, tax, rate, rate * m);
+        put(t, "%d\t%d\t%d\t%d\t%d\t%d\t%.2f\t%.2f\t0\t0\t%.2f\t%.4f\t%.4f\t", s, e, s, e, m, m, tax, tax, tax, rate, rate * m);
         if (a1) put(t, "%.2f\t0\t", pen);
         put(t, "%.2f\t%.2f\r\n", pen, cum);
     }
@@ -112,7 +119,11 @@ int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc
                 for (int i = 0; i < nOth; i++)
                     if (I4(estIndOther, ESTOTH, i, 0) == 2 && I4(estIndOther, ESTOTH, i, 4) == q) paid -= R8(estIndOther, ESTOTH, i, 16);
                 double required = currTax / 4, shortfall = required - paid - withheld / 4;
-                double pen = shortfall > 0 ? rate_interest(underInt, nRates, shortfall, instDue, end, &lastRate) : 0;
+                char row[256];
+                snprintf(row, sizeof row, "%d\t2\t%d\t%d\t0\t0\t0\t0\t0\t0\t%.2f\t%.2f\t0\t0\t0\t0\t0\t%.2f\t%d\t%d\t%d\t%.2f\t%.2f\t0",
+                         code, due, I4(estIndCalc, ESTCALC, e, 216) * 10000 + 1231, withheld, currTax, currTax, q, instDue, end,
+                         shortfall > 0 ? shortfall : 0, paid);
+                double pen = shortfall > 0 ? rate_interest(&est, row, underInt, nRates, shortfall, instDue, end, &lastRate) : 0;
                 int days = end > instDue ? (int)(day_number(end) - day_number(instDue)) : 0;
                 amount += pen;
                 put(&est, "%d\t1\t%d\t%d\t0\t0\t0\t0\t0\t0\t%.2f\t%.2f\t0\t0\t0\t0\t0\t%.2f\t%d\t%d\t%d\t%.2f\t%.2f\t0\t0\t0\t%d\t%d\t365\t%d\t%.4f\t%.2f\r\n",
@@ -122,7 +133,10 @@ int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc
             date = end; tc = 176; penNum = 0;
         } else continue;
         amount = (double)(long long)(amount * 100 + (amount >= 0 ? 0.5 : -0.5)) / 100;
-        put(&res, "%d\t%d\t%d\t%.2f\t%d\t0\t0\r\n", code, penNum, date, amount, tc);
+        /* Interest on the failure to file, fraud and accuracy penalties runs from the return's due
+         * date (6601(e)(2)(B)); on the others from their own date. */
+        int interestFrom = (code == 100001 || code >= 102001) && due > 0 ? due : date;
+        put(&res, "%d\t%d\t%d\t%.2f\t%d\t%d\t%d\r\n", code, penNum, date, amount, tc, date, interestFrom);
     }
 
     Text out = {0};

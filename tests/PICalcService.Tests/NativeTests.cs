@@ -67,9 +67,9 @@ namespace PICalcService.Tests
             Assert.Equal(new[] { 100.0, 25.0, 60.0 }, r.Results.Select(p => p.PenAmount));
             Assert.Equal(new[] { 166, 276, 276 }, r.Results.Select(p => p.Code));
             Assert.Equal(20230601, r.Results.First().PenDate);
-            Assert.Equal(2, r.FTFa1.Count());
+            Assert.Equal(3, r.FTFa1.Count());
             Assert.Equal(100.0, r.FTFa1.Last().CumPen);
-            Assert.Equal(5, r.FTPa2.Count());
+            Assert.Equal(6, r.FTPa2.Count());
             Assert.Equal(20230722, r.FTPa3.First().StartDate);
         }
 
@@ -100,7 +100,8 @@ namespace PICalcService.Tests
             var est = r.Results.Last();
             Assert.Equal(0, est.PenNum);
             Assert.Equal(176, est.Code);
-            Assert.Equal(new[] { 1, 2, 3, 4 }, r.EstPayInd.Select(e => e.InstNo));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, r.EstPayInd.Where(e => e.RecType == 1).Select(e => e.InstNo));
+            Assert.Equal(new[] { 2, 3, 4, 4 }, r.EstPayInd.Where(e => e.RecType == 2).Select(e => e.InstNo));
             Assert.Equal(0, r.EstPayInd.First().Result);
             // Quarters 2 to 4 are each 500 short (1000 due, 500 withheld): 5% in 2022 and 7% in
             // 2023 until the 04/18/2023 due date.
