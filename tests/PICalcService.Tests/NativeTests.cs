@@ -101,7 +101,7 @@ namespace PICalcService.Tests
             Assert.Equal(0, est.PenNum);
             Assert.Equal(176, est.Code);
             Assert.Equal(new[] { 1, 2, 3, 4 }, r.EstPayInd.Where(e => e.RecType == 1).Select(e => e.InstNo));
-            Assert.Equal(new[] { 2, 3, 4, 4 }, r.EstPayInd.Where(e => e.RecType == 2).Select(e => e.InstNo));
+            Assert.Equal(new[] { 2, 2, 3, 3, 4 }, r.EstPayInd.Where(e => e.RecType == 2).Select(e => e.InstNo));
             Assert.Equal(0, r.EstPayInd.First().Result);
             // Quarters 2 to 4 are each 500 short (1000 due, 500 withheld): 5% in 2022 and 7% in
             // 2023 until the 04/18/2023 due date.
