@@ -1,0 +1,119 @@
+using PICalcService.Application.Helpers;
+using PICalcService.Application.Models;
+using PICalcService.Application.Services;
+using PICalcService.Core.Entities;
+using PICalcService.Core.Enums;
+using PICalcService.Core.Requests;
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Reflection;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+namespace PICalcService.Tests
+{
+    /// <summary>Tests that switch app settings run one at a time.</summary>
+    [CollectionDefinition("Settings", DisableParallelization = true)]
+    public class SettingsCollection { }
+
+    /// <summary>The gateway stand-in on a free loopback port, over a copy of the sample account data.</summary>
+    public sealed class Gateway : IDisposable
+    {
+        public const string ClientId = "picalc-test", Secret = "test-secret";
+        public readonly int Port;
+        public readonly string DataDir = Path.Combine(Path.GetTempPath(), "picalc-gw-" + Guid.NewGuid());
+        private readonly Process _process;
+
+        public Gateway()
+        {
+            Directory.CreateDirectory(DataDir);
+            foreach (var f in Directory.GetFiles("../../../../../stubs/plap")) File.Copy(f, Path.Combine(DataDir, Path.GetFileName(f)));
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            _process = Process.Start(new ProcessStartInfo("python3",
+                $"../../../../../stubs/EclasGateway/gateway.py {Port} {ClientId} {Secret} \"{DataDir}\"") { UseShellExecute = false });
+            for (int i = 0; i < 100; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", Port)) return; } catch (SocketException) { Thread.Sleep(100); }
+            }
+        }
+
+        public Server Server(string secret = Secret) => new Server
+        {
+            Name = "Test", RawStringEndpoint = $"http://127.0.0.1:{Port}/rawstring",
+            AccessTokenEndpoint = $"http://127.0.0.1:{Port}/token", ClientId = ClientId, ClientSecret = secret
+        };
+
+        public void Dispose()
+        {
+            _process.Kill();
+            Directory.Delete(DataDir, true);
+        }
+    }
+
+    [Collection("Settings")]
+    public class IRSDataTests : IClassFixture<Gateway>
+    {
+        private readonly Gateway _gateway;
+        public IRSDataTests(Gateway gateway) { _gateway = gateway; }
+
+        /// <summary>Sets UsePlap in this process's app settings, which the framework hands out read-only.</summary>
+        public static void UsePlap(bool usePlap)
+        {
+            var settings = ConfigurationManager.AppSettings;
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
+            settings["UsePlap"] = usePlap ? "true" : "false";
+        }
+
+        private static ModuleIRS Module(string taxId) => ModuleIRSHelper.GenerateModules(new ProcessIRSRequest
+        {
+            TaxId = taxId, Tin = taxId.Replace("-", ""), ImfBmf = ImfBmfType.IMF,
+            TaxType = new TaxType { Code = 30 }, DateFrom = new DateTime(2022, 12, 1), DateTo = new DateTime(2022, 12, 1)
+        }).Single();
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AccountTextComesBackFromPlapFilesAndFromTheGateway(bool usePlap)
+        {
+            UsePlap(usePlap);
+            var (entityDone, idrs, cfol) = new ProcessModuleIRSService().Process(Module("123-45-6789"), _gateway.Server(), false, "AB123");
+
+            Assert.True(entityDone);
+            Assert.StartsWith("DMSDL ENTITY", idrs);
+            Assert.Contains("DMSDL TIF       0030", idrs);
+            Assert.Contains("tr000000\t3\t1\tF\t150\t20230601", idrs);
+            Assert.Equal("", cfol);
+        }
+
+        [Fact]
+        public void RequestWithoutDataFallsBackToTheCfolRequest()
+        {
+            UsePlap(false);
+            var module = Module("987-65-4321");
+            var cfolText = "SCAPD ANSWER".PadRight(40) + "00\n";
+            File.WriteAllText(Path.Combine(_gateway.DataDir, module.CFOLString.Replace("MFUIRN A ", "").Trim()), cfolText);
+
+            var (entityDone, idrs, cfol) = new ProcessModuleIRSService().Process(module, _gateway.Server(), false, "AB123");
+
+            Assert.False(entityDone);
+            Assert.Equal("", idrs);
+            Assert.Equal(cfolText, cfol);
+        }
+
+        [Fact]
+        public void WrongSecretFails()
+        {
+            UsePlap(false);
+            Assert.ThrowsAny<Exception>(() => new ProcessModuleIRSService().Process(Module("123-45-6789"), _gateway.Server("wrong"), false, "AB123"));
+        }
+    }
+}
