@@ -30,16 +30,19 @@ namespace PICalcService.Tests
         public readonly string DataDir = Path.Combine(Path.GetTempPath(), "picalc-gw-" + Guid.NewGuid());
         private readonly Process _process;
 
-        public Gateway()
+        public Gateway() : this(0, ClientId, Secret) { }
+
+        /// <summary>Port 0 takes a free one.</summary>
+        internal Gateway(int port, string clientId, string secret)
         {
             Directory.CreateDirectory(DataDir);
             foreach (var f in Directory.GetFiles("../../../../../stubs/plap")) File.Copy(f, Path.Combine(DataDir, Path.GetFileName(f)));
-            var listener = new TcpListener(IPAddress.Loopback, 0);
+            var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             _process = Process.Start(new ProcessStartInfo("python3",
-                $"../../../../../stubs/EclasGateway/gateway.py {Port} {ClientId} {Secret} \"{DataDir}\"") { UseShellExecute = false });
+                $"../../../../../stubs/EclasGateway/gateway.py {Port} {clientId} {secret} \"{DataDir}\"") { UseShellExecute = false });
             for (int i = 0; i < 100; i++)
             {
                 try { using (new TcpClient("127.0.0.1", Port)) return; } catch (SocketException) { Thread.Sleep(100); }
@@ -65,12 +68,14 @@ namespace PICalcService.Tests
         private readonly Gateway _gateway;
         public IRSDataTests(Gateway gateway) { _gateway = gateway; }
 
-        /// <summary>Sets UsePlap in this process's app settings, which the framework hands out read-only.</summary>
-        public static void UsePlap(bool usePlap)
+        public static void UsePlap(bool usePlap) => SetAppSetting("UsePlap", usePlap ? "true" : "false");
+
+        /// <summary>Sets an app setting of this process, which the framework hands out read-only.</summary>
+        public static void SetAppSetting(string key, string value)
         {
             var settings = ConfigurationManager.AppSettings;
             typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-            settings["UsePlap"] = usePlap ? "true" : "false";
+            settings[key] = value;
         }
 
         private static ModuleIRS Module(string taxId) => ModuleIRSHelper.GenerateModules(new ProcessIRSRequest

@@ -1,0 +1,185 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using PICalcService.API;
+using PICalcService.API.Startup;
+using PICalcService.Core.Entities;
+using PICalcService.Infrastructure.Data;
+using PICalcService.Infrastructure.Repositories;
+using System;
+using System.Configuration;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Web.Http;
+using Xunit;
+
+namespace PICalcService.Tests
+{
+    /// <summary>The web app as Global.Application_Start configures it, served in memory.</summary>
+    public sealed class WebApp : IDisposable
+    {
+        public readonly HttpClient Client;
+
+        public WebApp()
+        {
+            // Web API's hosted configuration starts System.Web's hosting environment, after which Mono
+            // reads app settings from the web configuration, which knows nothing of this test
+            // assembly's settings: start it here and carry them over.
+            var settings = ConfigurationManager.AppSettings.AllKeys.ToDictionary(k => k, k => ConfigurationManager.AppSettings[k]);
+            GC.KeepAlive(System.Web.Hosting.HostingEnvironment.VirtualPathProvider);
+            foreach (var setting in settings) IRSDataTests.SetAppSetting(setting.Key, setting.Value);
+            typeof(Global).GetMethod("Application_Start", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Global(), null);
+            // Out of IIS the hosted route collection has no application path to route on, so the
+            // routes are registered again, as Application_Start registers them, on a configuration
+            // of the in-memory server that takes the resolver Application_Start set.
+            var config = new HttpConfiguration { IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always };
+            WebApiConfig.Register(config);
+            config.DependencyResolver = GlobalConfiguration.Configuration.DependencyResolver;
+            Client = new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://localhost/") };
+        }
+
+        public void Dispose() => Client.Dispose();
+    }
+
+    [Collection("Settings")]
+    public class WebTests : IClassFixture<WebApp>
+    {
+        private readonly HttpClient _client;
+        public WebTests(WebApp app) { _client = app.Client; }
+
+        /// <summary>The example taxpayer's request, as in the README.</summary>
+        public static JObject Request(int returnCd, params string[] codes)
+        {
+            var sections = codes.Where(c => c != "interest").ToArray();
+            JObject Ftp(string s, double amt) => JObject.FromObject(new { penaltySectionCd = s, installAgreeInd = 0, fraudulentInd = 0, returnIncomeInd = 0, bankruptcyInd = 0, assessmentAmt = amt, assessmentDt = "06/01/2023" });
+            JObject Acc(string s, double rate) => JObject.FromObject(new { penaltySectionCd = s, penaltyRt = rate, assessmentAmt = 500, assessmentDt = "12/31/2024" });
+            return JObject.FromObject(new
+            {
+                SEID = "AB123",
+                AgreedCd = "Total",
+                CalcInfo = new
+                {
+                    tin = "123456789", mftCd = 30, taxYr = 2022, taxMonthNum = 12, dueDt = "04/18/2023", extendedDueDt = "0",
+                    returnDt = "06/01/2023", reportDt = "12/31/2024", runToDt = "12/31/2024", taxAmt = 500, taxDt = "04/18/2023",
+                    transactionCd = 300, serverTxt = "Local", responseReturnCd = returnCd, interestPenaltyCd = codes, useTranscriptInd = 1
+                },
+                PenMain = sections.Select(s => new { penaltySectionCd = s }),
+                FTP_Calc = new[] { Ftp("6651 (a)(1)", 10000), Ftp("6651 (a)(2)", 1500) },
+                FTP_Not = new object[0],
+                FTP_Agreements = new object[0],
+                Acc_Calc = new[] { Acc("6662 (c)", 20), Acc("6663", 75) },
+                EstInd_Calc = new { penaltySectionCd = "6654", currYearTaxAmt = 10000, priorYearReturnInd = 0, priorYearTaxAmt = 0, previouslyAssessedPenaltyAmt = 0 }
+            });
+        }
+
+        public static readonly string[] AllCodes = { "interest", "6651 (a)(1)", "6651 (a)(2)", "6654", "6662 (c)", "6663" };
+
+        private (HttpStatusCode, JObject) Post(JObject request)
+        {
+            var response = _client.PostAsync("api/PICalc", new StringContent(request.ToString(), Encoding.UTF8, "application/json")).Result;
+            return (response.StatusCode, JObject.Parse(response.Content.ReadAsStringAsync().Result));
+        }
+
+        [Fact]
+        public void Greetings()
+        {
+            var html = _client.GetAsync("hello").Result;
+            Assert.Equal("text/html", html.Content.Headers.ContentType.MediaType);
+            Assert.Equal("<h1>Hello World</h1>", html.Content.ReadAsStringAsync().Result);
+            var hello = _client.PostAsync("api/hello", new StringContent("{}", Encoding.UTF8, "application/json")).Result;
+            Assert.Equal("\"Hello World!\"", hello.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void SummaryHasOneRowPerSectionAndTheInterest()
+        {
+            IRSDataTests.UsePlap(true);
+            var (status, body) = Post(Request(1, AllCodes));
+
+            Assert.Equal(HttpStatusCode.OK, status);
+            var main = body["MainRes"].ToDictionary(r => (string)r["resultId"], r => (double)r["interestPenaltyAmt"]);
+            Assert.Equal(new[] { "6651 (a)(1)", "6651 (a)(2)", "6654", "6662 (c)", "6663", "underint", "overint" }, main.Keys);
+            Assert.Equal(1000, main["6651 (a)(1)"]);
+            Assert.Equal(375, main["6663"]);
+            Assert.True(main["underint"] > 0);
+            Assert.Equal(new[] { "adjustment", "6651 (a)(1)", "6651 (a)(2)", "6654", "6662 (c)", "6663", "underint", "overint" },
+                body["AddedTxns"].Select(r => (string)r["resultId"]));
+            Assert.Empty(body["Reports"]);
+            Assert.Empty(body["RepHeaders"]);
+            Assert.Empty(body["490_RepData"]);
+        }
+
+        [Fact]
+        public void WithoutInterestThereAreNoInterestRows()
+        {
+            IRSDataTests.UsePlap(true);
+            var (_, body) = Post(Request(1, "6651 (a)(1)"));
+
+            Assert.Equal(new[] { "6651 (a)(1)" }, body["MainRes"].Select(r => (string)r["resultId"]));
+            Assert.Equal(new[] { "adjustment", "6651 (a)(1)" }, body["AddedTxns"].Select(r => (string)r["resultId"]));
+        }
+
+        [Theory]
+        [InlineData(2)]
+        [InlineData(3)]
+        public void ReportTablesHoldEachSectionsRows(int returnCd)
+        {
+            IRSDataTests.UsePlap(true);
+            var (status, body) = Post(Request(returnCd, AllCodes));
+
+            Assert.Equal(HttpStatusCode.OK, status);
+            Assert.Equal("interest", (string)body["Reports"].Single()["resultId"]);
+            Assert.Contains(body["RepHeaders"], h => (int)h["reportNum"] == 490);
+            Assert.Contains(body["490_RepData"], r => ((string)r["transactionDsc"]).Contains("Return filed"));
+            Assert.NotEmpty(body["FTFA1_RepData"]);
+            Assert.NotEmpty(body["FTPA2_RepData"]);
+            Assert.NotEmpty(body["FraudAcc_RepData"]);
+            Assert.NotEmpty(body["EstInd_RepData"]);
+            Assert.Equal(4, body["EstInd_RepInstallments"].Count());
+        }
+
+        [Fact]
+        public void InvalidPayloadGives400WithTheJoinedMessages()
+        {
+            var request = Request(1, AllCodes);
+            request["CalcInfo"]["tin"] = "12345678";
+            request["CalcInfo"]["mftCd"] = 99;
+            request["CalcInfo"]["serverTxt"] = "Nowhere";
+            request["CalcInfo"]["interestPenaltyCd"] = new JArray("6651 (a)(3)");
+
+            var (status, body) = Post(request);
+
+            Assert.Equal(HttpStatusCode.BadRequest, status);
+            Assert.Equal("Invalid InterestPenaltyCode(s): 6651 (a)(3). These codes are not part of PenMain.; The tin must be in the format 999999999.; " +
+                "The specified tax type does not exist.; The specified serverTxt does not exist.", (string)body["Message"]);
+        }
+
+        [Fact]
+        public void TaxpayerWithoutDataGives500()
+        {
+            IRSDataTests.UsePlap(true);
+            var request = Request(1, AllCodes);
+            request["CalcInfo"]["tin"] = "987654321";
+
+            Assert.Equal(HttpStatusCode.InternalServerError, Post(request).Item1);
+        }
+
+        [Fact]
+        public void GatewayModeGivesTheSameResult()
+        {
+            IRSDataTests.UsePlap(true);
+            var plap = Post(Request(2, AllCodes)).Item2;
+            var server = new XmlRepository<Server>(new XmlDataLoader(ConfigurationManager.AppSettings["XmlFilePath"])).GetAll().Single(s => s.Name == "Local");
+            using (new Gateway(new Uri(server.AccessTokenEndpoint).Port, server.ClientId, server.ClientSecret))
+            {
+                IRSDataTests.UsePlap(false);
+                var gateway = Post(Request(2, AllCodes)).Item2;
+                IRSDataTests.UsePlap(true);
+                foreach (var key in new[] { "MainRes", "AddedTxns", "490_RepData", "EstInd_RepData" })
+                    Assert.Equal(plap[key].ToString(), gateway[key].ToString());
+            }
+        }
+    }
+}
