@@ -139,7 +139,7 @@ namespace PICalcService.Application.Services
 
                 var headers = _processReports.GetHeaders(modules, responsePenalties, reportLinkNumberPenCodes, inputProcess, calcInfoModel.ReportDate);
 
-                // Both PDFs stay null here, so an IncrementalRelief response carries an "interest"
+                // Both PDFs stay null here, so a ReportTables response carries an "interest"
                 // entry whose report is null, and the "fraud" entry is never added.
                 byte[] pdfReportActivitySummary = null;
                 byte[] pdfReportFraudAccuracy = null;
@@ -365,7 +365,7 @@ namespace PICalcService.Application.Services
             var responseReports = new List<ReportsResponse>();
             var responseReportHeaders = new List<ReportHeaderResponse>();
 
-            // PDF entries are added only for IncrementalRelief, and the fraud entry only when its
+            // PDF entries are added only for ReportTables, and the fraud entry only when its
             // bytes are not null.
             if (typeOfResponse == TypeOfResponse.ReportTables)
             {

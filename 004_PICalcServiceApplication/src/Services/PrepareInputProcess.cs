@@ -84,7 +84,7 @@ namespace PICalcService.Application.Services
                     double totalFrozenRefundAmt = 0d;
                     double adjustmentNotPenalizedAmt = 0d;
 
-                    // RTS sections need a matching FTP_Calc entry and ARE sections a matching
+                    // FTPCalc sections need a matching FTP_Calc entry and AccCalc sections a matching
                     // Acc_Calc entry. First throws when none exists.
                     if (penType == PenaltyType.FTPCalc)
                     {
