@@ -98,21 +98,10 @@ namespace iText.Layout
         {
             var font = p.Font(inherited);
             float size = p.Size(7f);
-            page.Runs.Add(new TextRun
-            {
-                Size = size,
-                Font = font,
-                Y = y,
-                X = x,
-                Text = () => p.Text()
-            });
-            var run = page.Runs.Last();
-            if (p.Alignment == TextAlignment.CENTER || p.Alignment == TextAlignment.RIGHT)
-            {
-                var text = p.Text();
-                float free = width - font.CharWidth(size) * text.Length;
-                run.X = x + (p.Alignment == TextAlignment.CENTER ? free / 2 : free);
-            }
+            float free = width - font.CharWidth(size) * p.Text().Length;
+            if (p.Alignment == TextAlignment.CENTER) x += free / 2;
+            else if (p.Alignment == TextAlignment.RIGHT) x += free;
+            page.Runs.Add(new TextRun { Size = size, Font = font, Y = y, X = x, Text = () => p.Text() });
         }
     }
 }

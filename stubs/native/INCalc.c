@@ -55,9 +55,8 @@ int INCalc_func(const void *trans, const void *modSum, const void *intTbls, cons
             if (to > runTo) to = runTo;
             if (balance > -0.005 && balance < 0.005) continue;
             for (int r = 0; r < nRates && from < to; r++) {
-                int b = I4(intTbls, INT, r, 8), end = add_days(I4(intTbls, INT, r, 12), 1);
-                int s = from > b ? from : b, t = to < end ? to : end;
-                if (t <= s) continue;
+                int s, t;
+                if (!overlap(from, to, I4(intTbls, INT, r, 8), I4(intTbls, INT, r, 12), &s, &t)) continue;
                 double rate = R8(intTbls, INT, r, balance > 0 ? 20 : 36) / 100.0;
                 double factor = rate * (day_number(t) - day_number(s)) / 365.0, interest = balance * factor;
                 if (balance > 0) r901 += interest; else r902 += interest;

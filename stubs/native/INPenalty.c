@@ -18,9 +18,8 @@ enum { RATE = 16, FTPNOT = 28, FTPCALC = 56, ESTOTH = 27, ESTCALC = 284, PENMAIN
 static double rate_interest(Text *t, const char *row, const void *rates, int nRates, double amount, int start, int end, double *lastRate) {
     double total = 0;
     for (int r = 0, n = 0; r < nRates; r++) {
-        int b = I4(rates, RATE, r, 0), e = add_days(I4(rates, RATE, r, 4), 1);
-        int from = start > b ? start : b, to = end < e ? end : e;
-        if (to <= from) continue;
+        int from, to;
+        if (!overlap(start, end, I4(rates, RATE, r, 0), I4(rates, RATE, r, 4), &from, &to)) continue;
         *lastRate = R8(rates, RATE, r, 8);
         long days = day_number(to) - day_number(from);
         double interest = amount * *lastRate * days / 365.0;

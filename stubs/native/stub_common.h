@@ -84,6 +84,14 @@ static inline int add_months(int ymd, int months) {
     int max = len[m] + (m == 1 && ((y % 4 == 0 && y % 100 != 0) || y % 400 == 0));
     return y * 10000 + (m + 1) * 100 + (d > max ? max : d);
 }
+/* The part of the days from start up to end that falls in the period first..last (both inclusive);
+ * 0 when there is none. */
+static inline int overlap(int start, int end, int first, int last, int *from, int *to) {
+    int after = add_days(last, 1);
+    *from = start > first ? start : first;
+    *to = end < after ? end : after;
+    return *to > *from;
+}
 /* Months or part months from start to end. */
 static inline int months_or_part(int start, int end) {
     int n = 0;
