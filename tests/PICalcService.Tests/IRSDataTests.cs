@@ -99,13 +99,19 @@ namespace PICalcService.Tests
             Assert.Equal("", cfol);
         }
 
-        [Fact]
-        public void RequestWithoutDataFallsBackToTheCfolRequest()
+        /// <summary>An empty answer, or a tax module answer with MF code above 80 and a zero balance.</summary>
+        [Theory]
+        [InlineData("987-65-4321", false)]
+        [InlineData("987-65-4322", true)]
+        public void RequestWithoutDataFallsBackToTheCfolRequest(string taxId, bool zeroBalanceAnswer)
         {
             UsePlap(false);
-            var module = Module("987-65-4321");
+            var module = Module(taxId);
+            string FileOf(string request) => Path.Combine(_gateway.DataDir, request.Replace("MFUIRN A ", "").Trim());
             var cfolText = "SCAPD ANSWER".PadRight(40) + "00\n";
-            File.WriteAllText(Path.Combine(_gateway.DataDir, module.CFOLString.Replace("MFUIRN A ", "").Trim()), cfolText);
+            File.WriteAllText(FileOf(module.CFOLString), cfolText);
+            if (zeroBalanceAnswer)
+                File.WriteAllText(FileOf(module.IDRSString), "DMSDL TIF".PadRight(16) + "0081".PadRight(28) + "00".PadRight(57) + new string('0', 15) + "\n");
 
             var (entityDone, idrs, cfol) = new ProcessModuleIRSService().Process(module, _gateway.Server(), false, "AB123");
 

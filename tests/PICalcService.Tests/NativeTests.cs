@@ -1,3 +1,6 @@
+using PICalcService.Application.Mappings;
+using PICalcService.Core.Entities;
+using PICalcService.Core.Entities.Dll;
 using PICalcService.Core.Responses;
 using PICalcService.Core.Structs;
 using PICalcService.INPenalty;
@@ -34,6 +37,13 @@ namespace PICalcService.Tests
             Assert.Equal(new[] { 0, 20, 10, 0, 0 }, response.Trans.Select(t => t.TranType));
             Assert.Single(response.TinVals);
             Assert.Empty(response.Notices);
+        }
+
+        [Fact]
+        public void TransactionCountsUnlessTheEngineMarksItExcluded()
+        {
+            var trans = EntityDllMapper.ConvertFromDll<TranDll, Tran>(new[] { new TranDll { UseIncl = "T" }, new TranDll { UseIncl = "F" } });
+            Assert.Equal(new[] { true, false }, trans.Select(t => t.Excluded));
         }
 
         private static ResponseINPenalty Run(InputINPenalty input) => new WrapperINPenalty(new ParserINPenalty()).RunPenalty(input);

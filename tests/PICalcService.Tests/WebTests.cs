@@ -136,7 +136,9 @@ namespace PICalcService.Tests
             Assert.NotEmpty(body["FTFA1_RepData"]);
             Assert.NotEmpty(body["FTPA2_RepData"]);
             Assert.NotEmpty(body["FraudAcc_RepData"]);
-            Assert.NotEmpty(body["EstInd_RepData"]);
+            var penalty = body["EstInd_RepData"].Single(r => (int)r["transactionCd"] == 176);
+            Assert.Equal("04/18/2023", (string)penalty["transactionDt"]);
+            Assert.Equal("04/18/2023", (string)body["EstInd_RepData"].First()["paymentAppDt"]);
             Assert.Equal(4, body["EstInd_RepInstallments"].Count());
         }
 

@@ -586,7 +586,7 @@ namespace PICalcService.Application.Services
                         SoftwareReleaseNum = r.SoftwareReleaseNum,
                         SuspensionStartDate = r.SuspensionStartDate != null ? r.SuspensionStartDate.Value.ToShortDateString() : "",
                         TransactionCode = r.TransactionCode,
-                        TransactionDate = r.TransactionDescription,
+                        TransactionDate = r.TransactionDate != null ? r.TransactionDate.Value.ToShortDateString() : "",
                         TransactionDescription = r.TransactionDescription,
                     }),
 

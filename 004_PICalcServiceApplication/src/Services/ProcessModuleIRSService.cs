@@ -200,9 +200,7 @@ namespace PICalcService.Application.Services
 					return 40;
 				}
 
-				// The literal has 14 zeros while the substring is 15 characters long, so this
-				// comparison is never true.
-				if (mfCode > 80 && data.Substring(101, 15).Equals("00000000000000"))
+				if (mfCode > 80 && data.Substring(101, 15).Equals("000000000000000"))
 				{
 					return 40;
 				}
