@@ -74,13 +74,8 @@ int INCalc_func(const void *trans, const void *modSum, const void *intTbls, cons
     Text out = {0};
     struct { const char *name; Text *t; } tables[] = {
         {"transum.csv", &sum}, {"qsum.csv", &sum}, {"modinfo.csv", &info}, {"trantest.csv", &test}, {"tranres.csv", &res}};
-    for (size_t i = 0; i < sizeof tables / sizeof tables[0]; i++) {
-        table_start(&out, tables[i].name);
-        if (tables[i].t->len) put(&out, "%s", tables[i].t->p);
-        table_end(&out, tables[i].name);
-    }
+    for (size_t i = 0; i < sizeof tables / sizeof tables[0]; i++) put_table(&out, tables[i].name, tables[i].t);
     free(sum.p); free(info.p); free(test.p); free(res.p);
-    (void)debugOptions;
     *resultText = to_bstr(&out);
     return 0;
 }

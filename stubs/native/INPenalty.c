@@ -1,6 +1,6 @@
 /* Stand-in for INPenalty.dll, the native penalty engine, which can't be had. It takes the arguments
- * that WrapperINPenalty's DllImport declares, reads every input table up to its trailing default
- * entry, and computes for each SPenMain entry one penalty with the plain statutory rules:
+ * that WrapperINPenalty's DllImport declares, reads the input tables it needs up to their trailing
+ * default entry, and computes for each SPenMain entry one penalty with the plain statutory rules:
  *   100001 failure to file, 6651(a)(1): 5% of the assessed tax a month or part month late, at most 25%
  *   100002 / 100003 failure to pay, 6651(a)(2)/(a)(3): 0.5% a month or part month, at most 25%
  *   102001 fraud, 6663: 75%; 103001-103003 accuracy, 6662: PenRate % (20 when unset)
@@ -57,12 +57,6 @@ int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc
     int nRates = COUNT(underInt, RATE, 0), nNot = COUNT(ftpNot, FTPNOT, 0), nFtp = COUNT(ftpCalc, FTPCALC, 0);
     int nOth = COUNT(estIndOther, ESTOTH, 0), nEst = COUNT(estIndCalc, ESTCALC, 0);
     int nPen = COUNT(penMain, PENMAIN, 0), nAcc = COUNT(accCalc, ACC, 0);
-    /* Tables this stand-in reads but computes nothing from. */
-    COUNT(ftpAssPayExist, 32, 0); COUNT(ftpAgreements, 24, 0); COUNT(ftdRoft, 48, 0); COUNT(ftdNotice, 32, 0);
-    COUNT(ftdMakeUpdates, 12, 0); COUNT(ftdDesg, 48, 0); COUNT(ftdCredits, 64, 0); COUNT(ftdAdditional, 36, 0);
-    COUNT(estCorpOther, 24, 0); COUNT(estCorpCalc, 256, 0); COUNT(runPen, 8, 0); COUNT(penTranscript, 680, 0);
-    COUNT(accAdjTaxItc, 32, 0); COUNT(runMod, 328, 0); COUNT(nmRec, 28, 0); COUNT(intTbls, 76, 0);
-    COUNT(runSet, 28, 0); COUNT(decRate, 36, 0); COUNT(tranCodes, 92, 0);
 
     Text res = {0}, a1 = {0}, a2 = {0}, a3 = {0}, frd = {0}, est = {0};
     for (int p = 0; p < nPen; p++) {
@@ -142,13 +136,8 @@ int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc
     struct { const char *name; Text *t; } tables[] = {
         {"pen_res.csv", &res}, {"ftf_a1.csv", &a1}, {"ftp_a2.csv", &a2}, {"ftp_a3.csv", &a3},
         {"frdacc.csv", &frd}, {"estpayind.csv", &est}, {"estpay.csv", NULL}};
-    for (size_t i = 0; i < sizeof tables / sizeof tables[0]; i++) {
-        table_start(&out, tables[i].name);
-        if (tables[i].t && tables[i].t->len) put(&out, "%s", tables[i].t->p);
-        if (tables[i].t) free(tables[i].t->p);
-        table_end(&out, tables[i].name);
-    }
-    (void)debugOptions;
+    for (size_t i = 0; i < sizeof tables / sizeof tables[0]; i++) put_table(&out, tables[i].name, tables[i].t);
+    free(res.p); free(a1.p); free(a2.p); free(a3.p); free(frd.p); free(est.p);
     *resultText = to_bstr(&out);
     return 0;
 }

@@ -1,6 +1,6 @@
 /* Stand-in for QUAMERAGetData.dll, the native engine that turns the account text fetched from the
  * tax system into the account tables; it can't be had. It takes the arguments that
- * WrapperQUAMERAGetData's DllImport declares, reads every input table up to its trailing default
+ * WrapperQUAMERAGetData's DllImport declares, reads its TranCode table up to the trailing default
  * entry, and answers the twelve tables that ParserQUAMERAGetData reads, from the account text alone.
  *
  * Account text format (the idrs and cfol bytes, each one or more responses back to back):
@@ -67,19 +67,10 @@ static void read_text(const char *p, Text *tables, const void *tranCodes, int nC
     const void *x##RetAbstr, const void *x##Statered, const void *x##TinVal, const void *x##TranProc, const void *x##TaxType, \
     const void *x##TranCanc, const void *x##TranCode, const void *x##Cycle, const void *x##EstCorpCalc, \
     const void *x##EstCorpOther, const void *x##PenMain
-#define COUNT_TABLES(x) COUNT(x##Module, 160, 0); COUNT(x##Tran, 512, 0); COUNT(x##ModVal, 308, 0); \
-    COUNT(x##TranVal, 612, 0); COUNT(x##Status, 56, 0); COUNT(x##Notice, 80, 0); COUNT(x##Mfstat, 83, 0); \
-    COUNT(x##Abstract, 32, 0); COUNT(x##Liability, 24, 0); COUNT(x##RetAbstr, 32, 0); COUNT(x##Statered, 40, 0); \
-    COUNT(x##TinVal, 340, 0); COUNT(x##TranProc, 44, 0); COUNT(x##TaxType, 12, 0); COUNT(x##TranCanc, 12, 0); \
-    COUNT(x##Cycle, 12, 0); COUNT(x##EstCorpCalc, 296, 0); COUNT(x##EstCorpOther, 27, 0); COUNT(x##PenMain, 24, 0)
 
 int QUAMERAGetData_func2(int tinCnt, int callCode, const char *idrs, const char *cfol, TABLE_ARGS(curr),
                          TABLE_ARGS(new), const void *valCodes, void **outFiles, const char *sysDataPath) {
-    COUNT_TABLES(curr);
-    COUNT_TABLES(new);
-    COUNT(valCodes, 68, 0);
     int nCodes = COUNT(currTranCode, TRANCODE, 0);
-    (void)tinCnt; (void)callCode; (void)sysDataPath; (void)newTranCode;
 
     Text tables[NTABLES] = {{0}};
     if (idrs) read_text(idrs, tables, currTranCode, nCodes);
@@ -89,10 +80,8 @@ int QUAMERAGetData_func2(int tinCnt, int callCode, const char *idrs, const char 
     for (int t = 0; t < NTABLES; t++) {
         char name[32];
         snprintf(name, sizeof name, "%s.csv", TABLES[t]);
-        table_start(&out, name);
-        if (tables[t].len) put(&out, "%s", tables[t].p);
+        put_table(&out, name, &tables[t]);
         free(tables[t].p);
-        table_end(&out, name);
     }
     *outFiles = to_bstr(&out);
     return 0;

@@ -42,8 +42,12 @@ static inline void put(Text *t, const char *fmt, ...) {
     va_end(ap2);
     t->len += n;
 }
-static inline void table_start(Text *t, const char *name) { put(t, "@|~%s\r\n", name); }
-static inline void table_end(Text *t, const char *name) { put(t, "~@|%s\r\n", name); }
+/* One named result table: its start tag, its rows (none when rows is NULL or empty), its end tag. */
+static inline void put_table(Text *out, const char *name, const Text *rows) {
+    put(out, "@|~%s\r\n", name);
+    if (rows && rows->len) put(out, "%s", rows->p);
+    put(out, "~@|%s\r\n", name);
+}
 
 /* A BSTR as Mono reads and frees it: a 4-byte byte length, then UTF-16 text, from malloc. */
 static inline void *to_bstr(Text *t) {
