@@ -130,9 +130,12 @@ namespace PICalcService.Tests
             var (status, body) = Post(Request(returnCd, AllCodes));
 
             Assert.Equal(HttpStatusCode.OK, status);
-            Assert.Equal("interest", (string)body["Reports"].Single()["resultId"]);
+            var reports = body["Reports"].ToDictionary(r => (string)r["resultId"], r => Encoding.GetEncoding(28591).GetString(Convert.FromBase64String((string)r["reportNm"])));
+            Assert.Equal(new[] { "interest", "fraud" }, reports.Keys);
+            Assert.All(reports.Values, pdf => Assert.StartsWith("%PDF", pdf));
             Assert.Contains(body["RepHeaders"], h => (int)h["reportNum"] == 490);
-            Assert.Contains(body["490_RepData"], r => ((string)r["transactionDsc"]).Contains("Return filed"));
+            var returnFiled = body["490_RepData"].First(r => ((string)r["transactionDsc"]).Contains("Return filed"));
+            Assert.Contains($"({returnFiled["transactionDsc"]})", reports["interest"]);
             Assert.NotEmpty(body["FTFA1_RepData"]);
             Assert.NotEmpty(body["FTPA2_RepData"]);
             Assert.NotEmpty(body["FraudAcc_RepData"]);

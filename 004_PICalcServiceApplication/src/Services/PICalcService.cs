@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using PICalcService.Application.Services.Interfaces;
+using PICalcService.Core.Converters;
 using PICalcService.Core.Entities;
 using PICalcService.Core.Entities.Dll;
 using PICalcService.Core.Enums;
@@ -139,10 +140,15 @@ namespace PICalcService.Application.Services
 
                 var headers = _processReports.GetHeaders(modules, responsePenalties, reportLinkNumberPenCodes, inputProcess, calcInfoModel.ReportDate);
 
-                // Both PDFs stay null here, so a ReportTables response carries an "interest"
-                // entry whose report is null, and the "fraud" entry is never added.
-                byte[] pdfReportActivitySummary = null;
-                byte[] pdfReportFraudAccuracy = null;
+                // The activity summary PDF is built when interest was run (its header, report 490,
+                // is then in the list), and the fraud and accuracy PDF when there are fraud and
+                // accuracy rows, over the headers of their link numbers; otherwise each stays null.
+                var activitySummaryHeader = headers.FirstOrDefault(h => h.ReportNum == 490);
+                byte[] pdfReportActivitySummary = activitySummaryHeader == null ? null
+                    : _generateReports.GenerateReportActivitySummary(Report490ToDataTable.DataToDataTable(reportData.Report490), Report490ToDataTable.HeaderToDataTable(activitySummaryHeader));
+                byte[] pdfReportFraudAccuracy = !reportData.FraudAccuracy.Any() ? null
+                    : _generateReports.GenerateReportFraudAccuracy(FraudAccuracyDataModelToDataTable.DataToDataTable(reportData.FraudAccuracy),
+                        FraudAccuracyDataModelToDataTable.HeaderToDataTable(headers.Where(h => reportData.FraudAccuracy.Any(f => f.ReportLinkNumber == h.ReportLinkNum))));
 
                 return GetResponse(typeOfResponse, responseInCalc, reportData, inputProcess, responsePenalties.Results, headers, pdfReportActivitySummary, pdfReportFraudAccuracy, reportLinkNumberPenCodes);
 
