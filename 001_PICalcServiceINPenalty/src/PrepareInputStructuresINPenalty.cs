@@ -204,7 +204,7 @@ namespace PICalcService.INPenalty
         Per3Dt = period.PeriodDT3.ParseInt(),
         Per4Dt = period.PeriodDT4.ParseInt(),
         Per6Dt = 0,
-        PyrTax = 0.0,
+        PyrTax = estIndCalcModel.PriorYearTaxAmount,
         WaivEnt = 0,
         WaivPrt = 0,
         WHPdDt = 0,

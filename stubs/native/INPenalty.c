@@ -29,21 +29,35 @@ static double rate_interest(Text *t, const char *row, const void *rates, int nRa
     return total;
 }
 
-/* Rows of a failure to file or failure to pay penalty: month 0 holds the balance as of the start
- * date, then one row a month or part month; returns the penalty. */
-static double monthly(Text *t, int a3, int pnum, int notDate, int start, int end, double tax, double rate, int maxMonths, int a1) {
-    int months = months_or_part(start, end);
-    if (months > maxMonths) months = maxMonths;
+/* One row of ftf_a1 (a1, with its InitPen and A2Pen columns), ftp_a2 or ftp_a3 (after pre, the
+ * notice's PNum and NotDate): no payments, and no concurrent failure to pay reduction (A2Pen 0). */
+static void month_row(Text *t, const char *pre, int a1, int s, int e, int us, int ue, int month, int monthCode,
+                      double tax, double cumTax, double balance, double rate, double totRate, double pen, double cum) {
+    put(t, "%s%d\t%d\t%d\t%d\t%d\t%d\t%.2f\t%.2f\t0\t0\t%.2f\t%.4f\t%.4f\t", pre, s, e, us, ue, month, monthCode,
+        tax, cumTax, balance, rate, totRate);
+    if (a1) put(t, "%.2f\t0\t", pen);
+    put(t, "%.2f\t%.2f\r\n", pen, cum);
+}
+
+/* Rows of a failure to file or failure to pay penalty: month 0 holds the tax as of the start date,
+ * then one row a month or part month (MonthCode 1 for failure to file, the month's number for
+ * failure to pay, whose last month ends on end when that is earlier and which then closes the run
+ * with a row of rate 0 up to end); returns the penalty and sets *months. */
+static double monthly(Text *t, const char *pre, int a1, int start, int end, double tax, double rate, int maxMonths, int *months) {
+    *months = months_or_part(start, end);
+    if (*months > maxMonths) *months = maxMonths;
     double cum = 0;
-    for (int m = 0; m <= months; m++) {
-        double pen = m ? tax * rate : 0;
-        cum += pen;
-        int s = m ? add_days(add_months(start, m - 1), 1) : start, e = m ? add_months(start, m) : start;
-        if (a3) put(t, "%d\t%d\t", pnum, notDate);
-        put(t, "%d\t%d\t%d\t%d\t%d\t%d\t%.2f\t%.2f\t0\t0\t%.2f\t%.4f\t%.4f\t", s, e, s, e, m, m, tax, tax, tax, rate, rate * m);
-        if (a1) put(t, "%.2f\t0\t", pen);
-        put(t, "%.2f\t%.2f\r\n", pen, cum);
+    int e = start;
+    month_row(t, pre, a1, start, start, start, start, 0, 0, tax, tax, tax, rate, 0, 0, 0);
+    for (int m = 1; m <= *months; m++) {
+        cum += tax * rate;
+        int s = add_days(add_months(start, m - 1), 1);
+        e = add_months(start, m);
+        if (!a1 && e > end) e = end;
+        month_row(t, pre, a1, s, e, s, e, m, a1 ? 1 : m, 0, tax, tax, rate, rate * m, tax * rate, cum);
     }
+    if (!a1 && *months)
+        month_row(t, pre, 0, add_days(e, 1), end, add_days(e, 1), end, *months + 1, *months + 1, 0, tax, tax, 0, rate * *months, 0, cum);
     return cum;
 }
 
@@ -70,12 +84,20 @@ int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc
                 if (I4(ftpCalc, FTPCALC, i, 0) == code && I4(ftpCalc, FTPCALC, i, 4) == num) f = i;
             if (f < 0) continue;
             double tax = R8(ftpCalc, FTPCALC, f, 40);
+            int months;
             if (code == 100001) {
-                int start = extDue > 0 ? extDue : due;
-                amount = monthly(&a1, 0, 0, 0, start, received, tax, 0.05, 5, 1);
+                /* The table is written only when the return is late: the rate, the months, then the
+                 * return's received, computed through, due and extended due dates with the total. */
+                Text rows = {0};
+                amount = monthly(&rows, "", 1, extDue > 0 ? extDue : due, received, tax, 0.05, 5, &months);
+                if (months) {
+                    put(&a1, "%s", rows.p);
+                    month_row(&a1, "", 1, received, thru, due, extDue, months, 2, tax, tax, tax, 0.05, 0.05 * months, amount, amount);
+                }
+                free(rows.p);
                 date = received; tc = 166;
             } else if (code == 100002) {
-                amount = monthly(&a2, 0, 0, 0, due, thru, tax, 0.005, 50, 0);
+                amount = monthly(&a2, "", 0, due, thru, tax, 0.005, 50, &months);
                 date = thru; tc = 276;
             } else {
                 int n = -1;
@@ -84,7 +106,9 @@ int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc
                 if (n < 0) continue;
                 int notDate = I4(ftpNot, FTPNOT, n, 8);
                 double unpaid = R8(ftpNot, FTPNOT, n, 20) != 0 ? R8(ftpNot, FTPNOT, n, 20) : tax;
-                amount = monthly(&a3, 1, num, notDate, add_days(notDate, 21), thru, unpaid, 0.005, 50, 0);
+                char pre[32];
+                snprintf(pre, sizeof pre, "%d\t%d\t", num, notDate);
+                amount = monthly(&a3, pre, 0, add_days(notDate, 21), thru, unpaid, 0.005, 50, &months);
                 date = thru; tc = 276;
             }
         } else if (code == 102001 || (code >= 103001 && code <= 103003)) {
@@ -96,8 +120,8 @@ int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc
             double base = R8(accCalc, ACC, a, 32);
             amount = base * rate;
             date = due; tc = code == 102001 ? 320 : 240;
-            put(&frd, "%d\t%d\t%d\t%d\t0\t%d\t%.4f\t%.2f\t%.2f\t0\t0\t0\t0\t0\t%.2f\t%d\t%d\r\n",
-                code, num, due, extDue, thru, rate, base, base, amount, due, thru);
+            put(&frd, "%d\t%d\t%d\t%d\t0\t%d\t%.4f\t%.2f\t%.2f\t%.2f\t0\t0\t0\t0\t%.2f\t0\t%d\r\n",
+                code, num, due, extDue, thru, rate, base, base, amount, amount, thru);
         } else if (code == 101002) {
             int e = -1;
             for (int i = 0; i < nEst; i++) if (I4(estIndCalc, ESTCALC, i, 0) == code) e = i;

@@ -1,7 +1,10 @@
+using PICalcService.Application.Models;
+using PICalcService.Application.Validators;
 using PICalcService.Core.Requests;
 using PICalcService.Infrastructure.Data;
 using PICalcService.Infrastructure.Repositories;
 using PICalcService.Core.Entities;
+using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.IO;
@@ -43,6 +46,29 @@ namespace PICalcService.Tests
             Assert.Contains("Invalid InterestPenaltyCode(s): 6654. These codes are not part of PenMain.", requestErrors);
             Assert.Contains("Invalid Penalties: 6651 (a)(1). These codes do not have defined penalties.", requestErrors);
             Assert.Single(Validate(new PenMainRequest { PenSection = "6651 (z)" }));
+        }
+
+        [Fact]
+        public void RunComputationsRequestValidatorReportsTheFirstFailingRule()
+        {
+            RunComputationsRequest Valid() => new RunComputationsRequest { CalculationType = 2, RunMethodId = 1, RunToDate = new DateTime(2100, 12, 31), ModNo = 1 };
+            Assert.True(RunComputationsRequestValidator.Validate(Valid()).Success);
+            var failing = new (string, Action<RunComputationsRequest>)[]
+            {
+                ("Invalid calculation type.", r => r.CalculationType = 1),
+                ("Invalid run method.", r => r.RunMethodId = 0),
+                ("Invalid run to date.", r => r.RunToDate = new DateTime(1953, 12, 31)),
+                ("Invalid module.", r => r.ModNo = 0),
+            };
+            foreach (var (message, breakRule) in failing)
+            {
+                var request = Valid();
+                breakRule(request);
+                var result = RunComputationsRequestValidator.Validate(request);
+                Assert.False(result.Success);
+                Assert.Equal(message, result.Message);
+            }
+            Assert.Equal("Invalid request.", RunComputationsRequestValidator.Validate(null).Message);
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace PICalcService.Tests
     public class NativeTests
     {
         public static string PlapFile(string suffix) =>
-            File.ReadAllText(Directory.GetFiles("../../../../../stubs/plap").Single(f => f.EndsWith(suffix)));
+            File.ReadAllText(Directory.GetFiles("../../../../../stubs/plap").Single(f => f.Contains("202212 ") && f.EndsWith(suffix)));
 
         [Fact]
         public void SampleAccountTextGivesModuleAndTransactions()
@@ -77,9 +77,9 @@ namespace PICalcService.Tests
             Assert.Equal(new[] { 100.0, 25.0, 60.0 }, r.Results.Select(p => p.PenAmount));
             Assert.Equal(new[] { 166, 276, 276 }, r.Results.Select(p => p.Code));
             Assert.Equal(20230601, r.Results.First().PenDate);
-            Assert.Equal(3, r.FTFa1.Count());
+            Assert.Equal(4, r.FTFa1.Count());
             Assert.Equal(100.0, r.FTFa1.Last().CumPen);
-            Assert.Equal(6, r.FTPa2.Count());
+            Assert.Equal(7, r.FTPa2.Count());
             Assert.Equal(20230722, r.FTPa3.First().StartDate);
         }
 

@@ -66,8 +66,8 @@ namespace PICalcService.Tests
                     transactionCd = 300, serverTxt = "Local", responseReturnCd = returnCd, interestPenaltyCd = codes, useTranscriptInd = 1
                 },
                 PenMain = sections.Select(s => new { penaltySectionCd = s }),
-                FTP_Calc = new[] { Ftp("6651 (a)(1)", 10000), Ftp("6651 (a)(2)", 1500) },
-                FTP_Not = new object[0],
+                FTP_Calc = new[] { Ftp("6651 (a)(1)", 10000), Ftp("6651 (a)(2)", 1500), Ftp("6651 (a)(3)", 1500) },
+                FTP_Not = new[] { new { penaltySectionCd = "6651 (a)(3)", assessmentDt = "06/03/2024", levyInd = 0, jeopardyInd = 0, totalAmt = 2000 } },
                 FTP_Agreements = new object[0],
                 Acc_Calc = new[] { Acc("6662 (c)", 20), Acc("6663", 75) },
                 EstInd_Calc = new { penaltySectionCd = "6654", currYearTaxAmt = 10000, priorYearReturnInd = 0, priorYearTaxAmt = 0, previouslyAssessedPenaltyAmt = 0 }
@@ -121,27 +121,57 @@ namespace PICalcService.Tests
             Assert.Equal(new[] { "adjustment", "6651 (a)(1)" }, body["AddedTxns"].Select(r => (string)r["resultId"]));
         }
 
+        /// <summary>The example taxpayer's 2022/12 period, and the 2023/12 one with its return filed a month late.</summary>
         [Theory]
-        [InlineData(2)]
-        [InlineData(3)]
-        public void ReportTablesHoldEachSectionsRows(int returnCd)
+        [InlineData(2, 2022)]
+        [InlineData(3, 2023)]
+        public void ReportTablesHoldEachSectionsRows(int returnCd, int taxYr)
         {
             IRSDataTests.UsePlap(true);
-            var (status, body) = Post(Request(returnCd, AllCodes));
+            var request = Request(returnCd, AllCodes.Concat(new[] { "6651 (a)(3)" }).ToArray());
+            var calcInfo = request["CalcInfo"];
+            if (taxYr == 2023)
+            {
+                calcInfo["taxYr"] = 2023;
+                calcInfo["dueDt"] = "04/15/2024";
+                calcInfo["returnDt"] = "05/01/2024";
+            }
+            var (status, body) = Post(request);
 
             Assert.Equal(HttpStatusCode.OK, status);
+            var main = body["MainRes"].ToDictionary(r => (string)r["resultId"], r => (double)r["interestPenaltyAmt"]);
             var reports = body["Reports"].ToDictionary(r => (string)r["resultId"], r => Encoding.GetEncoding(28591).GetString(Convert.FromBase64String((string)r["reportNm"])));
             Assert.Equal(new[] { "interest", "fraud" }, reports.Keys);
             Assert.All(reports.Values, pdf => Assert.StartsWith("%PDF", pdf));
             Assert.Contains(body["RepHeaders"], h => (int)h["reportNum"] == 490);
             var returnFiled = body["490_RepData"].First(r => ((string)r["transactionDsc"]).Contains("Return filed"));
             Assert.Contains($"({returnFiled["transactionDsc"]})", reports["interest"]);
-            Assert.NotEmpty(body["FTFA1_RepData"]);
-            Assert.NotEmpty(body["FTPA2_RepData"]);
-            Assert.NotEmpty(body["FraudAcc_RepData"]);
+
+            // Failure to file: one row a month late, with the request's due and received dates.
+            var ftfMonths = body["FTFA1_RepData"].Where(r => (int)r["sectionCd"] == 1).ToList();
+            Assert.Equal(Enumerable.Range(1, taxYr == 2022 ? 2 : 1), ftfMonths.Select(r => (int)r["penatlyPrd"]));
+            Assert.All(ftfMonths, r => Assert.Equal(ftfMonths.Count, (int)r["penaltyMonthsNum"]));
+            Assert.All(body["FTFA1_RepData"], r => Assert.Equal((string)calcInfo["dueDt"], (string)r["withoutExtReturnDueDt"]));
+            Assert.All(body["FTFA1_RepData"], r => Assert.Equal((string)calcInfo["returnDt"], (string)r["returnReceivedDt"]));
+            Assert.Equal(main["6651 (a)(1)"], ftfMonths.Sum(r => (double)r["monthlyPenaltyAmt"]));
+
+            // Failure to pay: the months its amount was computed on, the last one ending on the run-to date.
+            var ftpPenalty = body["FTPA2_RepData"].Single(r => (int)r["subsectionCd"] == 2);
+            Assert.Equal(main["6651 (a)(2)"], (double)ftpPenalty["penaltyBalanceAmt"]);
+            Assert.Equal(main["6651 (a)(2)"], (int)ftpPenalty["calculationMonthsNum"] * 0.005 * (double)ftpPenalty["balanceComputeAmt"], 2);
+            Assert.EndsWith("-12/31/2024)", (string)ftpPenalty["transactionDsc"]);
+            Assert.All(body["FTPA2_RepData"], r => Assert.Equal("12/31/2024", (string)r["computeThoughDt"]));
+            Assert.All(body["FTPA3_RepData"], r => Assert.Equal((string)calcInfo["dueDt"], (string)r["withoutExtReturnDueDt"]));
+
+            // Fraud and accuracy, section 2: the engine's total tax and computed penalty.
+            var fraud = body["FraudAcc_RepData"].Single(r => (int)r["sectionCd"] == 2 && (int)r["penaltyCd"] == 102001);
+            Assert.Equal(500, (double)fraud["totalTaxAmt"]);
+            Assert.Equal(375, (double)fraud["computedPenaltyAmt"]);
+
+            Assert.All(body["EstInd_RepData"], r => Assert.EndsWith($"Tax Period: {taxYr}/12", (string)r["header2Txt"]));
             var penalty = body["EstInd_RepData"].Single(r => (int)r["transactionCd"] == 176);
-            Assert.Equal("04/18/2023", (string)penalty["transactionDt"]);
-            Assert.Equal("04/18/2023", (string)body["EstInd_RepData"].First()["paymentAppDt"]);
+            Assert.Equal((string)calcInfo["dueDt"], (string)penalty["transactionDt"]);
+            Assert.Equal((string)calcInfo["dueDt"], (string)body["EstInd_RepData"].First()["paymentAppDt"]);
             Assert.Equal(4, body["EstInd_RepInstallments"].Count());
         }
 

@@ -141,7 +141,9 @@ namespace PICalcService.Application.Services
                                 Incret = ftpCalcPayload.Incret == 1,
                                 TaxAmount = ftpCalcPayload.AssessmentAmount ?? 0,
                                 TaxDate = DateTimeHelper.ParseDate(ftpCalcPayload.AssessmentDate, DateFormat) ?? new DateTime(1, 1, 1),
-                                BankAgr = ftpCalcPayload.BankAgr == 1
+                                BankAgr = ftpCalcPayload.BankAgr == 1,
+                                ReturnDueDate = inputProcess.CalcInfo.DueDate,
+                                RunToDate = inputProcess.CalcInfo.RunToDate
                             });
                         }
 

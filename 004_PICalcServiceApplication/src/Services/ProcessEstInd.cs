@@ -121,7 +121,7 @@ namespace PICalcService.Application.Services
                     PaymentAppliedDate = s.InstDate,
                     PaymentMonth = s.YearMonth,
                     NextPayment = s.PDateHead,
-                    PaymentAmountApplied = s.InstAmountDue,
+                    PaymentAmountApplied = s.InstYearMonth,
                     QuarterStartDate = s.QtrStart,
                     QuarterEndDate = s.QtrEnd,
                     CalcPeriodStartDate = s.PerStart,
@@ -236,7 +236,7 @@ namespace PICalcService.Application.Services
                 EstIndCalcModel estIndCalc, Module module)
         {
             string title1 = "Supplemental Form 2210 Calculations";
-            string title2 = module.IdNo + "   Tax Period: 2022/12";
+            string title2 = module.IdNo + "   Tax Period: " + module.TaxYear + "/" + module.TaxMonth.ToString().PadLeft(2, '0');
 
             // This ordering is required by the passes below. They compare each row with the one
             // before it, so rows of one installment must sit together in payment order.

@@ -196,6 +196,7 @@ public class ProcessFraudAccuracy(
                                 ),
                                 PenaltyRate = fa.Rate,
                                 AdjustmentTotalAmount = fa.Tot,
+                                TotalTaxAmount = fa.TotTax,
                                 ComputedPenaltyAmount = fa.RateComp,
                                 PreInterestAmount = fa.IntPre,
                                 PosInterestAmount = fa.IntPost,
