@@ -4,7 +4,7 @@
  *   100001 failure to file, 6651(a)(1): 5% of the assessed tax a month or part month late, at most 25%
  *   100002 / 100003 failure to pay, 6651(a)(2)/(a)(3): 0.5% a month or part month, at most 25%
  *   102001 fraud, 6663: 75%; 103001-103003 accuracy, 6662: PenRate % (20 when unset)
- *   101002 estimated tax, 6654: each installment's shortfall at the underpayment rate
+ *   101002 estimated tax, 6654: each installment's shortfall at the underpayment rate until paid
  * Each result row carries the penalty's date as its suspension date, and as its adjustment date the
  * date from which interest on it runs. It answers the tables in the result text format that
  * ParserINPenalty reads. */
@@ -13,18 +13,34 @@
 /* Marshalled sizes and field offsets of the structs in PICalcService.Core.Structs. */
 enum { RATE = 16, FTPNOT = 28, FTPCALC = 56, ESTOTH = 27, ESTCALC = 284, PENMAIN = 24, ACC = 64 };
 
-/* Underpayment interest on amount from start to end, split where the rate changes: one RecType 2
- * row of the installment for each rate period; returns the interest. */
-static double rate_interest(Text *t, const char *row, const void *rates, int nRates, double amount, int start, int end, double *lastRate) {
+/* estpayind.csv columns up to CredElect: PenCode, RecType, RetDueDate, TaxYrEnd, the credits and other
+ * tax (0), WithHold, CurrYrTax, the safe harbor columns (0), TotalPayDue, InstNo, InstDue, InstPDate,
+ * InstAmtDue, InstPYAmt, CredElect. */
+#define EST_ROW "%d\t%d\t%d\t%d\t0\t0\t0\t0\t0\t0\t%.2f\t%.2f\t0\t0\t0\t0\t0\t%.2f\t%d\t%d\t%d\t%.2f\t%.2f\t%.2f"
+
+/* A credit toward the estimated tax: the installment it counts for (5: after the last), its date and amount. */
+typedef struct { int quarter, date; double amount; } Credit;
+static int by_quarter_and_date(const void *a, const void *b) {
+    const Credit *x = a, *y = b;
+    return x->quarter != y->quarter ? x->quarter - y->quarter : x->date - y->date;
+}
+static double cents(double v) { return (double)(long long)(v * 100 + (v >= 0 ? 0.5 : -0.5)) / 100; }
+
+/* Underpayment interest on amount from start to a payment's date: one RecType 2 row (after the
+ * installment's columns up to CredElect) for each rate period, with the payment's yyyyMM, the rate
+ * period's own first and last day and the days the row's interest is on; returns the rows' interest,
+ * each rounded to cents, and adds to *rows the rows written. */
+static double rate_interest(Text *t, const char *row, const void *rates, int nRates, double amount, int start, int paid, double *lastRate, int *rows) {
     double total = 0;
-    for (int r = 0, n = 0; r < nRates; r++) {
-        int from, to;
-        if (!overlap(start, end, I4(rates, RATE, r, 0), I4(rates, RATE, r, 4), &from, &to)) continue;
+    for (int r = 0; r < nRates; r++) {
+        int from, to, first = I4(rates, RATE, r, 0), last = I4(rates, RATE, r, 4);
+        if (!overlap(start, paid, first, last, &from, &to)) continue;
         *lastRate = R8(rates, RATE, r, 8);
         long days = day_number(to) - day_number(from);
-        double interest = amount * *lastRate * days / 365.0;
+        double interest = cents(amount * *lastRate * days / 365.0);
         total += interest;
-        put(t, "%s\t%d\t0\t%d\t%d\t365\t%ld\t%.4f\t%.2f\r\n", row, ++n, from, to, days, *lastRate, interest);
+        ++*rows;
+        put(t, "%s\t%d\t0\t%d\t%d\t365\t%ld\t%.4f\t%.2f\r\n", row, paid / 100, first, last, days, *lastRate, interest);
     }
     return total;
 }
@@ -126,30 +142,67 @@ int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc
             int e = -1;
             for (int i = 0; i < nEst; i++) if (I4(estIndCalc, ESTCALC, i, 0) == code) e = i;
             if (e < 0) continue;
-            double currTax = R8(estIndCalc, ESTCALC, e, 12), withheld = 0;
-            for (int i = 0; i < nOth; i++) if (I4(estIndOther, ESTOTH, i, 0) == 5) withheld -= R8(estIndOther, ESTOTH, i, 16);
-            /* The shortfall runs to the thru date, but no later than the return's due date. */
-            int end = due > 0 && due < thru ? due : thru;
-            for (int q = 1; q <= 4; q++) {
-                int instDue = I4(estIndCalc, ESTCALC, e, 196 + 4 * (q - 1));
-                double paid = 0, lastRate = 0;
-                for (int i = 0; i < nOth; i++)
-                    if (I4(estIndOther, ESTOTH, i, 0) == 2 && I4(estIndOther, ESTOTH, i, 4) == q) paid -= R8(estIndOther, ESTOTH, i, 16);
-                double required = currTax / 4, shortfall = required - paid - withheld / 4;
-                char row[256];
-                snprintf(row, sizeof row, "%d\t2\t%d\t%d\t0\t0\t0\t0\t0\t0\t%.2f\t%.2f\t0\t0\t0\t0\t0\t%.2f\t%d\t%d\t%d\t%.2f\t%.2f\t0",
-                         code, due, I4(estIndCalc, ESTCALC, e, 216) * 10000 + 1231, withheld, currTax, currTax, q, instDue, end,
-                         shortfall > 0 ? shortfall : 0, paid);
-                double pen = shortfall > 0 ? rate_interest(&est, row, underInt, nRates, shortfall, instDue, end, &lastRate) : 0;
-                int days = end > instDue ? (int)(day_number(end) - day_number(instDue)) : 0;
-                amount += pen;
-                put(&est, "%d\t1\t%d\t%d\t0\t0\t0\t0\t0\t0\t%.2f\t%.2f\t0\t0\t0\t0\t0\t%.2f\t%d\t%d\t%d\t%.2f\t%.2f\t0\t0\t0\t%d\t%d\t365\t%d\t%.4f\t%.2f\r\n",
-                    code, due, I4(estIndCalc, ESTCALC, e, 216) * 10000 + 1231, withheld, currTax, currTax, q, instDue, end, required, paid,
-                    add_months(instDue, -3), instDue, days, lastRate, pen);
+            /* The required installment: a quarter of the lesser of 90% of the year's tax and, unless
+             * there was no prior-year return (NPYrRet), the prior year's tax. */
+            double currTax = R8(estIndCalc, ESTCALC, e, 12), pyTax = R8(estIndCalc, ESTCALC, e, 44), annual = 0.9 * currTax;
+            if (!I4(estIndCalc, ESTCALC, e, 280) && pyTax < annual) annual = pyTax;
+            double required = annual / 4, withheld = 0, paid[5] = {0}, credElect[4] = {0};
+            int instDue[4], fy = I4(estIndCalc, ESTCALC, e, 216) * 10000 + 1231;
+            for (int q = 0; q < 4; q++) instDue[q] = I4(estIndCalc, ESTCALC, e, 196 + 4 * q);
+            /* Credits toward each installment (quarter 5: after the last one), in date order: its
+             * payments, and on its due date a quarter of the withholding and its credit elect. */
+            Credit *credits = calloc(nOth + 8, sizeof *credits);
+            int nCredits = 0;
+            for (int i = 0; i < nOth; i++) {
+                int type = I4(estIndOther, ESTOTH, i, 0), q = I4(estIndOther, ESTOTH, i, 4);
+                double amt = -R8(estIndOther, ESTOTH, i, 16);
+                if (type == 5) withheld += amt;
+                else if (type == 2 && q >= 1 && q <= 5) credits[nCredits++] = (Credit){q, I4(estIndOther, ESTOTH, i, 12), amt}, paid[q - 1] += amt;
+                else if (type == 3 && q >= 1 && q <= 4) credits[nCredits++] = (Credit){q, instDue[q - 1], amt}, credElect[q - 1] += amt;
+            }
+            for (int q = 1; q <= 4; q++) credits[nCredits++] = (Credit){q, instDue[q - 1], withheld / 4};
+            qsort(credits, nCredits, sizeof *credits, by_quarter_and_date);
+            /* The shortfall runs to the thru date, but no later than the return's due date. Each
+             * credit first pays the earliest shortfall still owed, up to that date: one RecType 2
+             * group per payment; what is left goes toward its own installment. */
+            int end = due > 0 && due < thru ? due : thru, rows[4] = {0};
+            double carry = 0, shortfall[4] = {0}, owed[4] = {0}, pen[4] = {0}, lastRate[4] = {0};
+            char row[256];
+            for (int c = 0, q = 1; q <= 5; q++) {
+                for (; c < nCredits && credits[c].quarter == q; c++) {
+                    double amt = credits[c].amount;
+                    for (int k = 0; k < q - 1 && amt > 0 && credits[c].date < end; k++) {
+                        if (owed[k] <= 0) continue;
+                        double applied = owed[k] < amt ? owed[k] : amt;
+                        snprintf(row, sizeof row, EST_ROW, code, 2, due, fy, withheld, currTax, annual, k + 1, instDue[k], credits[c].date, shortfall[k], applied, 0.0);
+                        pen[k] += rate_interest(&est, row, underInt, nRates, applied, instDue[k], credits[c].date, &lastRate[k], &rows[k]);
+                        owed[k] -= applied; amt -= applied;
+                    }
+                    carry += amt;
+                }
+                if (q == 5) break;
+                shortfall[q - 1] = owed[q - 1] = carry < required ? required - carry : 0;
+                carry = carry < required ? 0 : carry - required;
+            }
+            free(credits);
+            for (int k = 0; k < 4; k++) {
+                if (owed[k] > 0) {
+                    snprintf(row, sizeof row, EST_ROW, code, 2, due, fy, withheld, currTax, annual, k + 1, instDue[k], end, shortfall[k], owed[k], 0.0);
+                    pen[k] += rate_interest(&est, row, underInt, nRates, owed[k], instDue[k], end, &lastRate[k], &rows[k]);
+                }
+                /* An installment that is not short still has its row, with nothing due and no period. */
+                if (!rows[k]) {
+                    snprintf(row, sizeof row, EST_ROW, code, 2, due, fy, withheld, currTax, annual, k + 1, instDue[k], instDue[k], 0.0, 0.0, 0.0);
+                    put(&est, "%s\t%d\t0\t0\t0\t365\t0\t0\t0\r\n", row, instDue[k] / 100);
+                }
+                int days = end > instDue[k] ? (int)(day_number(end) - day_number(instDue[k])) : 0;
+                amount += pen[k];
+                snprintf(row, sizeof row, EST_ROW, code, 1, due, fy, withheld, currTax, annual, k + 1, instDue[k], end, required, paid[k] + withheld / 4, credElect[k]);
+                put(&est, "%s\t0\t0\t%d\t%d\t365\t%d\t%.4f\t%.2f\r\n", row, add_months(instDue[k], -3), instDue[k], days, lastRate[k], pen[k]);
             }
             date = end; tc = 176; penNum = 0;
         } else continue;
-        amount = (double)(long long)(amount * 100 + (amount >= 0 ? 0.5 : -0.5)) / 100;
+        amount = cents(amount);
         /* Interest on the failure to file, fraud and accuracy penalties runs from the return's due
          * date (6601(e)(2)(B)); on the others from their own date. */
         int interestFrom = (code == 100001 || code >= 102001) && due > 0 ? due : date;

@@ -84,6 +84,7 @@ static inline int add_days(int ymd, long days) { return from_day_number(day_numb
 static inline int add_months(int ymd, int months) {
     int y = ymd / 10000, m = ymd / 100 % 100 - 1 + months, d = ymd % 100;
     y += m / 12; m %= 12;
+    if (m < 0) { m += 12; y--; }
     static const int len[] = {31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31};
     int max = len[m] + (m == 1 && ((y % 4 == 0 && y % 100 != 0) || y % 400 == 0));
     return y * 10000 + (m + 1) * 100 + (d > max ? max : d);

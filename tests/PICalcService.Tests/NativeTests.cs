@@ -96,9 +96,14 @@ namespace PICalcService.Tests
                     new SPenMain()
                 },
                 AccCalcs = new[] { new SAccCalc { PenNo = 102001, CalcNo = 1, OAdjAmt = 1000 }, new SAccCalc { PenNo = 103001, CalcNo = 1, OAdjAmt = 1000 }, new SAccCalc() },
-                EstIndCalcs = new[] { new SEstIndCalc { PenNo = 101002, CurrTax = 4000, Per1Dt = 20220415, Per2Dt = 20220615, Per3Dt = 20220915, Per4Dt = 20230115, FormYr = 2022 }, new SEstIndCalc() },
-                // A first quarter payment of 1000 and a withholding of 2000, credited a quarter at a time.
-                EstIndOthers = new[] { new SEstIndOther { Type = 2, Qtr = 1, Amt = -1000 }, new SEstIndOther { Type = 5, Amt = -2000 }, new SEstIndOther() },
+                EstIndCalcs = new[] { new SEstIndCalc { PenNo = 101002, CurrTax = 4000, PyrTax = 3200, Per1Dt = 20220415, Per2Dt = 20220615, Per3Dt = 20220915, Per4Dt = 20230115, FormYr = 2022 }, new SEstIndCalc() },
+                // Payments of 400 for the first installment and 300 for the third (08/01), and a
+                // withholding of 2000, credited a quarter at a time on the due dates.
+                EstIndOthers = new[]
+                {
+                    new SEstIndOther { Type = 2, Qtr = 1, Date = 20220410, Amt = -400 }, new SEstIndOther { Type = 2, Qtr = 3, Date = 20220801, Amt = -300 },
+                    new SEstIndOther { Type = 5, Amt = -2000 }, new SEstIndOther()
+                },
                 RateUnders = new[] { new SRateUnder { BeginDate = 20220101, EndDate = 20221231, RateUnder = 0.05 }, new SRateUnder { BeginDate = 20230101, EndDate = 20231231, RateUnder = 0.07 }, new SRateUnder() }
             };
 
@@ -107,27 +112,33 @@ namespace PICalcService.Tests
             Assert.Equal(new[] { 750.0, 200.0 }, r.Results.Take(2).Select(p => p.PenAmount));
             Assert.Equal(new[] { 320, 240 }, r.Results.Take(2).Select(p => p.Code));
             Assert.Equal(new[] { 0.75, 0.2 }, r.FraudAccuracy.Select(f => f.Rate));
+            Assert.Equal(new[] { 750.0, 200.0 }, r.FraudAccuracy.Select(f => f.RateComp));
             var est = r.Results.Last();
             Assert.Equal(0, est.PenNum);
             Assert.Equal(176, est.Code);
-            Assert.Equal(new[] { 1, 2, 3, 4 }, r.EstPayInd.Where(e => e.RecType == 1).Select(e => e.InstNo));
-            Assert.Equal(new[] { 2, 2, 3, 3, 4 }, r.EstPayInd.Where(e => e.RecType == 2).Select(e => e.InstNo));
-            Assert.Equal(0, r.EstPayInd.First().Result);
-            // Quarters 2 to 4 are each 500 short (1000 due, 500 withheld): 5% in 2022 and 7% in
-            // 2023 until the 04/18/2023 due date.
-            var expected = new[] { (20220615, 500.0), (20220915, 500.0), (20230115, 500.0) }
-                .Sum(q => Interest(q.Item2, q.Item1));
-            Assert.Equal(System.Math.Round(expected, 2), est.PenAmount, 2);
-        }
+            // Each installment is 800, the prior year's 3200 being less than 90% of 4000. The first
+            // is met (400 + 500) with 100 over; the second is 200 short until the 08/01 payment;
+            // the third, 200 short, is paid by the fourth's withholding; the fourth stays 500 short
+            // until the 04/18/2023 due date.
+            var rec1 = r.EstPayInd.Where(e => e.RecType == 1).ToList();
+            Assert.Equal(new[] { 1, 2, 3, 4 }, rec1.Select(e => e.InstNo));
+            Assert.All(rec1, e => Assert.Equal(800, e.InstAmtDue));
+            Assert.Equal(new[] { 900.0, 500, 800, 500 }, rec1.Select(e => e.InstPYAmt));
+            Assert.Equal(20221015, rec1[3].QtrStart);
+            var groups = r.EstPayInd.Where(e => e.RecType == 2).OrderBy(e => e.InstNo).ThenBy(e => e.QtrStart)
+                .Select(e => (e.InstNo, e.InstPDate, e.PYMntNo, e.InstAmtDue, e.InstPYAmt, e.QtrStart, e.DaysInQtr, e.Result));
+            Assert.Equal(new[]
+            {
+                (1, 20220415, 202204, 0.0, 0.0, 0, 0, 0.0),
+                (2, 20220801, 202208, 200, 200, 20220101, 47, 1.29),
+                (3, 20230115, 202301, 200, 200, 20220101, 108, 2.96),
+                (3, 20230115, 202301, 200, 200, 20230101, 14, 0.54),
+                (4, 20230418, 202304, 500, 500, 20230101, 93, 8.92),
+            }, groups);
+            Assert.Equal(13.71, est.PenAmount, 2);
 
-        private static double Interest(double amount, int start)
-        {
-            var from = System.DateTime.ParseExact(start.ToString(), "yyyyMMdd", null);
-            var yearEnd = new System.DateTime(2023, 1, 1);
-            var due = new System.DateTime(2023, 4, 18);
-            var in2022 = from < yearEnd ? (yearEnd - from).TotalDays : 0;
-            var in2023 = (due - (from > yearEnd ? from : yearEnd)).TotalDays;
-            return amount * (0.05 * in2022 + 0.07 * in2023) / 365;
+            input.EstIndCalcs[0].NPYrRet = 1;
+            Assert.All(Run(input).EstPayInd.Where(e => e.RecType == 1), e => Assert.Equal(900, e.InstAmtDue));
         }
     }
 }

@@ -135,6 +135,8 @@ namespace PICalcService.Tests
                 calcInfo["taxYr"] = 2023;
                 calcInfo["dueDt"] = "04/15/2024";
                 calcInfo["returnDt"] = "05/01/2024";
+                request["EstInd_Calc"]["currYearTaxAmt"] = 12000;
+                request["EstInd_Calc"]["priorYearTaxAmt"] = 12000;
             }
             var (status, body) = Post(request);
 
@@ -168,11 +170,25 @@ namespace PICalcService.Tests
             Assert.Equal(500, (double)fraud["totalTaxAmt"]);
             Assert.Equal(375, (double)fraud["computedPenaltyAmt"]);
 
+            // Estimated tax: 2022's prior-year tax of 0 leaves no installment short; in 2023 the
+            // payments made after an installment's due date pay it off, and the rows agree with
+            // the installments table and add up to the 6654 amount.
             Assert.All(body["EstInd_RepData"], r => Assert.EndsWith($"Tax Period: {taxYr}/12", (string)r["header2Txt"]));
             var penalty = body["EstInd_RepData"].Single(r => (int)r["transactionCd"] == 176);
             Assert.Equal((string)calcInfo["dueDt"], (string)penalty["transactionDt"]);
-            Assert.Equal((string)calcInfo["dueDt"], (string)body["EstInd_RepData"].First()["paymentAppDt"]);
-            Assert.Equal(4, body["EstInd_RepInstallments"].Count());
+            var supplementary = body["EstInd_RepData"].Where(r => (int)r["transactionCd"] == 0).ToList();
+            var installments = body["EstInd_RepInstallments"].ToList();
+            Assert.Equal(new[] { 1, 2, 3, 4 }, supplementary.Select(r => (int)r["installPrd"]).Distinct());
+            Assert.Equal(taxYr == 2022 ? new double[4] : new double[] { 200, 1400, 2600, 2700 }, installments.Select(i => (double)i["underpaymentAmt"]));
+            for (int i = 0; i < 4; i++)
+            {
+                var rows = supplementary.Where(r => (int)r["installPrd"] == i + 1).ToList();
+                Assert.All(rows, r => Assert.Equal((double)installments[i]["underpaymentAmt"], (double)r["installPrdDueAmt"]));
+                Assert.Equal((double)installments[i]["underpaymentAmt"], rows.GroupBy(r => (string)r["paymentAppDt"]).Sum(g => (double)g.First()["paymentAppAmt"]));
+            }
+            if (taxYr == 2023)
+                Assert.Equal(new[] { "01/15/2024", "04/15/2024" }, supplementary.Where(r => (int)r["installPrd"] == 3).Select(r => (string)r["paymentAppDt"]).Distinct());
+            Assert.Equal(main["6654"], supplementary.Sum(r => (double)r["computedPenaltyAmt"]), 2);
         }
 
         [Fact]
