@@ -37,7 +37,9 @@ namespace PICalcService.Tests
             var config = new HttpConfiguration { IncludeErrorDetailPolicy = IncludeErrorDetailPolicy.Always };
             WebApiConfig.Register(config);
             config.DependencyResolver = GlobalConfiguration.Configuration.DependencyResolver;
-            Client = new HttpClient(new HttpServer(config)) { BaseAddress = new Uri("http://localhost/") };
+            // The server is left undisposed: disposing it would dispose the resolver, which
+            // Application_Start's configuration and other tests' validators share.
+            Client = new HttpClient(new HttpServer(config), false) { BaseAddress = new Uri("http://localhost/") };
         }
 
         public void Dispose() => Client.Dispose();
