@@ -102,15 +102,13 @@ int INPenalty_func(const void *underInt, const void *ftpNot, const void *ftpCalc
             double tax = R8(ftpCalc, FTPCALC, f, 40);
             int months;
             if (code == 100001) {
-                /* The table is written only when the return is late: the rate, the months, then the
-                 * return's received, computed through, due and extended due dates with the total. */
-                Text rows = {0};
-                amount = monthly(&rows, "", 1, extDue > 0 ? extDue : due, received, tax, 0.05, 5, &months);
-                if (months) {
-                    put(&a1, "%s", rows.p);
-                    month_row(&a1, "", 1, received, thru, due, extDue, months, 2, tax, tax, tax, 0.05, 0.05 * months, amount, amount);
-                }
-                free(rows.p);
+                /* The table is kept only when the return is late: the rate, the months, then the
+                 * return's received, computed through, due and extended due dates with the total;
+                 * else its rows are taken back. */
+                size_t before = a1.len;
+                amount = monthly(&a1, "", 1, extDue > 0 ? extDue : due, received, tax, 0.05, 5, &months);
+                if (months) month_row(&a1, "", 1, received, thru, due, extDue, months, 2, tax, tax, tax, 0.05, 0.05 * months, amount, amount);
+                else a1.p[a1.len = before] = 0;
                 date = received; tc = 166;
             } else if (code == 100002) {
                 amount = monthly(&a2, "", 0, due, thru, tax, 0.005, 50, &months);
