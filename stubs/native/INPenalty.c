@@ -24,7 +24,6 @@ static int by_quarter_and_date(const void *a, const void *b) {
     const Credit *x = a, *y = b;
     return x->quarter != y->quarter ? x->quarter - y->quarter : x->date - y->date;
 }
-static double cents(double v) { return (double)(long long)(v * 100 + (v >= 0 ? 0.5 : -0.5)) / 100; }
 
 /* Underpayment interest on amount from start to a payment's date: one RecType 2 row (after the
  * installment's columns up to CredElect) for each rate period, with the payment's yyyyMM, the rate

@@ -62,6 +62,9 @@ static inline void *to_bstr(Text *t) {
     return mem + 4;
 }
 
+/* An amount rounded to whole cents, halves away from zero. */
+static inline double cents(double v) { return (double)(long long)(v * 100 + (v >= 0 ? 0.5 : -0.5)) / 100; }
+
 /* yyyyMMdd dates. */
 static inline long day_number(int ymd) {
     int y = ymd / 10000, m = ymd / 100 % 100, d = ymd % 100;

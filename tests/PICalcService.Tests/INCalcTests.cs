@@ -34,26 +34,36 @@ namespace PICalcService.Tests
                 Tx(3, 276, new DateTime(2023, 5, 1), 50));
 
             var q = Assert.Single(r.QSumOut);
-            // 91 days at 7% to 07/01, 184 days at 8% to the run-to date; the failure to pay penalty
-            // bears none, and the assessed 196 is the interest already on the transcript.
-            var expected = Math.Round(1000 * (0.07 * 91 + 0.08 * 184) / 365, 2);
+            // At 7% to 05/01 and on to 06/30, at 8% from 07/01 through 12/31, the last day of the
+            // rates; the failure to pay penalty bears none, and the assessed 196 is the interest
+            // already on the transcript. The total is that of the rounded rows.
+            var expected = Math.Round(1000 * 0.07 * 30 / 365, 2) + Math.Round(1000 * 0.07 * 60 / 365, 2) + Math.Round(1000 * 0.08 * 184 / 365, 2);
             Assert.Equal(expected, q.R901, 2);
             Assert.Equal(10, q.T901);
             Assert.Equal(1050, q.ResPrinc);
-            Assert.Equal(new[] { 20230701, 20240101 }, r.TranResOut.Select(t => t.Date));
+            var interest = r.TranResOut.Where(t => t.StartDate != 0).ToList();
+            Assert.Equal(new[] { 20230401, 20230501, 20230630 }, interest.Select(t => t.StartDate));
+            Assert.Equal(new[] { 20230501, 20230630, 20231231 }, interest.Select(t => t.Date));
+            Assert.Equal(expected, interest.Sum(t => t.IntBalance), 2);
+            // A balance row on each transaction date and interest row end: the balance before and
+            // after that day's transactions.
+            Assert.Equal(new[] { (20230401, 0.0, 1000.0), (20230501, 1000, 1050), (20230630, 1050, 1050), (20231231, 1050, 1050) },
+                r.TranResOut.Where(t => t.StartDate == 0).Select(t => (t.Date, t.CloseBalance, t.CloseAppEvent)));
             Assert.Equal(3, r.TranTestOut.Count());
-            Assert.Equal(new[] { 1, 3 }, r.ModInfoOut.Select(m => m.CCode));
+            Assert.Equal(new[] { 2, 4 }, r.ModInfoOut.Select(m => m.CCode));
         }
 
         [Fact]
-        public void CreditBalanceEarnsOverpaymentInterest()
+        public void PaymentBeforeTheDueDateEarnsOverpaymentInterestOnlyFromTheLateReturn()
         {
-            var r = Run(Tx(1, 150, new DateTime(2023, 7, 1), 1000), Tx(2, 610, new DateTime(2023, 7, 1), -1500));
+            var r = Run(new Tran { ModNo = 1, TxnNo = 1, Code = 150, Date = new DateTime(2023, 8, 1), AdjDate = new DateTime(2023, 7, 1), Amount = 1000, Excluded = true },
+                Tx(2, 610, new DateTime(2023, 4, 15), -1500));
 
             var q = Assert.Single(r.QSumOut);
             Assert.Equal(0, q.R901);
-            Assert.Equal(Math.Round(-500 * 0.07 * 184 / 365, 2), q.R902, 2);
-            Assert.Equal(3, r.TranResOut.Single().FactorCode);
+            Assert.Equal(Math.Round(-500 * 0.07 * 152 / 365, 2), q.R902, 2);
+            Assert.Equal(3, r.TranResOut.Single(t => t.StartDate != 0).FactorCode);
+            Assert.All(r.TranTestOut, t => Assert.Equal(20230701, t.Date));
         }
     }
 }

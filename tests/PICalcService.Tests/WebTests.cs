@@ -151,6 +151,29 @@ namespace PICalcService.Tests
             var returnFiled = body["490_RepData"].First(r => ((string)r["transactionDsc"]).Contains("Return filed"));
             Assert.Contains($"({returnFiled["transactionDsc"]})", reports["interest"]);
 
+            // Activity summary: every row linked to the header; in section 2 each day's transactions
+            // carry the balance after them, interest runs from the day after the due date at the
+            // earliest, its periods meeting day to day up to the run-to date,
+            // and the added interest row holds the balance with the interest.
+            Assert.All(body["490_RepData"], r => Assert.Equal(1, (int)r["reportLinkNum"]));
+            var section2 = body["490_RepData"].Where(r => (int)r["sectionCd"] == 2).ToList();
+            var added = section2.Single(r => (string)r["transactionDsc"] == "Added Interest");
+            double running = 0;
+            foreach (var day in section2.Where(r => r != added && (string)r["startDt"] == (string)r["endDt"]).GroupBy(r => (string)r["endDt"]))
+            {
+                running += day.Sum(r => (double)r["interestComputedOnAmt"]);
+                Assert.All(day, r => Assert.Equal(running, (double)r["balanceAmt"], 2));
+            }
+            Assert.Equal(running, (double)body["490_RepData"].Last(r => (int)r["sectionCd"] == 1)["balanceAmt"], 2);
+            Assert.Equal(running + main["underint"] + main["overint"], (double)added["balanceAmt"], 2);
+            var periods = section2.Where(r => (double)r["computedInterestAmt"] != 0).ToList();
+            Assert.Equal(DateTime.Parse((string)calcInfo["dueDt"]).AddDays(1), DateTime.Parse((string)periods[0]["startDt"]));
+            for (int i = 1; i < periods.Count; i++)
+                Assert.Equal(DateTime.Parse((string)periods[i - 1]["endDt"]).AddDays(1), DateTime.Parse((string)periods[i]["startDt"]));
+            Assert.Equal("12/31/2024", (string)periods.Last()["endDt"]);
+            Assert.Equal(0, main["overint"]);
+            Assert.Equal(Math.Round(periods.Sum(r => (double)r["computedInterestAmt"]), 2), main["underint"]);
+
             // Failure to file: one row a month late, with the request's due and received dates.
             var ftfMonths = body["FTFA1_RepData"].Where(r => (int)r["sectionCd"] == 1).ToList();
             Assert.Equal(Enumerable.Range(1, taxYr == 2022 ? 2 : 1), ftfMonths.Select(r => (int)r["penatlyPrd"]));

@@ -153,7 +153,7 @@ namespace PICalcService.Application.Services
         /// added to balance, and builds an "Added Interest" row dated at the period end for the
         /// period's total.
         /// </summary>
-        private void CompoundingPeriods(IEnumerable<ModInfo> modInfos, IEnumerable<Report490DataModel> transcripts)
+        private IEnumerable<Report490DataModel> CompoundingPeriods(IEnumerable<ModInfo> modInfos, IEnumerable<Report490DataModel> transcripts)
         {
             foreach (var modInfo in modInfos)
             {
@@ -228,6 +228,7 @@ namespace PICalcService.Application.Services
                     }
                 }
             }
+            return transcripts;
         }
         #endregion
 
@@ -256,7 +257,7 @@ namespace PICalcService.Application.Services
                             PrintBalanceInd = tran.PrintBalanceInd,
                             FactorCode = tran.FactorCode,
                             Report03 = tran.Report03,
-                        });
+                        }).ToList();
 
         }
         #endregion

@@ -131,7 +131,7 @@ namespace PICalcService.Application.Services
                 PrintBalanceInd = tran.PrintBalanceInd,
                 FactorCode = tran.FactorCode,
                 Report03 = tran.Report03
-            });
+            }).ToList();
         }
 
         private void BalanceInterest(IEnumerable<Report490DataModel> transcripts, DateTime? firstDate)
@@ -220,7 +220,7 @@ namespace PICalcService.Application.Services
                 SortCode = tran.SortCode,
                 PrintBalanceInd = tran.PrintBalanceInd,
                 InterestEffectiveDate = DateTime.MinValue
-            });
+            }).ToList();
         }
 
         private void SetDatesToNull(IEnumerable<Report490DataModel> transcripts)

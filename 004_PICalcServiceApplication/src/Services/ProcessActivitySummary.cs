@@ -231,9 +231,9 @@ namespace PICalcService.Application.Services
 			Part2Transactions = Part2Transactions.Concat(
 				GetTransactionsPart3(Part3Transactions));
 
-			// Works on Part 2 in place before the sort; the sorted sequence is what the balance
+			// Adds its rows to Part 2 before the sort; the sorted sequence is what the balance
 			// steps use.
-			CompoundingPeriods(modInfo, Part2Transactions);
+			Part2Transactions = CompoundingPeriods(modInfo, Part2Transactions);
 
 			Part2Transactions = GetSortPart2(Part2Transactions);
 
@@ -470,7 +470,7 @@ namespace PICalcService.Application.Services
 				SortCode = 1,
 				PrintBalanceInd = tran.PrintBalanceInd,
 				InterestEffectiveDate = tran.InterestEffectiveDate,
-			});
+			}).ToList();
 
 			return part1Transcripts;
 		}
