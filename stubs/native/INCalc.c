@@ -10,8 +10,9 @@
  *     overpayment interest before a late return was filed, the 150's own date (6611(b)(3));
  *   - simple daily interest (365-day year, not compounded) on that balance up to the run-to date,
  *     at the underpayment rate of the interest table for a balance due and the overpayment rate for
- *     a credit balance, one row for each rate period from the day after its start through its end,
- *     so rows of consecutive rate periods meet; each row is rounded to cents and R901, R902 are the
+ *     a credit balance, one row for each rate period's days between transaction dates, from its
+ *     first day through its last, so rows of consecutive rate periods meet with neither a gap nor an
+ *     overlap; each row is rounded to cents and R901, R902 are the
  *     totals of the rounded rows; the penalties listed in the penalty table under 6651(a)(2), (a)(3)
  *     and 6654 bear no interest before notice and demand, so their amounts stay out of the interest
  *     balance, though not out of the balance shown;
