@@ -187,7 +187,7 @@ namespace PICalcService.INPenalty
         MarrSep = 0,
         MonPer = 12,
         NoPYSH = 0,
-        NPYrRet = estIndCalcModel.PriorYearReturn == true ? 1 : 0,
+        NPYrRet = estIndCalcModel.PriorYearReturn == true ? 0 : 1,
         NrAlien = 0,
         Oceamt = 0.0,
         OFuelAm = 0.0,

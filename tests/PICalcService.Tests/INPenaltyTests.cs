@@ -54,7 +54,7 @@ namespace PICalcService.Tests
                 PenMains = new[] { new PenMainModel { PenCode = 101002, PenaltyType = PenaltyType.EstIndCalc } },
                 FTPCalcs = new FTPCalcModel[0], FTPNotices = new FTPNoticeModel[0],
                 FTPAgreements = new FTPAgreementsModel[0], AccCalcs = new AccCalcModel[0],
-                EstInd = new EstIndCalcModel { PenCode = 101002, CurrentYearTaxAmount = 4000, PriorYearTaxAmount = 3000 }
+                EstInd = new EstIndCalcModel { PenCode = 101002, CurrentYearTaxAmount = 4000, PriorYearTaxAmount = 3000, PriorYearReturn = true }
             };
             var response = new ResponseProcessQUAMERAGetData { Modules = new[] { module }, Trans = trans, TranVals = new TranVal[0] };
 
@@ -67,6 +67,7 @@ namespace PICalcService.Tests
             Assert.Equal(new[] { EstIndOtherType.Payments, EstIndOtherType.Payments, EstIndOtherType.Payments, EstIndOtherType.Witholdings },
                 models.Select(m => m.Type).ToArray());
             Assert.Equal(3000, structs.EstIndCalcs[0].PyrTax);
+            Assert.Equal(0, structs.EstIndCalcs[0].NPYrRet);
             Assert.Equal(0.07, structs.RateUnders[0].RateUnder, 6);
             Assert.Equal(20240101, structs.PenMains[0].ThruDate);
             Assert.Equal(0, structs.PenMains.Last().PenCode);

@@ -195,16 +195,16 @@ namespace PICalcService.Tests
             Assert.Equal(500, (double)fraud["totalTaxAmt"]);
             Assert.Equal(375, (double)fraud["computedPenaltyAmt"]);
 
-            // Estimated tax: 2022's prior-year tax of 0 leaves no installment short; in 2023 the
-            // payments made after an installment's due date pay it off, and the rows agree with
-            // the installments table and add up to the 6654 amount.
+            // Estimated tax: with no prior-year return each installment is a quarter of 90% of the
+            // year's tax; what is paid after an installment's due date pays the earliest one still
+            // short, and the rows agree with the installments table and add up to the 6654 amount.
             Assert.All(body["EstInd_RepData"], r => Assert.EndsWith($"Tax Period: {taxYr}/12", (string)r["header2Txt"]));
             var penalty = body["EstInd_RepData"].Single(r => (int)r["transactionCd"] == 176);
             Assert.Equal((string)calcInfo["dueDt"], (string)penalty["transactionDt"]);
             var supplementary = body["EstInd_RepData"].Where(r => (int)r["transactionCd"] == 0).ToList();
             var installments = body["EstInd_RepInstallments"].ToList();
             Assert.Equal(new[] { 1, 2, 3, 4 }, supplementary.Select(r => (int)r["installPrd"]).Distinct());
-            Assert.Equal(taxYr == 2022 ? new double[4] : new double[] { 200, 1400, 2600, 2700 }, installments.Select(i => (double)i["underpaymentAmt"]));
+            Assert.Equal(taxYr == 2022 ? new double[] { 0, 500, 1250, 2000 } : new double[] { 200, 1400, 2600, 2700 }, installments.Select(i => (double)i["underpaymentAmt"]));
             for (int i = 0; i < 4; i++)
             {
                 var rows = supplementary.Where(r => (int)r["installPrd"] == i + 1).ToList();
