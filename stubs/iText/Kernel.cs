@@ -92,7 +92,7 @@ namespace iText.Kernel.Pdf
         public PdfWriter(Stream stream) { Stream = stream; }
     }
 
-    /// <summary>A text run on a page; its text is read when the document is written.</summary>
+    /// <summary>A text run on a page; its text is read when the document is written (a form XObject's text is filled in up to then).</summary>
     internal class TextRun
     {
         public float X, Y, Size;
@@ -114,6 +114,7 @@ namespace iText.Kernel.Pdf
         private readonly List<PdfPage> _pages = new List<PdfPage>();
         private readonly List<(string Type, IEventHandler Handler)> _handlers = new List<(string, IEventHandler)>();
         private bool _closed;
+        private int _ended;
 
         /// <summary>The page whose end-of-page event is running, where fixed-position content goes.</summary>
         internal PdfPage EventPage { get; private set; }
@@ -126,6 +127,7 @@ namespace iText.Kernel.Pdf
 
         internal PdfPage AddNewPage(Rectangle size)
         {
+            EndPages(_pages.Count - 1);
             var page = new PdfPage(size);
             _pages.Add(page);
             return page;
@@ -133,19 +135,29 @@ namespace iText.Kernel.Pdf
 
         internal PdfPage LastPage => _pages.LastOrDefault();
 
-        /// <summary>Runs the end-of-page handlers on every page, then writes the PDF.</summary>
+        /// <summary>
+        /// Runs the end-of-page handlers on the pages before <paramref name="count"/> that have not
+        /// ended yet. As with iText's layout, a page ends when the page after the next one starts,
+        /// and the rest on Close; what is drawn on a page then stays as it was drawn.
+        /// </summary>
+        private void EndPages(int count)
+        {
+            for (; _ended < count; _ended++)
+            {
+                EventPage = _pages[_ended];
+                foreach (var h in _handlers.Where(h => h.Type == PdfDocumentEvent.END_PAGE))
+                    h.Handler.HandleEvent(new PdfDocumentEvent(PdfDocumentEvent.END_PAGE, this, EventPage));
+            }
+            EventPage = null;
+        }
+
+        /// <summary>Ends the pages not yet ended, then writes the PDF.</summary>
         public void Close()
         {
             if (_closed) return;
             _closed = true;
             if (_pages.Count == 0) AddNewPage(PageSize.LETTER);
-            foreach (var page in _pages)
-            {
-                EventPage = page;
-                foreach (var h in _handlers.Where(h => h.Type == PdfDocumentEvent.END_PAGE))
-                    h.Handler.HandleEvent(new PdfDocumentEvent(PdfDocumentEvent.END_PAGE, this, page));
-            }
-            EventPage = null;
+            EndPages(_pages.Count);
             Write(_writer.Stream);
             _writer.Stream.Flush();
         }
@@ -213,9 +225,11 @@ namespace iText.Kernel.Pdf.Canvas
 
 namespace iText.Kernel.Pdf.Xobject
 {
-    /// <summary>No form XObjects are made: the page total is filled in before writing instead.</summary>
+    /// <summary>A form XObject that holds one line of text, shown where its image is placed and written with the document.</summary>
     public class PdfFormXObject
     {
+        internal string Content { get; set; } = "";
+        public PdfFormXObject(iText.Kernel.Geom.Rectangle bBox) { }
     }
 }
 

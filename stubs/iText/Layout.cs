@@ -1,9 +1,11 @@
 // Stands in for iText 7's layout module (no registry here serves it): the elements that the report
 // code builds, and a Document that lays them out top-down in lines and table rows, starting a new
-// page when one is full, and places fixed-position paragraphs where they are asked for.
+// page when one is full, and places fixed-position paragraphs where they are asked for; a Canvas
+// writes a line of text on a form XObject.
 using iText.Kernel.Font;
 using iText.Kernel.Geom;
 using iText.Kernel.Pdf;
+using iText.Kernel.Pdf.Xobject;
 using iText.Layout.Element;
 using iText.Layout.Properties;
 using System.Collections.Generic;
@@ -93,7 +95,7 @@ namespace iText.Layout
             }
         }
 
-        /// <summary>One paragraph on one line; its text is read when the document is written.</summary>
+        /// <summary>One paragraph on one line, with its text as it is now (a form XObject's as it is when written).</summary>
         private static void Line(PdfPage page, Paragraph p, float x, float y, float width, PdfFont inherited = null)
         {
             var font = p.Font(inherited);
@@ -101,8 +103,19 @@ namespace iText.Layout
             float free = width - font.CharWidth(size) * p.Text().Length;
             if (p.Alignment == TextAlignment.CENTER) x += free / 2;
             else if (p.Alignment == TextAlignment.RIGHT) x += free;
-            page.Runs.Add(new TextRun { Size = size, Font = font, Y = y, X = x, Text = () => p.Text() });
+            page.Runs.Add(new TextRun { Size = size, Font = font, Y = y, X = x, Text = p.Drawn() });
         }
+    }
+
+    /// <summary>Draws text on a form XObject.</summary>
+    public class Canvas
+    {
+        private readonly PdfFormXObject _xObject;
+        public Canvas(PdfFormXObject xObject, PdfDocument pdf) { _xObject = xObject; }
+        public Canvas SetFont(PdfFont font) => this;
+        public Canvas SetFontSize(float size) => this;
+        public Canvas ShowTextAligned(string text, float x, float y, TextAlignment? alignment) { _xObject.Content = text; return this; }
+        public void Close() { }
     }
 }
 
@@ -159,9 +172,24 @@ namespace iText.Layout.Element
         public Paragraph(string text) { Add(new Text(text)); }
 
         public Paragraph Add(Text text) { Children.Add(text); return this; }
+        public Paragraph Add(Image image) { Children.Add(image); return this; }
         public Paragraph SetFixedPosition(float left, float bottom, float width) { Fixed = (left, bottom, width); return this; }
 
-        internal string Text() => string.Concat(Children.OfType<Text>().Select(t => t.GetText()));
+        internal string Text() => Drawn()();
+
+        /// <summary>The texts as they are now; an image's form XObject is read when called.</summary>
+        internal System.Func<string> Drawn()
+        {
+            var texts = Children.Select(c => (c as Text)?.GetText()).ToList();
+            return () => string.Concat(Children.Select((c, i) => c is Image image ? image.XObject.Content : texts[i]));
+        }
+    }
+
+    /// <summary>An image of a form XObject, placed in a paragraph's line.</summary>
+    public class Image : ElementBase<Image>
+    {
+        internal PdfFormXObject XObject { get; }
+        public Image(PdfFormXObject xObject) { XObject = xObject; }
     }
 
     public class Div : ElementBase<Div>, IBlockElement

@@ -2,7 +2,9 @@ using PICalcService.Core.Converters;
 using PICalcService.Core.Models;
 using PICalcService.GenerateReports;
 using System;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace PICalcService.Tests
@@ -40,6 +42,21 @@ namespace PICalcService.Tests
             Assert.Contains("(  \\(1,000.00\\) )", text);
             Assert.Contains("(06/01/2023)", text);
             Assert.Contains("(    PAGE 1 OF 1)", text);
+        }
+
+        [Fact]
+        public void EveryPageOfALongReportShowsThePageTotal()
+        {
+            var rows = Report490ToDataTable.DataToDataTable(Enumerable.Range(1, 120).Select(day => new Report490DataModel
+            {
+                TransactionDate = new DateTime(2023, 1, 1).AddDays(day), TransactionDescription = " 670 Subsequent payment", PrincipalAmount = -10
+            }));
+
+            var text = Text(new GenerateReportsService().GenerateReportActivitySummary(rows, Report490ToDataTable.HeaderToDataTable(Header("Activity Summary"))));
+
+            var pages = Regex.Matches(text, @"\(    PAGE (\d+) OF (\d*)\)").Cast<Match>().ToList();
+            Assert.True(pages.Count > 2);
+            Assert.All(pages, page => Assert.Equal(pages.Count.ToString(), page.Groups[2].Value));
         }
 
         [Fact]

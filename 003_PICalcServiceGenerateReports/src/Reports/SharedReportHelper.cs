@@ -88,7 +88,7 @@ namespace PICalcService.GenerateReports.Reports
         // Page event handler that writes the footer on every page and the header from the second page on
         public class Footer : IEventHandler
         {
-            private Text placeholder;
+            private PdfFormXObject placeholder;
             private string foot1;
             private string foot2;
             private string hdr1;
@@ -114,9 +114,9 @@ namespace PICalcService.GenerateReports.Reports
 
             public Footer(string foot1, string foot2, string hdr1, string hdr2, int hdr1Ht, int hdr2Ht, float fontSize)
             {
-                // The shared placeholder starts empty and is filled in by WriteTotal, so every
-                // page shows the same total once the document is closed.
-                this.placeholder = new Text("").SetFontSize(7f).SetFont(PdfFontFactory.CreateFont("Courier"));
+                // The shared placeholder starts empty and is filled in by WriteTotal; every page
+                // shows it, so every page shows the same total once the document is closed.
+                this.placeholder = new PdfFormXObject(new iText.Kernel.Geom.Rectangle(30f, 7f));
                 this.foot1 = foot1;
                 this.foot2 = foot2;
                 this.hdr1 = hdr1;
@@ -178,7 +178,7 @@ namespace PICalcService.GenerateReports.Reports
                         .Add(new Text("    PAGE ").SetFontSize(7f))
                         .Add(new Text(pageNumber.ToString()).SetFontSize(7f).SetFont(fontMono))
                         .Add(new Text(" OF ").SetFontSize(7f).SetFont(fontMono))
-                        .Add(this.placeholder)
+                        .Add(new Image(this.placeholder))
                         .SetFont(fontMono)
                         .SetTextAlignment(new TextAlignment?(TextAlignment.LEFT))
                         .SetFixedPosition(x3 + 100f, y, width3 + gap);
@@ -214,7 +214,8 @@ namespace PICalcService.GenerateReports.Reports
             /// </summary>
             public void WriteTotal(PdfDocument pdf)
             {
-                this.placeholder.SetText(pdf.GetNumberOfPages().ToString());
+                new Canvas(this.placeholder, pdf).SetFont(PdfFontFactory.CreateFont("Courier")).SetFontSize(7f)
+                    .ShowTextAligned(pdf.GetNumberOfPages().ToString(), 0, 0, new TextAlignment?(TextAlignment.LEFT)).Close();
             }
         }
 
