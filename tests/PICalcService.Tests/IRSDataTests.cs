@@ -13,6 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -118,6 +119,33 @@ namespace PICalcService.Tests
             Assert.False(entityDone);
             Assert.Equal("", idrs);
             Assert.Equal(cfolText, cfol);
+        }
+
+        [Fact]
+        public void AVOrWSuffixKeepsTheRequestFieldsInPlace()
+        {
+            var plain = Module("123-45-6789");
+            var suffixed = Module("123-45-6789W");
+
+            Assert.Equal(plain.IDRSEntityString.Replace("6789 ", "6789W"), suffixed.IDRSEntityString);
+            // The CFOL requests differ only in the flag after "MFUIRN A SCAPDI10071115": 1 for W.
+            Assert.Equal(plain.CFOLEntityString.Remove(23, 1).Insert(23, "1"), suffixed.CFOLEntityString);
+        }
+
+        [Fact]
+        public void EachModulesAccountTextComesBackOnce()
+        {
+            UsePlap(true);
+            var request = new ProcessIRSRequest
+            {
+                TaxId = "123-45-6789", Tin = "123456789", ImfBmf = ImfBmfType.IMF, TaxType = new TaxType { Code = 30 },
+                DateFrom = new DateTime(2022, 12, 1), DateTo = new DateTime(2023, 12, 1), Server = _gateway.Server(), Seid = "AB123"
+            };
+
+            var (idrs, _) = new ProcessIRSService(new ProcessModuleIRSService()).Process(request);
+
+            Assert.Equal(1, Regex.Matches(idrs, "DMSDL ENTITY").Count);
+            Assert.Equal(new[] { "202212", "202312" }, Regex.Matches(idrs, @"DMSDL TIF +0030 123-45-6789 (\d+)").Cast<Match>().Select(m => m.Groups[1].Value));
         }
 
         [Fact]

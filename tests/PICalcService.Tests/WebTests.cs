@@ -216,6 +216,41 @@ namespace PICalcService.Tests
             Assert.Equal(main["6654"], supplementary.Sum(r => (double)r["computedPenaltyAmt"]), 2);
         }
 
+        /// <summary>Failure to file under 6651 (a)(1) and 6651 (f): penalty numbers 1 and 2 of one code.</summary>
+        [Fact]
+        public void EachFailureToFileReportHoldsItsOwnPenalty()
+        {
+            IRSDataTests.UsePlap(true);
+            var request = Request(2, "6651 (a)(1)", "6651 (f)");
+            var fraud = (JObject)request["FTP_Calc"][0].DeepClone();
+            fraud["penaltySectionCd"] = "6651 (f)";
+            fraud["assessmentAmt"] = 4000;
+            fraud["assessmentDt"] = "07/01/2023";
+            ((JArray)request["FTP_Calc"]).Add(fraud);
+
+            var (status, body) = Post(request);
+
+            Assert.Equal(HttpStatusCode.OK, status);
+            var main = body["MainRes"].ToDictionary(r => (string)r["resultId"], r => (double)r["interestPenaltyAmt"]);
+            var reports = body["FTFA1_RepData"].ToLookup(r => (int)r["reportLinkNum"]);
+            Assert.Equal(new[] { main["6651 (a)(1)"] }, reports[2].Where(r => (int)r["sectionCd"] == 2).Select(r => (double)r["transactionAmt"]));
+            Assert.Equal(new[] { main["6651 (f)"] }, reports[3].Where(r => (int)r["sectionCd"] == 2).Select(r => (double)r["transactionAmt"]));
+            var overrides = reports[3].Single(r => (int)r["sectionCd"] == 0);
+            Assert.Equal(4000, (double)overrides["transactionAmt"]);
+            Assert.Equal("07/01/2023", (string)overrides["transactionDt"]);
+        }
+
+        [Fact]
+        public void EstimatedTaxSectionWhoseDataIsInFtpCalcRuns()
+        {
+            IRSDataTests.UsePlap(true);
+            var request = Request(1, "6654");
+            request.Remove("EstInd_Calc");
+            request["FTP_Calc"][0]["penaltySectionCd"] = "6654";
+
+            Assert.Equal(HttpStatusCode.OK, Post(request).Item1);
+        }
+
         [Fact]
         public void InvalidPayloadGives400WithTheJoinedMessages()
         {

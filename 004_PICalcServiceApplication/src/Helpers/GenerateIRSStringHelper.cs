@@ -106,9 +106,9 @@ namespace PICalcService.Application.Helpers
 				sb.Append("2");
 			}
 
-			// Dashes are removed but a V or W suffix stays, so those TaxIds give 10 characters,
-			// not 9.
-			sb.Append(request.TaxId.Replace("-","").ToString().PadLeft(9, '0'));
+			// Dashes and a V or W suffix are removed (the flag above carries the suffix), so the
+			// field is always 9 characters.
+			sb.Append(request.TaxId.Replace("-","").TrimEnd('V', 'W').PadLeft(9, '0'));
 			sb.Append("15");
 			sb.Append(request.TaxType.Code.ToString().PadLeft(2, '0'));
 
@@ -156,7 +156,7 @@ namespace PICalcService.Application.Helpers
 			{
 				sb.Append(" ");
 			}
-			else if (!IsIrregularBMFWithVW(request))
+			else if (!IsIrregularBMFWithVW(request) && !IsSSNWithW(request) && !IsSSNWithV(request))
 			{
 				sb.Append(" ");
 			}

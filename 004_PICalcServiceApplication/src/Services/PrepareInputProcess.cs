@@ -105,9 +105,9 @@ namespace PICalcService.Application.Services
                     else
                     {
                         // PreBSM case
-                        previouslyAssessedPenaltyAmount = payload.EstInd_Calc!.PreviouslyAssessedPenaltyAmount;
+                        previouslyAssessedPenaltyAmount = payload.EstInd_Calc?.PreviouslyAssessedPenaltyAmount ?? 0d;
                         // Other penalty types read only the previously assessed amount from
-                        // EstInd_Calc; the subject amount stays zero.
+                        // EstInd_Calc, 0 without one; the subject amount stays zero.
                         subjectPenaltyAmt = 0d; // Hard coded at zero
                     }
 

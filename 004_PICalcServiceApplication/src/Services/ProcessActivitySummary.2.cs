@@ -48,7 +48,7 @@ namespace PICalcService.Application.Services
                        // so a group with "A" and "B" yields "B". These values need not come from
                        // the same source row.
                        TransactionDate = TransectionDate,
-                       MultipleTransaction = transcripts.Count() > 1,
+                       MultipleTransaction = grp.Count() > 1,
                        SuspensionDate = SuspensionDate,
                        AdjustmentDate = AdjustmentDate,
                        TransactionDescription = TransactionDescription,

@@ -62,7 +62,7 @@ namespace PICalcService.Application.Services
                     TransactionDescription = c.c.Amnt < 0 ? "Overpay Suspended " : "Underpay Suspended",
                     InterestComputedOnAmount = c.c.Amnt,
                     InterestFactorAmount = 0,
-                    ComputedInterestAmount = 0,
+                    ComputedInterestAmount = c.c.c.c.grp.Sum(grow => grow.ComputedInterestAmount),
                     BalanceAmount = 0,
                     SectionCode = c.c.c.c.grp.Key.SectionCode,
                     SortCode = c.c.c.c.grp.Key.SortCode,
@@ -133,8 +133,7 @@ namespace PICalcService.Application.Services
         {
             // Uses the same grouping and labelling as GetTransactionsRes3Group. A zero total is
             // again labelled "Underpay Suspended", and amounts -50 and 20 give "Overpay Suspended
-            // " with a trailing space. Only the summed InterestComputedOnAmount reaches the output
-            // row, and ComputedInterestAmount is written as 0.
+            // " with a trailing space. Both summed amounts reach the output row.
             return transcripts
                 .GroupBy(tran => new
                 {
@@ -178,7 +177,7 @@ namespace PICalcService.Application.Services
                     TransactionDescription = c.c.c.Amnt < 0 ? "Overpay Suspended " : "Underpay Suspended",
                     InterestComputedOnAmount = c.c.c.Amnt,
                     InterestFactorAmount = 0,
-                    ComputedInterestAmount = 0,
+                    ComputedInterestAmount = c.c.IntAmnt,
                     BalanceAmount = 0,
                     SectionCode = c.c.c.c.c.grp.Key.SectionCode,
                     SortCode = c.c.c.c.c.grp.Key.SortCode,

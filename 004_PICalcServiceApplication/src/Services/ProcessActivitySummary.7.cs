@@ -104,7 +104,7 @@ namespace PICalcService.Application.Services
                     TransactionDescription = (c.c.c.Amnt < 0) ? "Overpay Suspended " : "Underpay Suspended",
                     InterestComputedOnAmount = c.c.c.Amnt,
                     InterestFactorAmount = 0,//NA for 5res
-                    ComputedInterestAmount = 0,
+                    ComputedInterestAmount = c.c.ComputedInt,
                     BalanceAmount = 0,
                     SectionCode = c.c.c.c.c.grp.Key.SectionCode,
                     SortCode = c.c.c.c.c.grp.Key.SortCode,

@@ -172,22 +172,22 @@ namespace PICalcService.Application.Services
         {
             // The annual amount is split evenly over the four columns. For example, 1000 paid
             // gives 250 in each of a to d.
-            var estTaxPaid = estIndOthers.Where(o => o.Type == EstIndOtherType.Witholdings).Sum(o => o.Amount) / 4;
+            var withholdingsPaid = estIndOthers.Where(o => o.Type == EstIndOtherType.Witholdings).Sum(o => o.Amount) / 4;
             // Columns are chained a to b to c to d, because each one carries the previous column's
             // overpayment and line 16 shortfall. Each of installments 1 to 4 needs a RecType 1
             // row, or First throws.
             var a = GetEstIndRepInstallment("a", estIndPays.First(e => e.RecType == 1 && e.InstNo == 1),
                     estIndOthers.Where(o => o.Type == EstIndOtherType.Payments && o.Quarter == 1).Sum(o => o.Amount),
-                    estTaxPaid);
+                    withholdingsPaid);
             var b = GetEstIndRepInstallment("b", estIndPays.First(e => e.RecType == 1 && e.InstNo == 2),
                     estIndOthers.Where(o => o.Type == EstIndOtherType.Payments && o.Quarter == 2).Sum(o => o.Amount),
-                    estTaxPaid, a);
+                    withholdingsPaid, a);
             var c = GetEstIndRepInstallment("c", estIndPays.First(e => e.RecType == 1 && e.InstNo == 3),
                     estIndOthers.Where(o => o.Type == EstIndOtherType.Payments && o.Quarter == 3).Sum(o => o.Amount),
-                    estTaxPaid, b);
+                    withholdingsPaid, b);
             var d = GetEstIndRepInstallment("d", estIndPays.First(e => e.RecType == 1 && e.InstNo == 4),
                     estIndOthers.Where(o => o.Type == EstIndOtherType.Payments && o.Quarter == 4).Sum(o => o.Amount),
-                    estTaxPaid, c);
+                    withholdingsPaid, c);
             // Quarter 5 payments are reported only on the last column. They are not fed into
             // the line 12 to 16 chain.
             d.PmtsAfterLastPer = estIndOthers.Where(o => o.Type == EstIndOtherType.Payments && o.Quarter == 5).Sum(o => o.Amount);

@@ -193,9 +193,8 @@ namespace PICalcService.Application.Services
                 SuspendedInd = suspend
             }).ToList();
 
-            // This filters on code 100001 only, not on penaltyNum, so every 100001 result is
-            // listed under each PenNum the caller processes.
-            var section2reportModels = penaltyResults.Where(p => p.PenCode == 100001).Select(p => new ReportFTFDataModel
+            // Only the results of this code and number are listed.
+            var section2reportModels = penaltyResults.Where(p => p.PenCode == penaltyCode && p.PenNum == penaltyNum).Select(p => new ReportFTFDataModel
             {
                 Header1Text = title1,
                 Header2Text = title2.ToString(),
@@ -216,9 +215,9 @@ namespace PICalcService.Application.Services
                 SuspendedInd = suspend
             }).ToList();
 
-            // The override row is taken from the first 100001 calc regardless of PenNum. It is
-            // added with SectionCode 0 and TransactionCode 0.
-            var ftpcalcRow = ftpCalcs.First(f => f.PenCode == 100001);
+            // The override row is taken from the calc of this code and number. It is added with
+            // SectionCode 0 and TransactionCode 0.
+            var ftpcalcRow = ftpCalcs.First(f => f.PenCode == penaltyCode && f.PenNum == penaltyNum);
             section2reportModels.Add(new ReportFTFDataModel
             {
                 Header1Text = title1,

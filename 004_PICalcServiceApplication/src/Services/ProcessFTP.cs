@@ -160,14 +160,14 @@ namespace PICalcService.Application.Services
             DateTime? finalDate = DateTime.MinValue;
             // For 100002 the due date comes from the end date of month zero. For 100003 the due
             // date is kept from the calculation row, and the date shown is the end of month zero
-            // of penalty number 1.
+            // of this penalty number.
             if (penaltyCode == PenaltyCodeF2)
             {
                 returnDue = DateTimeHelper.ParseDate(fTPa2s.First(f => f.MonthCode == 0).UEndDate.ToString(), "yyyyMMdd");
             }
             else
             {
-                finalDate = DateTimeHelper.ParseDate(fTPa3s.First(f => f.MonthCode == 0 && f.PNum == 1).UEndDate.ToString(), "yyyyMMdd");
+                finalDate = DateTimeHelper.ParseDate(fTPa3s.First(f => f.MonthCode == 0 && f.PNum == penaltyNum).UEndDate.ToString(), "yyyyMMdd");
             }
             var fTPCalcTemp = ftpCalcs.First(f => f.PenCode == penaltyCode && f.PenNum == penaltyNum);
 
@@ -251,6 +251,8 @@ namespace PICalcService.Application.Services
                             {
                                 endDate = DateTimeHelper.ParseDate(f.UEndDate.ToString(), "yyyyMMdd").Value;
                                 dblPen += f.Penalty;
+                                // Counted too, as the stretch's months are lowered by one below.
+                                ctr++;
                             }
                             // Once set, skipped stays true for the rest of the loop, so the check
                             // below always writes a row from here on.

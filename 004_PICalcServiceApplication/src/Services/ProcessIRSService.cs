@@ -12,8 +12,8 @@ namespace PICalcService.Application.Services
     {
         private readonly IProcessModuleIRSService _processModuleIRS;
         /// <summary>
-        /// These builders are instance fields and are never cleared, so calling Process again on
-        /// the same instance appends to the text from earlier calls.
+        /// These builders are instance fields that hold the text the module service returned for
+        /// the last module processed.
         /// </summary>
         private readonly StringBuilder _idrsResponse = new();
         private readonly StringBuilder _cfolResponse = new();
@@ -40,14 +40,15 @@ namespace PICalcService.Application.Services
             var success = false;
 
             // Modules are processed in sequence; the success flag returned by each call is fed
-            // into the next one.
+            // into the next one. The module service returns all the text it has gathered so far,
+            // so each call's text replaces the last.
             foreach (var module in modules)
             {
                 try
                 {
                     (success, var moduleIdrsResponse, var moduleCfolResponse) = _processModuleIRS.Process(module, request.Server, success, request.Seid);
-                    _idrsResponse.Append(moduleIdrsResponse);
-                    _cfolResponse.Append(moduleCfolResponse);
+                    _idrsResponse.Clear().Append(moduleIdrsResponse);
+                    _cfolResponse.Clear().Append(moduleCfolResponse);
                 }
                 catch (ProcessModuleException e)
                 {

@@ -92,10 +92,11 @@ namespace PICalcService.Application.Services
 		{
 			// UsePlap switches to local files keyed by the request string, so test runs need no
 			// gateway or token.
-			string dataResponse = ConfigurationHelper.GetUsePlap() ? GetDataFromPlapHelper.GetData(request) : EclasClientHelper.GetResponse(request, tin, server, seid);
+			// No answer counts as an empty one.
+			string dataResponse = (ConfigurationHelper.GetUsePlap() ? GetDataFromPlapHelper.GetData(request) : EclasClientHelper.GetResponse(request, tin, server, seid)) ?? string.Empty;
 
-			// The first element is true when the response is null, empty, or does not start with
-			// 'M'. VerifyDataResponse proceeds only when it is true.
+			// The first element is true when the response is empty or does not start with 'M'.
+			// VerifyDataResponse proceeds only when it is true.
 			return (dataResponse is null || dataResponse.Length == 0 || MFUIRNError(dataResponse), dataResponse);
 		}
 
