@@ -1,5 +1,6 @@
 using PICalcService.Application.Models;
 using PICalcService.Application.Validators;
+using PICalcService.Core.Filters;
 using PICalcService.Core.Requests;
 using PICalcService.Infrastructure.Data;
 using PICalcService.Infrastructure.Repositories;
@@ -9,6 +10,9 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Web.Http;
+using System.Web.Http.Controllers;
 using Xunit;
 
 namespace PICalcService.Tests
@@ -46,6 +50,19 @@ namespace PICalcService.Tests
             Assert.Contains("Invalid InterestPenaltyCode(s): 6654. These codes are not part of PenMain.", requestErrors);
             Assert.Contains("Invalid Penalties: 6651 (a)(1). These codes do not have defined penalties.", requestErrors);
             Assert.Single(Validate(new PenMainRequest { PenSection = "6651 (z)" }));
+        }
+
+        [Fact]
+        public void ValidateRequestTakesAListArgument()
+        {
+            var request = new HttpRequestMessage();
+            request.SetConfiguration(new HttpConfiguration());
+            var context = new HttpActionContext { ControllerContext = new HttpControllerContext { Request = request } };
+            context.ActionArguments["penMain"] = new List<PenMainRequest> { new PenMainRequest { PenSection = "6651 (a)(1)" } };
+
+            new ValidateRequestAttribute().OnActionExecuting(context);
+
+            Assert.Null(context.Response);
         }
 
         [Fact]

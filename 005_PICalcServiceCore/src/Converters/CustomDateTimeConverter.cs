@@ -12,8 +12,8 @@ namespace PICalcService.Core.Converters
         public override DateTime ReadJson(JsonReader reader, Type objectType, DateTime existingValue, bool hasExistingValue, JsonSerializer serializer)
         {
             // Uses the token's string form, so a JSON number 20240315 parses the same way as the
-            // string "20240315".
-            string dateString = reader.Value.ToString();
+            // string "20240315"; null is an invalid date.
+            string dateString = reader.Value?.ToString();
             // ParseExact with the invariant culture allows only eight digits; "2024-03-15" or
             // "2024315" is rejected.
             if (DateTime.TryParseExact(dateString, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dateValue))
@@ -28,7 +28,7 @@ namespace PICalcService.Core.Converters
         {
             // The time of day is dropped on write, so values with a time do not round-trip
             // unchanged.
-            writer.WriteValue(value.ToString("yyyyMMdd"));
+            writer.WriteValue(value.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
         }
     }
 }

@@ -81,9 +81,9 @@ namespace PICalcService.Core.Filters
                 if (!isValid)
                     validationResults.AddRange(objError);
 
-                // Every public property is walked recursively with no cycle guard, so an object
-                // graph that refers back to itself would recurse without end.
-                foreach (var child in model.GetType().GetProperties())
+                // Every public property but an indexer is walked recursively with no cycle guard,
+                // so an object graph that refers back to itself would recurse without end.
+                foreach (var child in model.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0))
                 {
                     try
                     {

@@ -90,12 +90,8 @@ namespace PICalcService.Core.Requests
         [JsonProperty("healthInsuranceAmt")]
         public double? HealthInsuranceAmount { get; set; }
 
-        /// <summary>
-        /// A plain double never deserializes to null, so Required cannot fail here; a missing key
-        /// becomes 0.
-        /// </summary>
         [JsonProperty("previouslyAssessedPenaltyAmt")]
         [Required(ErrorMessage = "The previouslyAssessedPenaltyAmt field is required.")]
-        public double PreviouslyAssessedPenaltyAmount { get; set; }
+        public double? PreviouslyAssessedPenaltyAmount { get; set; }
     }
 }

@@ -19,10 +19,9 @@ namespace PICalcService.Core.Structs
         [MarshalAs(UnmanagedType.I4)]
         public int SuspCode;
         /// <summary>
-        /// SizeConst 1 leaves room only for the terminator, so this buffer holds no visible
-        /// characters.
+        /// One character and its terminator.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
         public string ProgCode;
         [MarshalAs(UnmanagedType.I4)]
         public int GattWd;

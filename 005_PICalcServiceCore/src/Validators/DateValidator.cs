@@ -23,7 +23,7 @@ namespace PICalcService.Core.Validators
 
             // The length check also rejects forms like "1/5/2024", so month and day must be two
             // digits.
-            if (date.Length != 10 || !DateTime.TryParseExact(date, "MM/dd/yyyy", null, System.Globalization.DateTimeStyles.None, out _))
+            if (date.Length != 10 || !DateTime.TryParseExact(date, "MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out _))
             {
                 return new ValidationResult($"The {jsonProperty} field must be a valid date in MM/dd/yyyy format.");
             }
@@ -47,7 +47,7 @@ namespace PICalcService.Core.Validators
                 return ValidationResult.Success;
             }
 
-            if (date.Length != 10 || !DateTime.TryParseExact(date, "MM/dd/yyyy", null, System.Globalization.DateTimeStyles.None, out _))
+            if (date.Length != 10 || !DateTime.TryParseExact(date, "MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out _))
             {
                 return new ValidationResult($"{jsonProperty} must be 0 or a valid date in MM/dd/yyyy format.");
             }

@@ -39,10 +39,9 @@ namespace PICalcService.QUAMERAGetData
             var startTableTag = GetTableStartTag(tableName, carryReturn);
             var endTableTag = GetTableEndTag(tableName);
 
-            // Both searches start at the beginning of the text, so only the first occurrence of
-            // each tag is used.
+            // The first start tag is used, and the first end tag after it.
             var startPos = resultText.IndexOf(startTableTag, StringComparison.Ordinal);
-            var endPos = resultText.IndexOf(endTableTag, StringComparison.Ordinal);
+            var endPos = resultText.IndexOf(endTableTag, Math.Max(startPos, 0), StringComparison.Ordinal);
 
             // Both tags must be present; a missing one throws instead of returning an empty list.
             if (!AreValidPositions(startPos, endPos))
@@ -75,8 +74,6 @@ namespace PICalcService.QUAMERAGetData
 
         private static IEnumerable<string> ExtractTableLines(string resultText, int startPos, int startTagLength, int endPos, bool carryReturn)
         {
-            // If the end tag comes before the start tag, the length is negative and Substring
-            // throws.
             var length = endPos - (startPos + startTagLength);
             var table = resultText.Substring(startPos + startTagLength, length);
             var delimiter = carryReturn ? "\r\n" : "\n";
