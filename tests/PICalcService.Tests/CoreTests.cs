@@ -1,5 +1,7 @@
 using PICalcService.Application.Models;
 using PICalcService.Application.Validators;
+using PICalcService.Core.Attributes;
+using PICalcService.Core.Enums;
 using PICalcService.Core.Filters;
 using PICalcService.Core.Requests;
 using PICalcService.Infrastructure.Data;
@@ -94,7 +96,8 @@ namespace PICalcService.Tests
             var dir = Path.Combine(Path.GetTempPath(), "picalc-xml-" + System.Guid.NewGuid());
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "a.xml"),
-                "<Data><InterestTbls><IntNo>1</IntNo><BegDate>20230101</BegDate><EndDate>20231231</EndDate><RUnder>7</RUnder></InterestTbls></Data>");
+                "<Data><InterestTbls><IntNo>1</IntNo><BegDate>20230101</BegDate><EndDate>20231231</EndDate><RUnder>7</RUnder></InterestTbls>" +
+                "<Kinds><No>3</No><Kind>BMF</Kind></Kinds></Data>");
             File.WriteAllText(Path.Combine(dir, "b.xml"),
                 "<Data><InterestTbls><IntNo>1</IntNo><BegDate>20240101</BegDate><EndDate>20241231</EndDate><RUnder>8</RUnder></InterestTbls></Data>");
 
@@ -104,6 +107,17 @@ namespace PICalcService.Tests
             Assert.Equal(1, rows[0].InterestNo);
             Assert.Equal(20231231, rows[0].EndDate);
             Assert.Equal(8.0, rows[1].RUnder);
+            var kind = new XmlRepository<KindRow>(new XmlDataLoader(dir)).GetAll().Single();
+            Assert.Equal(3, kind.No);
+            Assert.Equal(ImfBmfType.BMF, kind.Kind);
+            Assert.ThrowsAny<Exception>(() => new XmlRepository<TaxType>(new XmlDataLoader(dir)));
+        }
+
+        [TableName("Kinds")]
+        public class KindRow
+        {
+            public int? No { get; set; }
+            public ImfBmfType Kind { get; set; }
         }
     }
 }

@@ -20,13 +20,14 @@ namespace PICalcService.Infrastructure.Repositories
 
             try
             {
-                // A missing table or a row that fails conversion throws here, and the whole table
-                // is logged with its name rather than rethrown.
+                // A missing table or a row that fails conversion throws here; the error is logged
+                // with the table's name and thrown on.
                 _data = LoadData(loader.GetDataTable(tableName));
             }
             catch (Exception ex)
             {
                 File.AppendAllText(AppDomain.CurrentDomain.BaseDirectory + "App_Data\\logErrors.txt", Environment.NewLine + Environment.NewLine + "Message: " + ex.Message + Environment.NewLine + "Stack: " + ex.StackTrace + Environment.NewLine + "TableName: " + tableName + Environment.NewLine);
+                throw;
             }
         }
 
@@ -73,8 +74,10 @@ namespace PICalcService.Infrastructure.Repositories
                 if (value == DBNull.Value) continue;
 
                 // Conversion uses the current culture; text that cannot convert, such as "abc" to
-                // int, throws and aborts loading of every row.
-                prop.SetValue(item, Convert.ChangeType(value, prop.PropertyType));
+                // int, throws and aborts loading of every row. A nullable property takes its
+                // underlying type, and an enum is parsed from its name or number.
+                var type = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
+                prop.SetValue(item, type.IsEnum ? Enum.Parse(type, value.ToString()) : Convert.ChangeType(value, type));
             }
 
             return item;
