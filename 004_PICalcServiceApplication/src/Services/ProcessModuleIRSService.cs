@@ -97,7 +97,7 @@ namespace PICalcService.Application.Services
 
 			// The first element is true when the response is empty or does not start with 'M'.
 			// VerifyDataResponse proceeds only when it is true.
-			return (dataResponse is null || dataResponse.Length == 0 || MFUIRNError(dataResponse), dataResponse);
+			return (dataResponse.Length == 0 || MFUIRNError(dataResponse), dataResponse);
 		}
 
 		/// <summary>
