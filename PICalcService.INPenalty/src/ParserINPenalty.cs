@@ -3,7 +3,6 @@ using PICalcService.Core.Responses;
 using PICalcService.QUAMERAGetData;
 
 using System.Collections.Generic;
-using System.Resources;
 using System.Runtime.InteropServices;
 
 namespace PICalcService.INPenalty
@@ -20,7 +19,7 @@ namespace PICalcService.INPenalty
         public ResponseINPenalty ParserCSV(nint tables)
         {
             // A zero pointer yields null, so the Contains checks below would then throw.
-            var tablesResult = System.Runtime.InteropServices.Marshal.PtrToStringBSTR(tables);
+            var tablesResult = Marshal.PtrToStringBSTR(tables);
 
             // Each table is parsed only when its file name appears in the text, so a missing table
             // gives an empty list instead of a parse attempt. The match is a plain substring test,

@@ -79,11 +79,11 @@ namespace PICalcService.INPenalty
     }
 
     //Notices
-    private SFTPNotice[] PrepareFTPNotices(IEnumerable<FTPNoticeModel> fTPNoticesModel)
+    private SFTPNotice[] PrepareFTPNotices(IEnumerable<FTPNoticeModel> ftpNoticeModels)
     {
-      var list = new SFTPNotice[fTPNoticesModel.Count() + 1];
+      var list = new SFTPNotice[ftpNoticeModels.Count() + 1];
       int i = 0;
-      foreach (var notice in fTPNoticesModel)
+      foreach (var notice in ftpNoticeModels)
       {
         list[i] = new SFTPNotice
         {
@@ -99,12 +99,12 @@ namespace PICalcService.INPenalty
       return list;
     }
 
-    //Ageements
-    private SFTPAgreements[] PrepareFTPAgreements(IEnumerable<FTPAgreementsModel> fTPAgreementsModels)
+    //Agreements
+    private SFTPAgreements[] PrepareFTPAgreements(IEnumerable<FTPAgreementsModel> ftpAgreementsModels)
     {
-      var list = new SFTPAgreements[fTPAgreementsModels.Count() + 1];
+      var list = new SFTPAgreements[ftpAgreementsModels.Count() + 1];
       int i = 0;
-      foreach (var agreement in fTPAgreementsModels)
+      foreach (var agreement in ftpAgreementsModels)
       {
         list[i] = new SFTPAgreements
         {
@@ -119,7 +119,7 @@ namespace PICalcService.INPenalty
       return list;
     }
 
-    //AccuralPenalties
+    //Accuracy penalties
     private SAccCalc[] PrepareAccCalc(IEnumerable<AccCalcModel> accCalcModels)
     {
       var list = new SAccCalc[accCalcModels.Count() + 1];
@@ -216,15 +216,15 @@ namespace PICalcService.INPenalty
       };
 
       var fuel = FuelTaxCredit(module, transcripts, tranVals);
-      var paymnets = Payment(module, transcripts, period);
+      var payments = Payment(module, transcripts, period);
       var elct = CreditElct(module, transcripts);
-      var whitholdings = Whitholdings(module, transcripts);
+      var withholdings = Withholdings(module, transcripts);
 
       // The size is the sum of the four source counts plus one trailing default slot. Every loop
       // below fills the slots in this order: fuel, payments, credits, withholdings. Each loop
       // advances j, so the counts must match these enumerations.
-      var arraySEstIndOthers = new SEstIndOther[fuel.Count() + paymnets.Count()
-        + elct.Count() + whitholdings.Count() + 1];
+      var arraySEstIndOthers = new SEstIndOther[fuel.Count() + payments.Count()
+        + elct.Count() + withholdings.Count() + 1];
       int j = 0;
       foreach (var item in fuel)
       {
@@ -242,9 +242,9 @@ namespace PICalcService.INPenalty
         j++;
       }
 
-      var listEstIndOtherModels = new List<EstIndOtherModel>();
-      var listEstIndOtherModels2 = new List<EstIndOtherModel>();
-      foreach (var item in paymnets)
+      var paymentModels = new List<EstIndOtherModel>();
+      var withholdingModels = new List<EstIndOtherModel>();
+      foreach (var item in payments)
       {
         var tran = transcripts.First(t => t.ModNo == item.ModNo && t.TxnNo == item.TxnNo);
         arraySEstIndOthers[j] = new SEstIndOther
@@ -257,7 +257,7 @@ namespace PICalcService.INPenalty
         };
         j++;
 
-        listEstIndOtherModels.Add(new EstIndOtherModel
+        paymentModels.Add(new EstIndOtherModel
         {
           Quarter = item.Quarter,
           Type = EstIndOtherType.Payments,
@@ -279,7 +279,7 @@ namespace PICalcService.INPenalty
         j++;
       }
 
-      foreach (var item in whitholdings)
+      foreach (var item in withholdings)
       {
         var tran = transcripts.First(t => t.ModNo == item.ModNo && t.TxnNo == item.TxnNo);
         arraySEstIndOthers[j] = new SEstIndOther
@@ -292,7 +292,7 @@ namespace PICalcService.INPenalty
         };
         j++;
 
-        listEstIndOtherModels2.Add(new EstIndOtherModel
+        withholdingModels.Add(new EstIndOtherModel
         {
           Type = EstIndOtherType.Witholdings,
           Amount = -tran.Amount
@@ -300,7 +300,7 @@ namespace PICalcService.INPenalty
       }
 
       // Payments come first, then withholdings. Fuel credits and credits have no model entry.
-      var modelsEstIndOthers = listEstIndOtherModels.Concat(listEstIndOtherModels2);
+      var modelsEstIndOthers = paymentModels.Concat(withholdingModels);
       return (arraySEstIndCalc, arraySEstIndOthers, modelsEstIndOthers);
     }
 
@@ -323,7 +323,7 @@ namespace PICalcService.INPenalty
         {
           BeginDate = item.BeginDate,
           EndDate = item.EndDate,
-          RateUnder = item.RUnder * 1.0 / 100.0
+          RateUnder = item.RUnder / 100.0
         };
         index++;
       }
@@ -427,17 +427,17 @@ namespace PICalcService.INPenalty
     {
       // Takes the last day of the module's tax month as the period end, or December 31 of the
       // current year when TaxYear is 0. Example: TaxYear 2023, TaxMonth 6 gives 2023-06-30.
-      DateTime z = module.TaxYear == 0 ? new DateTime(DateTime.Now.Year, 12, 31) : new DateTime(module.TaxYear, module.TaxMonth, DateTime.DaysInMonth(module.TaxYear, module.TaxMonth));
+      DateTime periodEnd = module.TaxYear == 0 ? new DateTime(DateTime.Now.Year, 12, 31) : new DateTime(module.TaxYear, module.TaxMonth, DateTime.DaysInMonth(module.TaxYear, module.TaxMonth));
       // Goes back 11 months from the period end to the first of that month, which starts the
       // 12-month period. Example: 2023-06-30 gives 2022-07-01.
-      DateTime x = new DateTime(z.AddMonths(-11).Year, z.AddMonths(-11).Month, 1);
+      DateTime periodStart = new DateTime(periodEnd.AddMonths(-11).Year, periodEnd.AddMonths(-11).Month, 1);
 
       // The installments fall on the 15th of months 4, 6, 9 and 13 counted from the period start.
       // Example: a start of 2022-07-01 gives 2022-10-15, 2022-12-15, 2023-03-15 and 2023-07-15.
-      DateTime p1 = new DateTime(x.AddMonths(3).Year, x.AddMonths(3).Month, 15);
-      DateTime p2 = new DateTime(x.AddMonths(5).Year, x.AddMonths(5).Month, 15);
-      DateTime p3 = new DateTime(x.AddMonths(8).Year, x.AddMonths(8).Month, 15);
-      DateTime p4 = new DateTime(x.AddMonths(12).Year, x.AddMonths(12).Month, 15);
+      DateTime p1 = new DateTime(periodStart.AddMonths(3).Year, periodStart.AddMonths(3).Month, 15);
+      DateTime p2 = new DateTime(periodStart.AddMonths(5).Year, periodStart.AddMonths(5).Month, 15);
+      DateTime p3 = new DateTime(periodStart.AddMonths(8).Year, periodStart.AddMonths(8).Month, 15);
+      DateTime p4 = new DateTime(periodStart.AddMonths(12).Year, periodStart.AddMonths(12).Month, 15);
 
       return new PeriodDatesModel
       {
@@ -498,7 +498,7 @@ namespace PICalcService.INPenalty
       });
     }
 
-    private IEnumerable<EstIndOtherModel> Whitholdings(Module module, IEnumerable<Tran> transcripts)
+    private IEnumerable<EstIndOtherModel> Withholdings(Module module, IEnumerable<Tran> transcripts)
     {
       return transcripts.Where(t => t.ModNo == module.ModNo
       && t.Code == 806

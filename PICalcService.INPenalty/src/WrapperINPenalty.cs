@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using PICalcService.Core;
 using PICalcService.Core.Responses;
 using PICalcService.Core.Structs;
 
