@@ -1,6 +1,6 @@
 #!/bin/bash
 # Starts the service as IIS would run it: Debian's fastcgi-mono-server4 (mono-fastcgi-server4)
-# hosts 002_PICalcServiceAPI (Global.asax, Web.config, bin/) behind nginx on 127.0.0.1:PORT.
+# hosts PICalcService.API (Global.asax, Web.config, bin/) behind nginx on 127.0.0.1:PORT.
 #   bash start.sh [PORT]            account data from the sample files in stubs/plap (Plap mode)
 #   bash start.sh --gateway [PORT]  account data from the gateway stand-in (stubs/EclasGateway),
 #                                   started here on the port that App_Data's Endpoints row names
@@ -13,18 +13,18 @@ if [ "${1:-}" = "--gateway" ]; then USE_PLAP=false; shift; fi
 PORT=${1:-8080}
 FCGI_PORT=${FCGI_PORT:-$((PORT + 1))}
 
-[ -f 002_PICalcServiceAPI/bin/PICalcService.API.dll ] || dotnet build 002_PICalcServiceAPI/PICalcService.API.csproj
+[ -f PICalcService.API/bin/PICalcService.API.dll ] || dotnet build PICalcService.API/PICalcService.API.csproj
 make -s -C stubs/native
 
 RUN=$(mktemp -d /tmp/picalc.XXXXXX)
 # The web root: the app's own files, with a Web.config whose paths are absolute and whose
 # UsePlap setting picks the data path.
 mkdir "$RUN/www"
-for f in bin Global.asax App_Data; do ln -s "$ROOT/002_PICalcServiceAPI/$f" "$RUN/www/$f"; done
-sed -e "s|key=\"XmlFilePath\" value=\"[^\"]*\"|key=\"XmlFilePath\" value=\"$ROOT/002_PICalcServiceAPI/App_Data\"|" \
+for f in bin Global.asax App_Data; do ln -s "$ROOT/PICalcService.API/$f" "$RUN/www/$f"; done
+sed -e "s|key=\"XmlFilePath\" value=\"[^\"]*\"|key=\"XmlFilePath\" value=\"$ROOT/PICalcService.API/App_Data\"|" \
     -e "s|key=\"PlapPath\" value=\"[^\"]*\"|key=\"PlapPath\" value=\"$ROOT/stubs/plap\"|" \
     -e "s|key=\"UsePlap\" value=\"[^\"]*\"|key=\"UsePlap\" value=\"$USE_PLAP\"|" \
-    002_PICalcServiceAPI/Web.config > "$RUN/www/Web.config"
+    PICalcService.API/Web.config > "$RUN/www/Web.config"
 
 cat > "$RUN/nginx.conf" <<CONF
 daemon on;
@@ -50,7 +50,7 @@ nginx -c "$RUN/nginx.conf"
 PIDS="$(cat "$RUN/nginx.pid")"
 if [ "$USE_PLAP" = false ]; then
   # Client id, secret and port as the Endpoints row of App_Data/ReferenceData.xml gives them.
-  row=$(grep '<Endpoints ' 002_PICalcServiceAPI/App_Data/ReferenceData.xml)
+  row=$(grep '<Endpoints ' PICalcService.API/App_Data/ReferenceData.xml)
   attr() { echo "$row" | sed -E "s/.* $1=\"([^\"]*)\".*/\1/"; }
   GW_PORT=$(attr AccessTokenEndpoint | sed -E 's|.*:([0-9]+)/.*|\1|')
   python3 stubs/EclasGateway/gateway.py "$GW_PORT" "$(attr ClientId)" "$(attr ClientSecret)" "$ROOT/stubs/plap" &
