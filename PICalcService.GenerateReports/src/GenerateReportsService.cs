@@ -2,11 +2,11 @@ using iText.Html2pdf;
 using iText.Kernel.Events;
 using iText.Kernel.Geom;
 using iText.Kernel.Pdf;
+using iText.Layout;
 using PICalcService.GenerateReports.Reports;
 using System;
 using System.Data;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Text;
 
@@ -66,7 +66,7 @@ namespace PICalcService.GenerateReports
                 var footer = new SharedReportHelper.Footer(Head("Foot3"), Head("ProdVer"), Head("Hdr1"), Head("Hdr2"), 30, 44, 10f);
                 pdf.AddEventHandler(PdfDocumentEvent.END_PAGE, new SharedReportHelper.HeaderFirst(Head("Hdr1"), Head("Hdr2"), 30, 44, 10f));
                 pdf.AddEventHandler(PdfDocumentEvent.END_PAGE, footer);
-                var document = new iText.Layout.Document(pdf, PageSize.LETTER.Rotate());
+                var document = new Document(pdf, PageSize.LETTER.Rotate());
                 SharedReportHelper.changeAltDesc(HtmlConverter.ConvertToElements(html.ToString()), "", document);
                 footer.WriteTotal(pdf);
                 document.Close();

@@ -1,10 +1,8 @@
-using iText.Html2pdf;
 using iText.Kernel.Colors;
 using iText.Kernel.Events;
 using iText.Kernel.Font;
 using iText.Kernel.Geom;
 using iText.Kernel.Pdf;
-using iText.Kernel.Pdf.Canvas;
 using iText.Kernel.Pdf.Tagging;
 using iText.Kernel.Pdf.Xobject;
 using iText.Layout;
@@ -24,12 +22,12 @@ namespace PICalcService.GenerateReports.Reports
     public class SharedReportHelper
     {
         // Handle quirk in iText html2pdf parsing the table cells, duplicating "Alternate Description"
-        public static String changeAltDesc(IList<IElement> elements, String previous, iText.Layout.Document document)
+        public static String changeAltDesc(IList<IElement> elements, String previous, Document document)
         {
             // Collects the parenthesised negative amounts found under the current element; the
             // result is empty when none are found, and a non-empty result from a cell becomes that
             // cell's alternate text.
-            String acctType = "";
+            String negativeAmounts = "";
             foreach (IElement element in elements)
             {
                 String type = element.GetType().Name;
@@ -58,7 +56,7 @@ namespace PICalcService.GenerateReports.Reports
                 {
                     // Only paragraphs directly inside a cell are searched; paragraphs at other
                     // depths fall through to the top-level branch or are skipped.
-                    acctType = acctType + changeAltDesc(element.GetChildren(), "Cell-Paragraph", document);
+                    negativeAmounts = negativeAmounts + changeAltDesc(element.GetChildren(), "Cell-Paragraph", document);
                     ((Paragraph)element).SetFont(PdfFontFactory.CreateFont("Times-Roman"));
                 }
                 else if (type == "Text" && previous == "Cell-Paragraph")        // If cell paragraph text is enclosed in ( and ) then it is a negative number
@@ -66,7 +64,7 @@ namespace PICalcService.GenerateReports.Reports
                     String transText = ((Text)element).GetText().Trim();
                     // Only text that is wrapped in parentheses after trimming counts as negative,
                     // which is the form formatNumber produces for values below zero.
-                    if (transText.StartsWith("(") && transText.EndsWith(")")) acctType += transText;
+                    if (transText.StartsWith("(") && transText.EndsWith(")")) negativeAmounts += transText;
                 }
                 else if (previous.Length == 0)  // Top-level elements outside tables - add these to the document
                 {
@@ -82,7 +80,7 @@ namespace PICalcService.GenerateReports.Reports
                     }
                 }
             }
-            return acctType;
+            return negativeAmounts;
         }
 
         // Page event handler that writes the footer on every page and the header from the second page on
@@ -116,7 +114,7 @@ namespace PICalcService.GenerateReports.Reports
             {
                 // The shared placeholder starts empty and is filled in by WriteTotal; every page
                 // shows it, so every page shows the same total once the document is closed.
-                this.placeholder = new PdfFormXObject(new iText.Kernel.Geom.Rectangle(30f, 7f));
+                this.placeholder = new PdfFormXObject(new Rectangle(30f, 7f));
                 this.foot1 = foot1;
                 this.foot2 = foot2;
                 this.hdr1 = hdr1;
@@ -132,10 +130,10 @@ namespace PICalcService.GenerateReports.Reports
                 PdfDocument pdf = docEvent.GetDocument();
                 PdfPage page = docEvent.GetPage();
                 int pageNumber = pdf.GetPageNumber(page);
-                iText.Kernel.Geom.Rectangle pageSize = page.GetPageSize();
+                Rectangle pageSize = page.GetPageSize();
                 // Each event makes a new layout Document over the same PdfDocument, used only to
                 // place the fixed-position paragraphs on this page.
-                var c = new iText.Layout.Document(pdf, new PageSize(pageSize));
+                var document = new Document(pdf, new PageSize(pageSize));
                 float x = 20f;
                 // With x at 20 the columns start at 20, 292 (20 + 242 + 30) and 402 (292 + 80 +
                 // 30).
@@ -154,7 +152,7 @@ namespace PICalcService.GenerateReports.Reports
                 var footerLeft = new Paragraph(this.foot1)
                     .SetFont(fontMono)
                     .SetFontSize(7f)
-                    .SetTextAlignment(new TextAlignment?(TextAlignment.LEFT))
+                    .SetTextAlignment(TextAlignment.LEFT)
                     .SetFixedPosition(x, this.y, this.width1+this.gap);
                 // The footer is marked as an artifact so that screen readers skip it; the date and
                 // page-number paragraphs below are marked the same way.
@@ -162,7 +160,7 @@ namespace PICalcService.GenerateReports.Reports
                 var footerCapital = new Paragraph(this.foot2)
                     .SetFontSize(7f)
                     .SetFont(fontMono)
-                    .SetTextAlignment(new TextAlignment?(TextAlignment.LEFT))
+                    .SetTextAlignment(TextAlignment.LEFT)
                     .SetFixedPosition(x2, this.y, this.width2 + this.gap);
                 footerCapital.GetAccessibilityProperties().SetRole(StandardRoles.ARTIFACT);
                 var footerPage = new Paragraph();
@@ -170,7 +168,7 @@ namespace PICalcService.GenerateReports.Reports
                 // The date is the local time when each page event runs, so different pages may
                 // show different minutes.
                 var footerDate = footerPage.Add(new Text(now.ToString("MM/dd/yyyy  hh:mm tt")).SetFontSize(7f))
-                    .SetTextAlignment(new TextAlignment?(TextAlignment.LEFT))
+                    .SetTextAlignment(TextAlignment.LEFT)
                     .SetFont(fontMono)
                     .SetFixedPosition(x3, this.y, this.width3 + this.gap);
                 footerDate.GetAccessibilityProperties().SetRole(StandardRoles.ARTIFACT);
@@ -180,11 +178,11 @@ namespace PICalcService.GenerateReports.Reports
                         .Add(new Text(" OF ").SetFontSize(7f).SetFont(fontMono))
                         .Add(new Image(this.placeholder))
                         .SetFont(fontMono)
-                        .SetTextAlignment(new TextAlignment?(TextAlignment.LEFT))
+                        .SetTextAlignment(TextAlignment.LEFT)
                         .SetFixedPosition(x3 + 100f, y, width3 + gap);
                 footerDateTime.GetAccessibilityProperties().SetRole(StandardRoles.ARTIFACT);
                 // The footer is added before the first-page check, so it appears on every page.
-                c.Add(footerLeft)
+                document.Add(footerLeft)
                 .Add(footerCapital)
                 .Add(footerDate)
                 .Add(footerDateTime);
@@ -198,15 +196,15 @@ namespace PICalcService.GenerateReports.Reports
                     .SetFont(fontBold)
                     .SetFontSize(fontSize)
                     .SetFixedPosition(0, headerBase1, page.GetPageSize().GetWidth())
-                    .SetTextAlignment(new TextAlignment?(TextAlignment.CENTER));
+                    .SetTextAlignment(TextAlignment.CENTER);
                 var headerText2 = new Paragraph(this.hdr2)
                     .SetFont(fontNorm)
                     .SetFontSize(fontSize)
                     .SetFixedPosition(0, headerBase2, page.GetPageSize().GetWidth())
-                    .SetTextAlignment(new TextAlignment?(TextAlignment.CENTER));
+                    .SetTextAlignment(TextAlignment.CENTER);
                 headerText.GetAccessibilityProperties().SetRole(StandardRoles.ARTIFACT);
                 headerText2.GetAccessibilityProperties().SetRole(StandardRoles.ARTIFACT);
-                c.Add(headerText).Add(headerText2);
+                document.Add(headerText).Add(headerText2);
             }
             /// <summary>
             /// Must run after the last page has been added and before the document is closed, or
@@ -215,7 +213,7 @@ namespace PICalcService.GenerateReports.Reports
             public void WriteTotal(PdfDocument pdf)
             {
                 new Canvas(this.placeholder, pdf).SetFont(PdfFontFactory.CreateFont("Courier")).SetFontSize(7f)
-                    .ShowTextAligned(pdf.GetNumberOfPages().ToString(), 0, 0, new TextAlignment?(TextAlignment.LEFT)).Close();
+                    .ShowTextAligned(pdf.GetNumberOfPages().ToString(), 0, 0, TextAlignment.LEFT).Close();
             }
         }
 
@@ -248,8 +246,8 @@ namespace PICalcService.GenerateReports.Reports
                 PdfDocument pdf = docEvent.GetDocument();
                 PdfPage page = docEvent.GetPage();
                 int pageNumber = pdf.GetPageNumber(page);
-                iText.Kernel.Geom.Rectangle pageSize = page.GetPageSize();
-                var c = new iText.Layout.Document(pdf, new PageSize(pageSize));
+                Rectangle pageSize = page.GetPageSize();
+                var document = new Document(pdf, new PageSize(pageSize));
 
                 PdfFont fontBold = PdfFontFactory.CreateFont("Times-Bold");
                 PdfFont fontNorm = PdfFontFactory.CreateFont("Times-Roman");
@@ -261,12 +259,12 @@ namespace PICalcService.GenerateReports.Reports
                     .SetFont(fontBold)
                     .SetFontSize(fontSize)
                     .SetFixedPosition(0, headerBase1, page.GetPageSize().GetWidth())
-                    .SetTextAlignment(new TextAlignment?(TextAlignment.CENTER));
+                    .SetTextAlignment(TextAlignment.CENTER);
                 var headerText2 = new Paragraph(this.hdr2)
                     .SetFont(fontNorm)
                     .SetFontSize(fontSize)
                     .SetFixedPosition(0, headerBase2, page.GetPageSize().GetWidth())
-                    .SetTextAlignment(new TextAlignment?(TextAlignment.CENTER));
+                    .SetTextAlignment(TextAlignment.CENTER);
                 // Show this header only on the first page
                 if (this.isFirst)
                 {
@@ -274,7 +272,7 @@ namespace PICalcService.GenerateReports.Reports
                     headerText.GetAccessibilityProperties().SetRole(StandardRoles.H);
                     headerText2.GetAccessibilityProperties().SetRole(StandardRoles.H);
                     this.isFirst = false;
-                    c.Add(headerText).Add(headerText2);
+                    document.Add(headerText).Add(headerText2);
                 }
             }
         }
