@@ -75,9 +75,7 @@ namespace PICalcService.Application.Services
                 var request = ProcessIRSRequestMapper.ConvertToProcessIRSRequest(calcInfoModel, _taxTypeRepository, _serverRepository);
                 var (exitCode, outputFile) = _processIRSService.Process(request);
 
-                var responseGetData = await _processQUAMERAGetData.QUAMERAGetData(exitCode, outputFile);
-
-                var modules = responseGetData;
+                var modules = await _processQUAMERAGetData.QUAMERAGetData(exitCode, outputFile);
                 // The copy is taken before the transcript lists may be emptied below, so the
                 // penalty run always gets the full fetched data while interest and reports use the
                 // possibly emptied modules.
@@ -315,7 +313,7 @@ namespace PICalcService.Application.Services
                 // Each interest amount is the R value minus the matching T value, rounded to 2
                 // decimals; e.g. R901 = 150.456 and T901 = 100.00 give 50.46. Math.Round defaults
                 // to banker's rounding, so a midpoint goes to the even digit.
-                mainResponse.Add(new MainResponse { ResultId = "underint", InterestPenaltyAmt = Math.Round((responseQSum.R901 - responseQSum.T901), 2), SubjectPenaltyAmt = 0, PreviouslyAssessedPenaltyAmt = 0 });
+                mainResponse.Add(new MainResponse { ResultId = "underint", InterestPenaltyAmt = Math.Round(responseQSum.R901 - responseQSum.T901, 2), SubjectPenaltyAmt = 0, PreviouslyAssessedPenaltyAmt = 0 });
                 mainResponse.Add(new MainResponse { ResultId = "overint", InterestPenaltyAmt = Math.Round(responseQSum.R902 - responseQSum.T902, 2), SubjectPenaltyAmt = 0, PreviouslyAssessedPenaltyAmt = 0 });
 
                 // The under and over interest rows use fixed transaction codes 340 and 772 and are
@@ -369,7 +367,6 @@ namespace PICalcService.Application.Services
             var (mainResponse, addedResponse) = GetMainAddedResponse(responseINCalc, inputProcess, penaltyResults);
 
             var responseReports = new List<ReportsResponse>();
-            var responseReportHeaders = new List<ReportHeaderResponse>();
 
             // PDF entries are added only for ReportTables, and the fraud entry only when its
             // bytes are not null.
@@ -389,12 +386,6 @@ namespace PICalcService.Application.Services
                         Report = pdfReportFraudAccuracy
                     });
                 }
-            }
-
-            // This list is built but never used; the response below maps the headers again.
-            foreach (var reportHeader in reportHeaders)
-            {
-                responseReportHeaders.Add(new ReportHeaderResponse(reportHeader));
             }
 
             // The Select projections are lazy, so the mapping runs each time the caller enumerates

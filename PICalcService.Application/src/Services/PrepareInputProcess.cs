@@ -56,7 +56,7 @@ namespace PICalcService.Application.Services
             inputProcess.EstInd = null;
 
             // Set InputProcessModel to compute for penalties
-            Dictionary<int, int>? penCodes = new();
+            Dictionary<int, int> penCodes = new();
 
             // PenMain may be null, and then nothing is added. PenCodes indexing throws if a
             // section has no mapping.

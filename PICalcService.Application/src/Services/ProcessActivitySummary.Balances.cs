@@ -240,61 +240,59 @@ namespace PICalcService.Application.Services
             IEnumerable<TranSumDll> tranSums,
             int modNo)
         {
-            double amount1 = 0;
-            double amount2 = 0;
-            double r901 = 0;
-            double r902 = 0;
+            double trnUnder = 0;
+            double trnOver = 0;
+            double revUnder = 0;
+            double revOver = 0;
             // T sums are the transaction amounts and R sums the revised amounts, for under- and
             // overpayment respectively.
             foreach (var item in tranSums.Where(t => t.ModNo == modNo))
             {
-                amount1 += item.T901;
-                amount2 += item.T902;
-                r901 += item.R901;
-                r902 += item.R902;
+                trnUnder += item.T901;
+                trnOver += item.T902;
+                revUnder += item.R901;
+                revOver += item.R902;
             }
 
             // Interest is revised minus transaction, e.g. R901 300 and T901 250 give 50.
-            double amount3 = r901 - amount1;
-            double amount4 = r902 - amount2;
-            double amount5 = 0;
+            double defInt = revUnder - trnUnder;
+            double ovrInt = revOver - trnOver;
+            double refund = 0;
 
             var transData = transcripts.ToList();
             // Only the last row flagged to print a balance receives the net total. If no row is
-            // flagged, amount5 stays 0.
+            // flagged, refund stays 0.
             for (int index = transData.Count; index > 0; index--)
             {
                 if (transData[index - 1].PrintBalanceInd)
                 {
                     foreach (var item in tranSums.Where(t => t.ModNo == modNo))
                     {
-                        amount5 += item.ResNet;
+                        refund += item.ResNet;
                     }
 
-                    transData[index - 1].BalanceAmount = amount5;
+                    transData[index - 1].BalanceAmount = refund;
                     break;
                 }
             }
 
             // Principal is the refund less both interest figures. Refund 1000, overpayment
             // interest 40 and deferred interest 50 give 910.
-            double amount6 = amount5 - amount4 - amount3;
-            double amount7 = r902 + r901;
-            double amount8 = amount1 + amount2;
+            double princ = refund - ovrInt - defInt;
+            double revTot = revOver + revUnder;
+            double trnTot = trnUnder + trnOver;
 
             // Assign the calculated values to the instance fields
-            _revUnder = r901;
-            _trnUnder = amount1;
-            _defInt = amount3;
-            _revOver = r902;
-            _trnOver = amount2;
-            _ovrInt = amount4;
-            _princ = amount6;
-            _refund = amount5;
-            _revTot = amount7;
-            _trnTot = amount8;
-
-            transcripts = transData;
+            _revUnder = revUnder;
+            _trnUnder = trnUnder;
+            _defInt = defInt;
+            _revOver = revOver;
+            _trnOver = trnOver;
+            _ovrInt = ovrInt;
+            _princ = princ;
+            _refund = refund;
+            _revTot = revTot;
+            _trnTot = trnTot;
         }
 
         private string MaskTin(string tin)

@@ -96,7 +96,7 @@ namespace PICalcService.Application.Services
             .Select(c => new { c, Amnt = c.c.grp.Sum(grow => grow.InterestComputedOnAmount) })
             .Select(c => new { c, ComputedInt = c.c.c.grp.Sum(grow => grow.ComputedInterestAmount) })
             .Select(c => new { c, RevD = c.c.c.c.grp.Max(grow => grow.RevDate) });
-            var t2 = groups
+            return groups
                 .Select(c => new Report490DataModel
                 {
                     StartDate = c.c.c.c.c.StrDt,
@@ -114,7 +114,6 @@ namespace PICalcService.Application.Services
                     TranType = c.c.c.c.c.grp.Key.TranType,
                     PrintBalanceInd = c.c.c.c.c.grp.Key.PrintBalanceInd,
                 });
-            return t2;
         }
         #endregion
         #region GetTransactionsPart3

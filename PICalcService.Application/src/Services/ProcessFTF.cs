@@ -28,9 +28,9 @@ namespace PICalcService.Application.Services
             _reportListRepository = reportListRepository;
         }
 
-        public IEnumerable<ReportFTFDataModel> LoadReportTable(IEnumerable<FTFa1Dll> ftfa1s, IDictionary<(int, int), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> fTPCalcs, Module module)
+        public IEnumerable<ReportFTFDataModel> LoadReportTable(IEnumerable<FTFa1Dll> ftfa1s, IDictionary<(int, int), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module)
         {
-            var distinctPenCodeNum = fTPCalcs.Select(f => (f.PenCode, f.PenNum)).Distinct();
+            var distinctPenCodeNum = ftpCalcs.Select(f => (f.PenCode, f.PenNum)).Distinct();
 
             var reports = new List<ReportFTFDataModel>();
             foreach (var item in distinctPenCodeNum)
@@ -40,7 +40,7 @@ namespace PICalcService.Application.Services
                 // error.
                 if (item.Item1 == 100001 && reportLinkNumberPenCode.ContainsKey(item))
                 {
-                    var report = GenerateReportPenaltyCode(ftfa1s, penaltyResults, fTPCalcs, module, reportLinkNumberPenCode[item], item.Item1, item.Item2);
+                    var report = GenerateReportPenaltyCode(ftfa1s, penaltyResults, ftpCalcs, module, reportLinkNumberPenCode[item], item.Item1, item.Item2);
                     if (report != null) { reports.AddRange(report); }
                 }
             }

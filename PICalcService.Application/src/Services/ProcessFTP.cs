@@ -35,12 +35,12 @@ namespace PICalcService.Application.Services
             _decPenaltyRepository = decPenaltyRepository;
             _reportListRepository = reportListRepository;
         }
-        public IEnumerable<ReportFTPDataModel> LoadReportTable(IEnumerable<FTPa2Dll> fTPa2s, IEnumerable<FTPa3Dll> fTPa3s, IEnumerable<FTPNoticeModel> fTPNotices,
-            IDictionary<(int, int), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> fTPCalcs, Module module)
+        public IEnumerable<ReportFTPDataModel> LoadReportTable(IEnumerable<FTPa2Dll> ftpa2s, IEnumerable<FTPa3Dll> ftpa3s, IEnumerable<FTPNoticeModel> ftpNotices,
+            IDictionary<(int, int), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module)
         {
             // Each distinct (code, number) pair is reported once, even when several calculation
             // rows share it.
-            var uniqueFTPc = fTPCalcs.Select(f => (f.PenCode, f.PenNum)).Distinct();
+            var uniqueFTPc = ftpCalcs.Select(f => (f.PenCode, f.PenNum)).Distinct();
             var reports = new List<ReportFTPDataModel>();
             foreach (var ftpc in uniqueFTPc)
             {
@@ -51,7 +51,7 @@ namespace PICalcService.Application.Services
                     if (reportLinkNumberPenCode.ContainsKey(ftpc))
                     {
                         // The link number found for the pair is stamped on every row built for it.
-                        reports.AddRange(GenerateReportPenaltyCode(fTPa2s, fTPa3s, fTPNotices, penaltyResults, fTPCalcs, module, reportLinkNumberPenCode[ftpc], ftpc.PenCode, ftpc.PenNum));
+                        reports.AddRange(GenerateReportPenaltyCode(ftpa2s, ftpa3s, ftpNotices, penaltyResults, ftpCalcs, module, reportLinkNumberPenCode[ftpc], ftpc.PenCode, ftpc.PenNum));
                     }
                 }
             }
@@ -110,12 +110,12 @@ namespace PICalcService.Application.Services
             };
         }
 
-        private IEnumerable<ReportFTPDataModel> GenerateReportPenaltyCode(IEnumerable<FTPa2Dll> fTPa2s, IEnumerable<FTPa3Dll> fTPa3s, IEnumerable<FTPNoticeModel> fTPNotices, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module, int reportLinkNumber, int penaltyCode, int penaltyNum)
+        private IEnumerable<ReportFTPDataModel> GenerateReportPenaltyCode(IEnumerable<FTPa2Dll> ftpa2s, IEnumerable<FTPa3Dll> ftpa3s, IEnumerable<FTPNoticeModel> ftpNotices, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module, int reportLinkNumber, int penaltyCode, int penaltyNum)
         {
             // Nothing is built when the list for this penalty code is empty or there are no
             // penalty results at all; the results are not filtered by code and number here.
-            if (fTPa2s.Count() == 0 && penaltyCode == PenaltyCodeF2 || 
-                fTPa3s.Count() == 0 && penaltyCode == PenaltyCodeF3 ||
+            if (ftpa2s.Count() == 0 && penaltyCode == PenaltyCodeF2 || 
+                ftpa3s.Count() == 0 && penaltyCode == PenaltyCodeF3 ||
                 penaltyResults.Count() == 0)
             {
                 return Enumerable.Empty<ReportFTPDataModel>();
@@ -124,8 +124,8 @@ namespace PICalcService.Application.Services
             // For code 100003 only the rows of this penalty number are kept, copied into the same
             // row type used for 100002, so one loop handles both. Rows for 100002 are not filtered
             // by number.
-            var uPeriod = penaltyCode == PenaltyCodeF2 ? fTPa2s.ToList() :
-                fTPa3s.Where(f => f.PNum == penaltyNum).Select(f => new FTPa2Dll
+            var uPeriod = penaltyCode == PenaltyCodeF2 ? ftpa2s.ToList() :
+                ftpa3s.Where(f => f.PNum == penaltyNum).Select(f => new FTPa2Dll
                 {
                     StartDate = f.StartDate,
                     EndDate = f.EndDate,
@@ -144,15 +144,15 @@ namespace PICalcService.Application.Services
                     CumPen = f.CumPen
                 }).ToList();
             var title1 = _decPenaltyRepository.GetAll().First(dp => dp.Code == penaltyCode).Description;
-            StringBuilder stringbuilder = new StringBuilder();
-            stringbuilder.Append(module.IdNo);
-            stringbuilder.Append(" ");
-            stringbuilder.Append(_taxTypeRepository.GetAll().First(tt => tt.Code == module.TaxType).Desc);
-            stringbuilder.Append(" Tax Period: ");
-            stringbuilder.Append(module.TaxYear);
-            stringbuilder.Append("/");
+            StringBuilder header2 = new StringBuilder();
+            header2.Append(module.IdNo);
+            header2.Append(" ");
+            header2.Append(_taxTypeRepository.GetAll().First(tt => tt.Code == module.TaxType).Desc);
+            header2.Append(" Tax Period: ");
+            header2.Append(module.TaxYear);
+            header2.Append("/");
             // The month is padded to two digits, so month 3 of 2023 reads "2023/03".
-            stringbuilder.Append(module.TaxMonth.ToString().PadLeft(2, '0'));
+            header2.Append(module.TaxMonth.ToString().PadLeft(2, '0'));
             // These lookups and the first month-zero row below throw when no matching item exists,
             // so the caller must pass calculation rows for every code and number it asks for.
             DateTime? returnDue = ftpCalcs.First(f => f.PenCode == penaltyCode && f.PenNum == penaltyNum).ReturnDueDate;
@@ -163,50 +163,50 @@ namespace PICalcService.Application.Services
             // of this penalty number.
             if (penaltyCode == PenaltyCodeF2)
             {
-                returnDue = DateTimeHelper.ParseDate(fTPa2s.First(f => f.MonthCode == 0).UEndDate.ToString(), "yyyyMMdd");
+                returnDue = DateTimeHelper.ParseDate(ftpa2s.First(f => f.MonthCode == 0).UEndDate.ToString(), "yyyyMMdd");
             }
             else
             {
-                finalDate = DateTimeHelper.ParseDate(fTPa3s.First(f => f.MonthCode == 0 && f.PNum == penaltyNum).UEndDate.ToString(), "yyyyMMdd");
+                finalDate = DateTimeHelper.ParseDate(ftpa3s.First(f => f.MonthCode == 0 && f.PNum == penaltyNum).UEndDate.ToString(), "yyyyMMdd");
             }
-            var fTPCalcTemp = ftpCalcs.First(f => f.PenCode == penaltyCode && f.PenNum == penaltyNum);
+            var ftpCalc = ftpCalcs.First(f => f.PenCode == penaltyCode && f.PenNum == penaltyNum);
 
             // Notice rows come first in the result, ordered by assessment date. The rows for each
             // month and each adjustment are added after them in loop order.
-            var reportsTemp = fTPNotices.Where(n => n.PenCode == penaltyCode && n.PenNum == penaltyNum).Select(n => new ReportFTPDataModel
+            var reports = ftpNotices.Where(n => n.PenCode == penaltyCode && n.PenNum == penaltyNum).Select(n => new ReportFTPDataModel
             {
                 Header1Text = title1,
-                Header2Text = stringbuilder.ToString(),
+                Header2Text = header2.ToString(),
                 WithoutExtReturnDueDate = returnDue,
-                InstallAgreeInd = fTPCalcTemp.Instagr,
+                InstallAgreeInd = ftpCalc.Instagr,
                 SectionCode = SectionNotices,
                 NoticeDate = n.AssesmentDate,
                 LevyInd = n.Levy,
                 JeopardyInd = n.Jeopardy,
                 NoticePenaltyAmount = n.TotalAmount,
                 ComputeThoroughDate = runToDate,
-                BankruptcyInd = fTPCalcTemp.BankAgr ? "Yes" : "No",
+                BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No",
                 SuspendedInd = "No",
             }).OrderBy(f => f.NoticeDate).ToList();
 
             if (penaltyCode == PenaltyCodeF2 || penaltyCode == PenaltyCodeF3)
             {
-                int ctr = 0;
+                int monthCount = 0;
                 double dblPen = 0;
                 double principal = 0;
                 DateTime startDate = DateTime.MinValue, endDate = DateTime.MinValue;
                 double? prevRate = 0;
                 double originalRate = 0;
-                DateTime nextMonthsDay = DateTime.MinValue, prevUEndDate = DateTime.MinValue;
+                DateTime prevEndDate = DateTime.MinValue, expectedEndDate = DateTime.MinValue;
 
                 var ftpa2Len = uPeriod.Count();
-                var ctr2 = 0;
+                var rowNumber = 0;
                 bool skipped = false;
                 // Months are walked in MonthCode order, but the index lookups below read uPeriod
                 // in its own order, so the list is expected to be sorted by MonthCode already.
                 foreach (var f in uPeriod.OrderBy(w => w.MonthCode))
                 {
-                    ctr2++;
+                    rowNumber++;
                     // original amounts
                     if (f.MonthCode == 0)
                     {
@@ -219,9 +219,9 @@ namespace PICalcService.Application.Services
 
                         var transactionReport = new ReportFTPDataModel();
                         transactionReport.Header1Text = title1;
-                        transactionReport.Header2Text = stringbuilder.ToString();
+                        transactionReport.Header2Text = header2.ToString();
                         transactionReport.WithoutExtReturnDueDate = returnDue;
-                        transactionReport.InstallAgreeInd = fTPCalcTemp.Instagr;
+                        transactionReport.InstallAgreeInd = ftpCalc.Instagr;
                         transactionReport.SectionCode = SectionTransactions;
                         transactionReport.BalanceComputeAmount = principal;
                         transactionReport.CalculationMonthsNum = 0;
@@ -231,28 +231,28 @@ namespace PICalcService.Application.Services
                         transactionReport.TransactionDescription = $"Balance as of {(penaltyCode == PenaltyCodeF2 ? "Return Due Date (" : "End of Grace Period (")}{(penaltyCode == PenaltyCodeF2 ? returnDue.Value.ToShortDateString() : finalDate.Value.ToShortDateString())})";
                         transactionReport.ComputeThoroughDate = runToDate;
                         transactionReport.SubSectionCode = SubSectionBalance;
-                        transactionReport.BankruptcyInd = fTPCalcTemp.BankAgr ? "Yes" : "No";
+                        transactionReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                         transactionReport.SuspendedInd = "No";
-                        reportsTemp.Add(transactionReport);
+                        reports.Add(transactionReport);
                     }
                     else
                     {
-                        ctr++;
+                        monthCount++;
                         // The last row of the period closes the current stretch: the prior row's
                         // end date plus one month decides whether this row's month still belongs
                         // to it, and a stretch of at most one month always takes it.
-                        if (ctr2 == ftpa2Len && f.Rate != 0.0)
+                        if (rowNumber == ftpa2Len && f.Rate != 0.0)
                         {
                             // ParseDate is read as non-null everywhere with .Value; a date field
                             // that does not parse as yyyyMMdd throws.
-                            nextMonthsDay = DateTimeHelper.ParseDate(uPeriod[ctr2 - 2].UEndDate.ToString(), "yyyyMMdd").Value;
-                            prevUEndDate = nextMonthsDay.AddMonths(1);
-                            if (DateTimeHelper.ParseDate(f.UEndDate.ToString(), "yyyyMMdd").Value == prevUEndDate || ctr <= 1)
+                            prevEndDate = DateTimeHelper.ParseDate(uPeriod[rowNumber - 2].UEndDate.ToString(), "yyyyMMdd").Value;
+                            expectedEndDate = prevEndDate.AddMonths(1);
+                            if (DateTimeHelper.ParseDate(f.UEndDate.ToString(), "yyyyMMdd").Value == expectedEndDate || monthCount <= 1)
                             {
                                 endDate = DateTimeHelper.ParseDate(f.UEndDate.ToString(), "yyyyMMdd").Value;
                                 dblPen += f.Penalty;
                                 // Counted too, as the stretch's months are lowered by one below.
-                                ctr++;
+                                monthCount++;
                             }
                             // Once set, skipped stays true for the rest of the loop, so the check
                             // below always writes a row from here on.
@@ -262,17 +262,17 @@ namespace PICalcService.Application.Services
                         // row is written for the months counted so far, before this one is added.
                         if (Math.Round(principal, 2) != Math.Round(f.Balance, 2) || f.Rate != prevRate || skipped)
                         {
-                            // ctr was raised for the current month above, so it is lowered here to
+                            // monthCount was raised for the current month above, so it is lowered here to
                             // count only the months of the stretch that is closing.
-                            ctr--;
+                            monthCount--;
                             var penaltyReport = new ReportFTPDataModel();
                             penaltyReport.Header1Text = title1;
-                            penaltyReport.Header2Text = stringbuilder.ToString();
+                            penaltyReport.Header2Text = header2.ToString();
                             penaltyReport.WithoutExtReturnDueDate = returnDue;
-                            penaltyReport.InstallAgreeInd = fTPCalcTemp.Instagr;
+                            penaltyReport.InstallAgreeInd = ftpCalc.Instagr;
                             penaltyReport.SectionCode = SectionTransactions;
                             penaltyReport.BalanceComputeAmount = principal;
-                            penaltyReport.CalculationMonthsNum = ctr;
+                            penaltyReport.CalculationMonthsNum = monthCount;
                             // Rates are stored as fractions and shown as percents: 0.005 is shown
                             // as 0.5.
                             penaltyReport.PenaltyRate = prevRate.Value * 100;
@@ -281,32 +281,32 @@ namespace PICalcService.Application.Services
                             penaltyReport.TransactionDescription = $"Penalty ({startDate.ToShortDateString()}-{endDate.ToShortDateString()})";
                             penaltyReport.ComputeThoroughDate = runToDate;
                             penaltyReport.SubSectionCode = SubSectionPenalty;
-                            penaltyReport.BankruptcyInd = fTPCalcTemp.BankAgr ? "Yes" : "No";
+                            penaltyReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                             penaltyReport.SuspendedInd = "No";
-                            reportsTemp.Add(penaltyReport);
+                            reports.Add(penaltyReport);
 
                             // Reset variables for new section
                             startDate = DateTimeHelper.ParseDate(f.StartDate.ToString(), "yyyyMMdd").Value;
-                            ctr = 1;
+                            monthCount = 1;
                             prevRate = f.Rate;
                             // When the balance moved, the tax and payments are read from the row
-                            // before the current one in the list (index ctr2 - 2), because ctr2
+                            // before the current one in the list (index rowNumber - 2), because rowNumber
                             // counts from one and has already been raised. If no such row exists
                             // they count as zero and no row is written.
                             if (f.Balance != principal)
                             {
-                                double altTax = ctr2 - 2 >= 0 ? uPeriod[ctr2 - 2].Tax : 0.0;
-                                double altPayment = ctr2 - 2 >= 0 ? uPeriod[ctr2 - 2].Payments : 0.0;
-                                var altDate = ctr2 - 2 >= 0 ? DateTimeHelper.ParseDate(uPeriod[ctr2 - 2].UEndDate.ToString(), "yyyyMMdd").Value : DateTime.MinValue;
+                                double altTax = rowNumber - 2 >= 0 ? uPeriod[rowNumber - 2].Tax : 0.0;
+                                double altPayment = rowNumber - 2 >= 0 ? uPeriod[rowNumber - 2].Payments : 0.0;
+                                var altDate = rowNumber - 2 >= 0 ? DateTimeHelper.ParseDate(uPeriod[rowNumber - 2].UEndDate.ToString(), "yyyyMMdd").Value : DateTime.MinValue;
                                 if (altTax != 0)
                                 {
                                     principal += altTax;
 
                                     var penaltyTaxReport = new ReportFTPDataModel();
                                     penaltyTaxReport.Header1Text = title1;
-                                    penaltyTaxReport.Header2Text = stringbuilder.ToString();
+                                    penaltyTaxReport.Header2Text = header2.ToString();
                                     penaltyTaxReport.WithoutExtReturnDueDate = returnDue;
-                                    penaltyTaxReport.InstallAgreeInd = fTPCalcTemp.Instagr;
+                                    penaltyTaxReport.InstallAgreeInd = ftpCalc.Instagr;
                                     penaltyTaxReport.SectionCode = SectionTransactions;
                                     penaltyTaxReport.BalanceComputeAmount = principal;
                                     penaltyTaxReport.CalculationMonthsNum = 0;
@@ -317,9 +317,9 @@ namespace PICalcService.Application.Services
                                     penaltyTaxReport.TransactionDescription = $"Taxes (through {altDate.ToShortDateString()})";
                                     penaltyTaxReport.ComputeThoroughDate = runToDate;
                                     penaltyTaxReport.SubSectionCode = SubSectionTaxes;
-                                    penaltyTaxReport.BankruptcyInd = fTPCalcTemp.BankAgr ? "Yes" : "No";
+                                    penaltyTaxReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                                     penaltyTaxReport.SuspendedInd = "No";
-                                    reportsTemp.Add(penaltyTaxReport);
+                                    reports.Add(penaltyTaxReport);
                                 }
                                 if (altPayment != 0)
                                 {
@@ -327,9 +327,9 @@ namespace PICalcService.Application.Services
 
                                     var penaltyPaymentReport = new ReportFTPDataModel();
                                     penaltyPaymentReport.Header1Text = title1;
-                                    penaltyPaymentReport.Header2Text = stringbuilder.ToString();
+                                    penaltyPaymentReport.Header2Text = header2.ToString();
                                     penaltyPaymentReport.WithoutExtReturnDueDate = returnDue;
-                                    penaltyPaymentReport.InstallAgreeInd = fTPCalcTemp.Instagr;
+                                    penaltyPaymentReport.InstallAgreeInd = ftpCalc.Instagr;
                                     penaltyPaymentReport.SectionCode = SectionTransactions;
                                     penaltyPaymentReport.BalanceComputeAmount = principal;
                                     penaltyPaymentReport.CalculationMonthsNum = 0;
@@ -341,9 +341,9 @@ namespace PICalcService.Application.Services
                                     penaltyPaymentReport.TransactionDescription = $"Payments (through {endDate.ToShortDateString()})";
                                     penaltyPaymentReport.ComputeThoroughDate = runToDate;
                                     penaltyPaymentReport.SubSectionCode = SubSectionPayments;
-                                    penaltyPaymentReport.BankruptcyInd = fTPCalcTemp.BankAgr ? "Yes" : "No";
+                                    penaltyPaymentReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                                     penaltyPaymentReport.SuspendedInd = "No";
-                                    reportsTemp.Add(penaltyPaymentReport);
+                                    reports.Add(penaltyPaymentReport);
                                 }
                             }
                             dblPen = 0;
@@ -351,7 +351,7 @@ namespace PICalcService.Application.Services
                         // A last month that does not follow the previous month by exactly one
                         // month gets a row of its own, with that month's own dates, rate and
                         // penalty.
-                        if (DateTimeHelper.ParseDate(f.UEndDate.ToString(), "yyyyMMdd").Value != prevUEndDate && ctr > 0 && skipped)
+                        if (DateTimeHelper.ParseDate(f.UEndDate.ToString(), "yyyyMMdd").Value != expectedEndDate && monthCount > 0 && skipped)
                         {
                             startDate = DateTimeHelper.ParseDate(f.UStartDate.ToString(), "yyyyMMdd").Value;
                             endDate = DateTimeHelper.ParseDate(f.UEndDate.ToString(), "yyyyMMdd").Value;
@@ -360,9 +360,9 @@ namespace PICalcService.Application.Services
 
                             var penaltyReport = new ReportFTPDataModel();
                             penaltyReport.Header1Text = title1;
-                            penaltyReport.Header2Text = stringbuilder.ToString();
+                            penaltyReport.Header2Text = header2.ToString();
                             penaltyReport.WithoutExtReturnDueDate = returnDue;
-                            penaltyReport.InstallAgreeInd = fTPCalcTemp.Instagr;
+                            penaltyReport.InstallAgreeInd = ftpCalc.Instagr;
                             penaltyReport.SectionCode = SectionTransactions;
                             penaltyReport.BalanceComputeAmount = principal;
                             penaltyReport.CalculationMonthsNum = 1;
@@ -372,9 +372,9 @@ namespace PICalcService.Application.Services
                             penaltyReport.TransactionDescription = $"Penalty ({startDate.ToShortDateString()}-{endDate.ToShortDateString()})";
                             penaltyReport.ComputeThoroughDate = runToDate;
                             penaltyReport.SubSectionCode = SubSectionPenalty;
-                            penaltyReport.BankruptcyInd = fTPCalcTemp.BankAgr ? "Yes" : "No";
+                            penaltyReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                             penaltyReport.SuspendedInd = "No";
-                            reportsTemp.Add(penaltyReport);
+                            reports.Add(penaltyReport);
                         }
                         // Every non-zero month adds its penalty to the running stretch total and
                         // carries its balance forward as the principal for the next comparison.
@@ -386,31 +386,31 @@ namespace PICalcService.Application.Services
 
                 // Adjustment rows are added after all month rows. Each one looks up its
                 // description by transaction code, and First throws when the code is unknown.
-                foreach (var drPR in penaltyResults.Where(pr => pr.PenCode == penaltyCode && pr.PenNum == penaltyNum))
+                foreach (var penaltyResult in penaltyResults.Where(pr => pr.PenCode == penaltyCode && pr.PenNum == penaltyNum))
                 {
                     var adjustmentReport = new ReportFTPDataModel();
                     adjustmentReport.Header1Text = title1;
-                    adjustmentReport.Header2Text = stringbuilder.ToString();
+                    adjustmentReport.Header2Text = header2.ToString();
                     adjustmentReport.WithoutExtReturnDueDate = returnDue;
-                    adjustmentReport.InstallAgreeInd = fTPCalcTemp.Instagr;
+                    adjustmentReport.InstallAgreeInd = ftpCalc.Instagr;
                     adjustmentReport.SectionCode = SectionAdjustments;
-                    adjustmentReport.TransactionCode = drPR.Code;
-                    adjustmentReport.TransactionDate = DateTimeHelper.ParseDate(drPR.PenDate.ToString(), "yyyyMMdd").Value;
-                    adjustmentReport.TotalAmount = drPR.PenAmount;
-                    adjustmentReport.TransactionDescription = _tranCodeRepository.GetAll().First(tc => tc.Code == drPR.Code).Desc;
-                    adjustmentReport.SuspensionStartDate = DateTimeHelper.ParseDate(drPR.SuspDate.ToString(), "yyyyMMdd").Value;
-                    adjustmentReport.AdjustedDate = DateTimeHelper.ParseDate(drPR.AdjDate.ToString(), "yyyyMMdd").Value;
+                    adjustmentReport.TransactionCode = penaltyResult.Code;
+                    adjustmentReport.TransactionDate = DateTimeHelper.ParseDate(penaltyResult.PenDate.ToString(), "yyyyMMdd").Value;
+                    adjustmentReport.TotalAmount = penaltyResult.PenAmount;
+                    adjustmentReport.TransactionDescription = _tranCodeRepository.GetAll().First(tc => tc.Code == penaltyResult.Code).Desc;
+                    adjustmentReport.SuspensionStartDate = DateTimeHelper.ParseDate(penaltyResult.SuspDate.ToString(), "yyyyMMdd").Value;
+                    adjustmentReport.AdjustedDate = DateTimeHelper.ParseDate(penaltyResult.AdjDate.ToString(), "yyyyMMdd").Value;
                     adjustmentReport.ComputeThoroughDate = runToDate;
-                    adjustmentReport.BankruptcyInd = fTPCalcTemp.BankAgr ? "Yes" : "No";
+                    adjustmentReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                     adjustmentReport.SuspendedInd = "No";
-                    reportsTemp.Add(adjustmentReport);
+                    reports.Add(adjustmentReport);
                 }
             }
 
             // The rows are copied into new models carrying the link number and empty timestamp and
             // release text. The Select is lazy, so the copying happens only when the caller
             // enumerates the result.
-            return reportsTemp.Select(report => new ReportFTPDataModel
+            return reports.Select(report => new ReportFTPDataModel
             {
                 ReportLinkNumber = reportLinkNumber,
                 SectionCode = report.SectionCode,

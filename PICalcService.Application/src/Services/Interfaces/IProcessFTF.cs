@@ -14,7 +14,7 @@ namespace PICalcService.Application.Services.Interfaces
         /// The penalty code of each report line comes from the key formed by its link number and
         /// report code.
         /// </summary>
-        IEnumerable<ReportFTFDataModel> LoadReportTable(IEnumerable<FTFa1Dll> ftfa1s, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> fTPCalcs, Module module);
+        IEnumerable<ReportFTFDataModel> LoadReportTable(IEnumerable<FTFa1Dll> ftfa1s, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module);
 
         ReportHeaderModel GetHeader(int reportLinkNumber, int reportCode, System.DateTime runToDate, CalcInfoModel calcInfo);
     }

@@ -14,7 +14,7 @@ namespace PICalcService.Application.Services.Interfaces
         /// Penalty results are matched to report lines through the penalty code stored under each
         /// pair of link number and report code.
         /// </summary>
-        IEnumerable<ReportFTPDataModel> LoadReportTable(IEnumerable<FTPa2Dll> fTPa2s, IEnumerable<FTPa3Dll> fTPa3s, IEnumerable<FTPNoticeModel> fTPNotices, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> fTPCalcs, Module module);
+        IEnumerable<ReportFTPDataModel> LoadReportTable(IEnumerable<FTPa2Dll> ftpa2s, IEnumerable<FTPa3Dll> ftpa3s, IEnumerable<FTPNoticeModel> ftpNotices, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module);
 
         ReportHeaderModel GetHeader(int reportLinkNumber, int reportCode, System.DateTime runToDate, CalcInfoModel calcInfo);
     }
