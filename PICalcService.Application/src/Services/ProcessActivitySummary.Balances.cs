@@ -19,10 +19,10 @@ namespace PICalcService.Application.Services
             IEnumerable<ModInfo> modInfos,
             int modNo,
             DateTime? firstDate,
-            List<DateTime?> tempDates)
+            List<DateTime?> endDates)
         {
             // This query is deferred, so it runs again, repository call included, for every entry
-            // of tempDates in the loop below.
+            // of endDates in the loop below.
             var qData = tranRes.Where(tran => tran.RunSet == modNo)                    
                 .SelectMany(tran => _reportBucketRepository.GetAll(), (tran, reportBucket) => new { tran, reportBucket })
                 .Where(g => g.tran.AppBuck == g.reportBucket.Bucket)
@@ -59,7 +59,7 @@ namespace PICalcService.Application.Services
                      c.modInfo.FlagComp
                  });            
 
-            foreach (var tempDate in tempDates)
+            foreach (var endDate in endDates)
             {
                 double amountTotal = 0;
 
@@ -67,9 +67,9 @@ namespace PICalcService.Application.Services
                 {
                     // These are the last two digits of the bucket, e.g. 4152 gives 52.
                     int appBucket = item.AppBuck % 100;
-                    DateTime? tempItemDate = DateTimeHelper.ParseDate(item.Date.ToString(), "yyyyMMdd");
+                    DateTime? itemDate = DateTimeHelper.ParseDate(item.Date.ToString(), "yyyyMMdd");
 
-                    if (tempItemDate == tempDate && item.StartDate == 0 && item.AppBuck != 5000 && item.AppBuck != 5100 && item.RunSet == modNo)
+                    if (itemDate == endDate && item.StartDate == 0 && item.AppBuck != 5000 && item.AppBuck != 5100 && item.RunSet == modNo)
                     {
                         // For periods with FlagComp set, buckets ending in 50 to 57 are left out
                         // of the balance; all other buckets always count.
@@ -77,7 +77,7 @@ namespace PICalcService.Application.Services
                         {
                             // On the first date the closing applied event amount is used instead
                             // of the closing balance.
-                            amountTotal += (tempItemDate == firstDate ? item.CloseAppEvent : item.CloseBalance);
+                            amountTotal += (itemDate == firstDate ? item.CloseAppEvent : item.CloseBalance);
                         }
                     }
                 }
@@ -86,7 +86,7 @@ namespace PICalcService.Application.Services
                 // matching rows sets 0.
                 foreach (var item in transcripts)
                 {
-                    if (item.EndDate == tempDate)
+                    if (item.EndDate == endDate)
                     {
                         item.BalanceAmount = amountTotal;
                     }
@@ -178,7 +178,7 @@ namespace PICalcService.Application.Services
         {
             // A row at the end whose StartDate equals DateTime.MinValue does not differ from this
             // seed, so it is not flagged.
-            DateTime? lastDate = new DateTime?(DateTime.MinValue);
+            DateTime? lastDate = DateTime.MinValue;
             int countData = transcripts.Count();
             var transData = transcripts.ToList();
             // Walking backwards marks the last row of each run of equal StartDate. For starts A,

@@ -65,31 +65,31 @@ namespace PICalcService.Application.Services
 			int modNo,
 			DateTime runToDate)
 		{
-			IEnumerable<Report490DataModel> Part1Transactions = new List<Report490DataModel>();
+			IEnumerable<Report490DataModel> part1Transactions = new List<Report490DataModel>();
 
-			IEnumerable<Report490DataModel> Part2Transactions = new List<Report490DataModel>();
+			IEnumerable<Report490DataModel> part2Transactions = new List<Report490DataModel>();
 
-			IEnumerable<Report490DataModel> Part3Transactions = new List<Report490DataModel>();
+			IEnumerable<Report490DataModel> part3Transactions = new List<Report490DataModel>();
 
 			// Returns null, not an empty list, when there are no sums or no matching transcript
 			// rows; callers must check for null.
 			if (tranSums.Count() == 0)
 				return null;
 
-			var InitialTransactions = GetTransactions(trans, modNo);
+			var initialTransactions = GetTransactions(trans, modNo);
 
-			if (!InitialTransactions.Any())
+			if (!initialTransactions.Any())
 				return null;
 
 			// The first 150 in date/reference order sets the split date; with none, Part 1 is
 			// taken unsplit and the running balance step below is skipped.
-			var effectiveInterestTran = InitialTransactions.FirstOrDefault(t => t.TranCD == 150);
-			var EffectiveDate = effectiveInterestTran?.InterestEffectiveDate ?? DateTime.MinValue;
+			var effectiveInterestTran = initialTransactions.FirstOrDefault(t => t.TranCD == 150);
+			var effectiveDate = effectiveInterestTran?.InterestEffectiveDate ?? DateTime.MinValue;
 
-			if (EffectiveDate == DateTime.MinValue)
+			if (effectiveDate == DateTime.MinValue)
 			{
-				Part1Transactions = Part1Transactions.Concat(
-					GetFinalTransactions(InitialTransactions, null));
+				part1Transactions = part1Transactions.Concat(
+					GetFinalTransactions(initialTransactions, null));
 			}
 			else
 			{
@@ -98,56 +98,56 @@ namespace PICalcService.Application.Services
 				// The bands together cover every row once, so changing one bound needs the
 				// neighbouring bound changed too.
 				Func<Report490DataModel, bool> whereClause = tran =>
-					tran.InterestEffectiveDate < EffectiveDate ||
-					(tran.InterestEffectiveDate == EffectiveDate && tran.TranCD < 150);
+					tran.InterestEffectiveDate < effectiveDate ||
+					(tran.InterestEffectiveDate == effectiveDate && tran.TranCD < 150);
 
-				Part1Transactions = Part1Transactions.Concat(
-					GetFinalTransactions(InitialTransactions, whereClause));
+				part1Transactions = part1Transactions.Concat(
+					GetFinalTransactions(initialTransactions, whereClause));
 
 				whereClause = tran =>
-					tran.InterestEffectiveDate == EffectiveDate &&
+					tran.InterestEffectiveDate == effectiveDate &&
 					tran.TranCD >= 150 &&
 					tran.TranCD <= 649;
 
-				Part1Transactions = Part1Transactions.Concat(
-					GetFinalTransactions(InitialTransactions, whereClause));
+				part1Transactions = part1Transactions.Concat(
+					GetFinalTransactions(initialTransactions, whereClause));
 
 				whereClause = tran =>
-					tran.InterestEffectiveDate == EffectiveDate &&
+					tran.InterestEffectiveDate == effectiveDate &&
 					tran.TranCD == 650;
 
 				// Code 650 and 660 rows on the effective date pass through the group step, not
 				// straight through like the other bands.
-				Part1Transactions = Part1Transactions.Concat(
-					GetFinalTransactionsGroup(GetFinalTransactions(InitialTransactions, whereClause)));
+				part1Transactions = part1Transactions.Concat(
+					GetFinalTransactionsGroup(GetFinalTransactions(initialTransactions, whereClause)));
 
 				whereClause = tran =>
-					tran.InterestEffectiveDate == EffectiveDate &&
+					tran.InterestEffectiveDate == effectiveDate &&
 					tran.TranCD >= 651 &&
 					tran.TranCD <= 659;
 
-				Part1Transactions = Part1Transactions.Concat(
-					GetFinalTransactions(InitialTransactions, whereClause));
+				part1Transactions = part1Transactions.Concat(
+					GetFinalTransactions(initialTransactions, whereClause));
 
 				whereClause = tran =>
-					tran.InterestEffectiveDate == EffectiveDate &&
+					tran.InterestEffectiveDate == effectiveDate &&
 					tran.TranCD == 660;
 
-				Part1Transactions = Part1Transactions.Concat(
-					GetFinalTransactionsGroup(GetFinalTransactions(InitialTransactions, whereClause)));
+				part1Transactions = part1Transactions.Concat(
+					GetFinalTransactionsGroup(GetFinalTransactions(initialTransactions, whereClause)));
 
 				whereClause = tran =>
-					tran.InterestEffectiveDate > EffectiveDate ||
-					(tran.InterestEffectiveDate == EffectiveDate && tran.TranCD > 660);
+					tran.InterestEffectiveDate > effectiveDate ||
+					(tran.InterestEffectiveDate == effectiveDate && tran.TranCD > 660);
 
-				Part1Transactions = Part1Transactions.Concat(
-					GetFinalTransactions(InitialTransactions, whereClause));
+				part1Transactions = part1Transactions.Concat(
+					GetFinalTransactions(initialTransactions, whereClause));
 
 				// Running balance is built after all bands are joined, in date then reference
 				// order. Each row's balance is the previous row's balance plus its own principal,
 				// starting at 0; principals 100, -40, 25 give balances 100, 60, 85. Suspended rows
 				// carry principal 0, so they repeat the balance before them.
-				Part1Transactions = Part1Transactions
+				part1Transactions = part1Transactions
 									.OrderBy(tran => tran.InterestEffectiveDate)
 									.ThenBy(tran => tran.ReferenceNumber)
 									.Aggregate(new List<Report490DataModel>(), (acc, tran) =>
@@ -190,91 +190,91 @@ namespace PICalcService.Application.Services
 
 			var modInfo = GetModInfos(modInfos, modNo);
 
-			if (EffectiveDate == DateTime.MinValue)
+			if (effectiveDate == DateTime.MinValue)
 			{
-				Part2Transactions = Part2Transactions.Concat(
+				part2Transactions = part2Transactions.Concat(
 					GetTransactionsPart2(tranTests, modInfo, modNo, null));
 			}
 			else
 			{
 				// First group: tranCode == 650 or tranCode == 660
 				Func<TranTestDll, bool> whereClause = tranTest =>
-						DateTimeHelper.ParseDate(tranTest.Date.ToString(), "yyyyMMdd") == EffectiveDate &&
+						DateTimeHelper.ParseDate(tranTest.Date.ToString(), "yyyyMMdd") == effectiveDate &&
 							(tranTest.TranCode == 650 || tranTest.TranCode == 660);
 
-				Part2Transactions = Part2Transactions.Concat(
+				part2Transactions = part2Transactions.Concat(
 					GetTransactionsPart2Group(GetTransactionsPart2(tranTests, modInfo, modNo, whereClause)));
 
 				// The exact opposite of the filter above, so each test row lands in Part 2 once,
 				// either grouped or ungrouped.
 				whereClause = tranTest =>
-					DateTimeHelper.ParseDate(tranTest.Date.ToString(), "yyyyMMdd") != EffectiveDate ||
+					DateTimeHelper.ParseDate(tranTest.Date.ToString(), "yyyyMMdd") != effectiveDate ||
 					(tranTest.TranCode != 650 && tranTest.TranCode != 660);
 
-				Part2Transactions = Part2Transactions.Concat(
+				part2Transactions = part2Transactions.Concat(
 					GetTransactionsPart2(tranTests, modInfo, modNo, whereClause));
 			}
 
 			// The five result groups are joined in order 1 to 5 and then merged into Part 2 as one
 			// set.
-			Part3Transactions = Part3Transactions.Concat(
+			part3Transactions = part3Transactions.Concat(
 				GetTransactionsRes1Group(GetTransactions1Res(tranRes, modInfo, modNo, null)));
-			Part3Transactions = Part3Transactions.Concat(
+			part3Transactions = part3Transactions.Concat(
 				GetTransactionsRes2Group(GetTransactions2Res(tranRes, modInfo, modNo, null)));
-			Part3Transactions = Part3Transactions.Concat(
+			part3Transactions = part3Transactions.Concat(
 				GetTransactionsRes3Group(GetTransactions3Res(tranRes, modInfo, modNo, null)));
-			Part3Transactions = Part3Transactions.Concat(
+			part3Transactions = part3Transactions.Concat(
 				GetTransactionsRes4Group(GetTransactions4Res(tranRes, modInfo, modNo, null)));
-			Part3Transactions = Part3Transactions.Concat(
+			part3Transactions = part3Transactions.Concat(
 				GetTransactionsRes5Group(GetTransactions5Res(tranRes, modInfo, modNo, null)));
 
-			Part2Transactions = Part2Transactions.Concat(
-				GetTransactionsPart3(Part3Transactions));
+			part2Transactions = part2Transactions.Concat(
+				GetTransactionsPart3(part3Transactions));
 
 			// Adds its rows to Part 2 before the sort; the sorted sequence is what the balance
 			// steps use.
-			Part2Transactions = CompoundingPeriods(modInfo, Part2Transactions);
+			part2Transactions = CompoundingPeriods(modInfo, part2Transactions);
 
-			Part2Transactions = GetSortPart2(Part2Transactions);
+			part2Transactions = GetSortPart2(part2Transactions);
 
-			// Distinct section 2 end dates in ascending order. Despite the "last" in the name,
-			// index 0 is the earliest date; with none, DateTime.MinValue is passed.
-			var lastPart2TransactionsEndDates = Part2Transactions
+			// Distinct section 2 end dates in ascending order; the first is the earliest date, and
+			// with none, DateTime.MinValue is passed.
+			var part2EndDates = part2Transactions
 												.Where(tran => tran.SectionCode == 2)
 												.Select(tran => tran.EndDate)
 												.Distinct()
 												.OrderBy(date => date)
 												.ToList();
 
-			DateTime? lastPart2TransactionsEndDate = lastPart2TransactionsEndDates.Count > 0
-															? lastPart2TransactionsEndDates[0]
+			DateTime? firstPart2EndDate = part2EndDates.Count > 0
+															? part2EndDates[0]
 															: DateTime.MinValue;
 
 			// Order matters: balances are set before rows are grouped by start and end date, and
 			// the interest balance is set on the grouped rows.
-			Balance(Part2Transactions, tranRes, modInfo, modNo, lastPart2TransactionsEndDate, lastPart2TransactionsEndDates);
-			Part2Transactions = GetPart2GroupStartDateAndEndDate(Part2Transactions);
-			BalanceInterest(Part2Transactions, lastPart2TransactionsEndDate);
+			Balance(part2Transactions, tranRes, modInfo, modNo, firstPart2EndDate, part2EndDates);
+			part2Transactions = GetPart2GroupStartDateAndEndDate(part2Transactions);
+			BalanceInterest(part2Transactions, firstPart2EndDate);
 
-			UpdateStartDateEndDateForRunToDate(Part2Transactions, runToDate);
-			UpdatePrintBalance(Part2Transactions);
+			UpdateStartDateEndDateForRunToDate(part2Transactions, runToDate);
+			UpdatePrintBalance(part2Transactions);
 
 			// Part 2 rows are added after Part 1, so the report keeps transcript rows first.
-			Part1Transactions = Part1Transactions.Concat(GetFinalTransactionsFromPart2(Part2Transactions));
+			part1Transactions = part1Transactions.Concat(GetFinalTransactionsFromPart2(part2Transactions));
 
-			SetDatesToNull(Part1Transactions);
+			SetDatesToNull(part1Transactions);
 
 			// Sets the totals fields that GetHeader reads, so GetHeader gives nonzero totals only
 			// after this method has run on the same instance.
-			CalculateAmounts(Part1Transactions, tranSums, modNo);
+			CalculateAmounts(part1Transactions, tranSums, modNo);
 
-			foreach (var tran in Part1Transactions)
+			foreach (var tran in part1Transactions)
 			{
 				// Every row is given link number 1, matching ReportLinkNum in the header.
 				tran.ReportLinkNumber = 1;
 			}
 
-			return Part1Transactions;
+			return part1Transactions;
 		}
 
 		public ReportHeaderModel GetHeader(Module module, DateTime runToDate, CalcInfoModel calcInfo)
@@ -341,7 +341,7 @@ namespace PICalcService.Application.Services
 			var footer3Text = reportCopyrightText;
 			var productVersionText = "QUAMERA InterestNet 7.2.10";
 
-			var header = new ReportHeaderModel
+			return new ReportHeaderModel
 			{
 				ReportLinkNum = 1,
 				ReportNum = 490,
@@ -389,8 +389,6 @@ namespace PICalcService.Application.Services
 				Footer3Text = footer3Text,
 				ProductVersionText = productVersionText,
 			};
-
-			return header;
 		}
 		#region private methods
 		/// <summary>
@@ -403,15 +401,15 @@ namespace PICalcService.Application.Services
 			var tranCodes = _tranCodeRepository.GetAll();
 			var taxTypes = _taxTypeRepository.GetAll();
 
-			var tranDetails = trans.Where(tran => tran.ModNo == modNo)
+			return trans.Where(tran => tran.ModNo == modNo)
 								.SelectMany(tran => tranCodes, (tran, tranCode) => new { tran, tranCode })
 								.Where(c => c.tran.Code == c.tranCode.Code && c.tran.Excluded)
 								.Select(c => new Report490DataModel
 								{
-									TransactionDate = new DateTime?(c.tran.Date),
+									TransactionDate = c.tran.Date,
 									MultipleTransaction = false,
-									SuspensionDate = new DateTime?(c.tran.SuspDate),
-									AdjustmentDate = new DateTime?(c.tran.AdjDate),
+									SuspensionDate = c.tran.SuspDate,
+									AdjustmentDate = c.tran.AdjDate,
 									TranCD = c.tran.Code,
 									TransactionDescription = c.tranCode.Desc,
 									CommentText = c.tran.Comment,
@@ -438,8 +436,6 @@ namespace PICalcService.Application.Services
 								})
 								.OrderBy(x => x.InterestEffectiveDate)
 								.ThenBy(x => x.ReferenceNumber);
-
-			return tranDetails;
 		}
 
 		private IEnumerable<Report490DataModel> GetFinalTransactions(IEnumerable<Report490DataModel> transcripts, Func<Report490DataModel, bool> whereClause)
@@ -447,7 +443,7 @@ namespace PICalcService.Application.Services
 			// A null filter keeps every row. The code is put in front of the description, padded
 			// to 4 characters, e.g. 150 becomes " 150 Description". Interest fields are reset to
 			// zero and start and end dates to MinValue.
-			var part1Transcripts = transcripts.Where(tran => whereClause == null || whereClause(tran)).OrderBy(tran => tran.InterestEffectiveDate).ThenBy(tran => tran.ReferenceNumber).Select(tran => new Report490DataModel
+			return transcripts.Where(tran => whereClause == null || whereClause(tran)).OrderBy(tran => tran.InterestEffectiveDate).ThenBy(tran => tran.ReferenceNumber).Select(tran => new Report490DataModel
 			{
 				TransactionDate = tran.TransactionDate,
 				MultipleTransaction = false,
@@ -458,8 +454,8 @@ namespace PICalcService.Application.Services
 				PrincipalAmount = tran.PrincipalAmount,
 				BalanceAmount = tran.BalanceAmount,
 				ReferenceNumber = tran.ReferenceNumber,
-				StartDate = new DateTime?(DateTime.MinValue),
-				EndDate = new DateTime?(DateTime.MinValue),
+				StartDate = DateTime.MinValue,
+				EndDate = DateTime.MinValue,
 				InterestComputedOnAmount = 0,
 				InterestFactorAmount = 0,
 				ComputedInterestAmount = 0,
@@ -471,8 +467,6 @@ namespace PICalcService.Application.Services
 				PrintBalanceInd = tran.PrintBalanceInd,
 				InterestEffectiveDate = tran.InterestEffectiveDate,
 			}).ToList();
-
-			return part1Transcripts;
 		}
 		#endregion
 	}

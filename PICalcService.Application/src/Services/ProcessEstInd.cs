@@ -109,7 +109,7 @@ namespace PICalcService.Application.Services
         {
             // The supplementary rows come first in the combined sequence, and the penalty
             // transaction rows are appended after them.
-            var reportData = GetSuplementaryResults(estIndPays, estIndCalc, module)
+            var reportData = GetSupplementaryResults(estIndPays, estIndCalc, module)
                 .Select(s => new ReportEstIndDataModel
                 {
                     Header1Text = s.Title1,
@@ -145,7 +145,7 @@ namespace PICalcService.Application.Services
             var installments = GetEstIndRepInstallments(estIndPays, estIndOthers);
             // The penalty rows copy their header texts and year from this row. If estIndPays has
             // no RecType 2 row, First throws and no report is produced.
-            var indpay = reportData.First();
+            var firstRow = reportData.First();
 
             // This query runs lazily, each time the result is enumerated. Each penalty row then
             // reads the transaction code repository again. First throws if a penalty code has no
@@ -153,9 +153,9 @@ namespace PICalcService.Application.Services
             var penaltyData = penaltyResults.Where(pr => pr.PenCode == penaltyCode)
                 .Select(pr => new ReportEstIndDataModel
                 {
-                    Header1Text = indpay.Header1Text,
-                    Header2Text = indpay.Header2Text,
-                    FromYear = indpay.FromYear,
+                    Header1Text = firstRow.Header1Text,
+                    Header2Text = firstRow.Header2Text,
+                    FromYear = firstRow.FromYear,
                     TransactionCode = pr.Code,
                     TransactionDate = DateTimeHelper.ParseDate(pr.PenDate.ToString(), "yyyyMMdd"),
                     PenaltyAdjustmentAmount = pr.PenAmount,
@@ -232,7 +232,7 @@ namespace PICalcService.Application.Services
             };
         }
 
-        private IEnumerable<ReportEstIndCalcIndRow> GetSuplementaryResults(IEnumerable<EstIndPayDll> estIndPays,
+        private IEnumerable<ReportEstIndCalcIndRow> GetSupplementaryResults(IEnumerable<EstIndPayDll> estIndPays,
                 EstIndCalcModel estIndCalc, Module module)
         {
             string title1 = "Supplemental Form 2210 Calculations";

@@ -38,9 +38,9 @@ namespace PICalcService.Application.Services
                 // Only penalty code 100001 is reported, and only when the caller supplied a report
                 // link number for that exact (code, num) pair. Any other pair is skipped without
                 // error.
-                if (item.Item1 == 100001 && reportLinkNumberPenCode.ContainsKey(item))
+                if (item.PenCode == 100001 && reportLinkNumberPenCode.ContainsKey(item))
                 {
-                    var report = GenerateReportPenaltyCode(ftfa1s, penaltyResults, ftpCalcs, module, reportLinkNumberPenCode[item], item.Item1, item.Item2);
+                    var report = GenerateReportPenaltyCode(ftfa1s, penaltyResults, ftpCalcs, module, reportLinkNumberPenCode[item], item.PenCode, item.PenNum);
                     if (report != null) { reports.AddRange(report); }
                 }
             }
@@ -51,7 +51,7 @@ namespace PICalcService.Application.Services
 
         public ReportHeaderModel GetHeader(int reportLinkNumber, int reportCode, DateTime runToDate, CalcInfoModel calcInfo)
         {
-            ReportHeaderModel result = new ReportHeaderModel
+            return new ReportHeaderModel
             {
                 ReportLinkNum = reportLinkNumber,
                 ReportNum = 1,
@@ -73,8 +73,8 @@ namespace PICalcService.Application.Services
                 CorporateClientInd = false,
                 ConsolidateErrorInd = false,
                 ReportFooterTS = calcInfo.ReportDate.ToString(),
-                NettingOverpayDate = new System.DateTime(1954, 1, 1),
-                NettingUnderpayDate = new System.DateTime(1954, 1, 1),
+                NettingOverpayDate = new DateTime(1954, 1, 1),
+                NettingUnderpayDate = new DateTime(1954, 1, 1),
                 NettingSuspensionDate = DateTime.MinValue,
                 CommentsInd = false,
                 RevisedTotalAmount = 0.00,
@@ -99,8 +99,6 @@ namespace PICalcService.Application.Services
                 Footer3Text = "Copyright © 2002-2024 Example Tax Software, Inc. www.taxsoftware.example",
                 ProductVersionText = "Example InterestNet 7.2.10"
             };
-
-            return result;
         }
 
         private IEnumerable<ReportFTFDataModel> GenerateReportPenaltyCode(IEnumerable<FTFa1Dll> ftfa1s, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module, int reportLinkNumber, int penaltyCode, int penaltyNum)
@@ -131,7 +129,7 @@ namespace PICalcService.Application.Services
             var computeDt = DateTimeHelper.ParseDate(ftfarow.EndDate.ToString(), "yyyyMMdd").Value;
             var returnDue = DateTimeHelper.ParseDate(ftfarow.UStartDate.ToString(), "yyyyMMdd").Value;
             // The extended due date is optional. When it does not parse, MinValue stands in, so
-            // the comparison at line 141 then always picks the unextended due date.
+            // the comparison below then always picks the unextended due date.
             var extreturnDue = DateTimeHelper.ParseDate(ftfarow.UEndDate.ToString(), "yyyyMMdd").HasValue ? DateTimeHelper.ParseDate(ftfarow.UEndDate.ToString(), "yyyyMMdd").Value : DateTime.MinValue;
             double penTotal = ftfarow.Penalty;
             double minthreshAmt;
@@ -152,7 +150,7 @@ namespace PICalcService.Application.Services
             }
             // The minimum penalty is the threshold or the MonthCode 2 balance, whichever is
             // smaller. A balance of 80.00 against a 205.00 threshold gives 80.00.
-            var minumumbal = Math.Min(minthreshAmt, ftfarow.Balance);
+            var minimumPenalty = Math.Min(minthreshAmt, ftfarow.Balance);
             // The penalty window ends five months after the later of the two due dates. Month
             // descriptions clip their end date to this, so a month running past it shows
             // penEndDate instead.
@@ -162,11 +160,11 @@ namespace PICalcService.Application.Services
             // vary per row.
             var balanceDue = ftfa1s.First(f => f.MonthCode == 1).Balance;
             // Only rows with MonthCode 1 are summed, so this total is the count of those rows;
-            // line 146 then caps it at 5 months.
+            // it is then capped at 5 months.
             var monthsLate = ftfa1s.Where(f => f.MonthCode == 1).Sum(f => f.MonthCode);
             var initialPenalty = ftfa1s.Where(f => f.MonthCode == 1).Sum(f => f.InitPen);
             var a2Penalty = ftfa1s.Where(f => f.MonthCode == 1).Sum(f => f.A2Pen);
-            monthsLate = Math.Min(Convert.ToInt32(monthsLate), 5);
+            monthsLate = Math.Min(monthsLate, 5);
             var section1ReportModels = ftfa1s.Where(f => f.MonthCode == 1).Select(f => new ReportFTFDataModel
             {
                 Header1Text = title1,
@@ -184,7 +182,7 @@ namespace PICalcService.Application.Services
                 InitialCompPenaltyAmount = initialPenalty,
                 ConcurrentFTPPenaltyAmount = a2Penalty,
                 PreminimumPenaltyAmount = initialPenalty - a2Penalty,
-                MinimumPenaltyAmount = minumumbal,
+                MinimumPenaltyAmount = minimumPenalty,
                 TotalPenaltyAmount = penTotal,
                 SectionCode = 1,
                 PenaltyPeriod = f.Month,
@@ -194,7 +192,7 @@ namespace PICalcService.Application.Services
             }).ToList();
 
             // Only the results of this code and number are listed.
-            var section2reportModels = penaltyResults.Where(p => p.PenCode == penaltyCode && p.PenNum == penaltyNum).Select(p => new ReportFTFDataModel
+            var section2ReportModels = penaltyResults.Where(p => p.PenCode == penaltyCode && p.PenNum == penaltyNum).Select(p => new ReportFTFDataModel
             {
                 Header1Text = title1,
                 Header2Text = title2.ToString(),
@@ -218,7 +216,7 @@ namespace PICalcService.Application.Services
             // The override row is taken from the calc of this code and number. It is added with
             // SectionCode 0 and TransactionCode 0.
             var ftpcalcRow = ftpCalcs.First(f => f.PenCode == penaltyCode && f.PenNum == penaltyNum);
-            section2reportModels.Add(new ReportFTFDataModel
+            section2ReportModels.Add(new ReportFTFDataModel
             {
                 Header1Text = title1,
                 Header2Text = title2.ToString(),
@@ -239,12 +237,12 @@ namespace PICalcService.Application.Services
 
 
 
-            var reportModels = section1ReportModels.Concat(section2reportModels);
+            var reportModels = section1ReportModels.Concat(section2ReportModels);
 
             // Each row is copied so ReportLinkNumber can be set on all of them. OrderBy is a
             // stable sort, so the override row (section 0) comes first, then the month lines (1),
             // then the transactions (2), each group in its original order.
-            var orderedReportModels = reportModels.Select(r => new ReportFTFDataModel
+            return reportModels.Select(r => new ReportFTFDataModel
             {
                 ReportLinkNumber = reportLinkNumber,
                 AdjustedDate = r.AdjustedDate,
@@ -278,8 +276,6 @@ namespace PICalcService.Application.Services
                 WithExtReturnDueDate = r.WithExtReturnDueDate,
                 WithoutExtReturnDueDate = r.WithoutExtReturnDueDate
             }).OrderBy(r => r.SectionCode);
-
-            return orderedReportModels;
         }
     }
 

@@ -58,8 +58,8 @@ public class ProcessFraudAccuracy(
                         accCalcs,
                         module,
                         reportLinkNumberPenCodes[penaltyCodePenaltyNumberTuple],
-                        penaltyCodePenaltyNumberTuple.Item1,
-                        penaltyCodePenaltyNumberTuple.Item2
+                        penaltyCodePenaltyNumberTuple.PenCode,
+                        penaltyCodePenaltyNumberTuple.PenNum
                     )
                 );
             }

@@ -28,9 +28,9 @@ namespace PICalcService.Application.Services
         {
             // The two literal 1 arguments are passed as fixed values on every call; penaltyResults
             // lets the interest run take penalty results into account.
-            var (inputICDLL, penalties) = _prepareInputStructures
+            var (inputINCalc, penalties) = _prepareInputStructures
                 .GetStructsINCalc(response.Trans, 1, DateTimeHelper.ParseInt(calcInfo.RunToDate), 1, response.Modules.FirstOrDefault(), calcInfo, penaltyResults);
-            return _wrapperINCalc.RunComps(inputICDLL, penalties);
+            return _wrapperINCalc.RunComps(inputINCalc, penalties);
         }
     }
 }

@@ -115,35 +115,35 @@ namespace PICalcService.Application.Services
         /// </summary>
         public IEnumerable<ReportHeaderModel> GetHeaders(ResponseProcessQUAMERAGetData responseQUAMERAGetData, ResponseINPenalty responseINPenalty, IDictionary<(int, int), int> reportLinkNumberPenCode, InputProcessModel inputProcess, DateTime runToDate)
         {
-            var header = inputProcess.CalcInfo;
+            var calcInfo = inputProcess.CalcInfo;
             var ftpCalcs = inputProcess.FTPCalcs;
             var estIndCalc = inputProcess.EstInd;
 
             List<ReportHeaderModel> reportHeaders = new();
 
-            // The activity summary header depends on the RunInterest flag, not on whether an
+            // The activity summary calcInfo depends on the RunInterest flag, not on whether an
             // interest response exists.
-            if (header.RunInterest)
+            if (calcInfo.RunInterest)
             {
-                reportHeaders.Add(_activitySummary.GetHeader(responseQUAMERAGetData.Modules.First(), runToDate, header));
+                reportHeaders.Add(_activitySummary.GetHeader(responseQUAMERAGetData.Modules.First(), runToDate, calcInfo));
             }
 
             foreach (var fa in responseINPenalty.FraudAccuracy)
             {
                 if (reportLinkNumberPenCode.ContainsKey((fa.PenCode, fa.PenNum)))
                 {
-                    reportHeaders.Add(_fraudAccuracy.GetHeader(reportLinkNumberPenCode[(fa.PenCode, fa.PenNum)], fa.PenCode, runToDate, header));
+                    reportHeaders.Add(_fraudAccuracy.GetHeader(reportLinkNumberPenCode[(fa.PenCode, fa.PenNum)], fa.PenCode, runToDate, calcInfo));
                 }
             }
 
             // Failure-to-pay headers come from the input calculations rather than the engine
-            // output, so a calculation with a link number gets a header even if the engine
+            // output, so a calculation with a link number gets a calcInfo even if the engine
             // returned no rows for it.
             foreach (var ftp in ftpCalcs)
             {
                 if (reportLinkNumberPenCode.ContainsKey((ftp.PenCode, ftp.PenNum)))
                 {
-                    reportHeaders.Add(_ftp.GetHeader(reportLinkNumberPenCode[(ftp.PenCode, ftp.PenNum)], ftp.PenCode, runToDate, header));
+                    reportHeaders.Add(_ftp.GetHeader(reportLinkNumberPenCode[(ftp.PenCode, ftp.PenNum)], ftp.PenCode, runToDate, calcInfo));
                 }
             }
 
@@ -153,7 +153,7 @@ namespace PICalcService.Application.Services
             {
                 if (reportLinkNumberPenCode.ContainsKey((estIndCalc.PenCode, 0)))
                 {
-                    reportHeaders.Add(_estInd.GetHeader(reportLinkNumberPenCode[(estIndCalc.PenCode, 0)], estIndCalc.PenCode, runToDate, header));
+                    reportHeaders.Add(_estInd.GetHeader(reportLinkNumberPenCode[(estIndCalc.PenCode, 0)], estIndCalc.PenCode, runToDate, calcInfo));
                 }
             }
 
