@@ -4,7 +4,6 @@ namespace PICalcService.Application.Mappings
 	using System.Reflection;
 	using System.Collections.Generic;
 	using PICalcService.Core.Attributes;
-	using PICalcService.Core.Enums;
 
 	public static class EntityDllMapper
 	{

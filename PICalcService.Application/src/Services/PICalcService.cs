@@ -12,7 +12,6 @@ using PICalcService.Core.Extensions;
 using PICalcService.Core.Helpers;
 using PICalcService.Core.Interfaces;
 using PICalcService.Core.Models;
-using PICalcService.Core.Requests;
 using PICalcService.Core.Responses;
 using PICalcService.GenerateReports;
 using PICalcService.Application.Mappings;

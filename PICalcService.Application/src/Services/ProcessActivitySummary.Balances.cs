@@ -3,7 +3,6 @@ using PICalcService.Core.Constants;
 using PICalcService.Core.Entities;
 using PICalcService.Core.Entities.Dll;
 using PICalcService.Core.Helpers;
-using PICalcService.Core.Interfaces;
 using PICalcService.Core.Models;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using PICalcService.Application.Services.Interfaces;
-using PICalcService.Core.Constants;
-using PICalcService.Core.Exceptions;
 using PICalcService.Core.Models;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using PICalcService.Application.Services.Interfaces;
 using PICalcService.Core.Entities;
 using PICalcService.Core.Entities.Dll;
 using PICalcService.Core.Helpers;
-using PICalcService.Core.Interfaces;
 using PICalcService.Core.Models;
 using System;
 using System.Collections.Generic;
@@ -13,12 +12,12 @@ namespace PICalcService.Application.Services
     /// <summary>
     /// Processes the Activity Summary.
     /// </summary>
-    /// <remarks>This includes processing both the Transacript and Activity Summaries.</remarks>
+    /// <remarks>This includes processing both the Transcript and Activity Summaries.</remarks>
     public partial class ProcessActivitySummary : IProcessActivitySummary
     {
         private IEnumerable<ModInfo> GetModInfos(IEnumerable<ModInfoDll> modInfos, int modNo)
         {
-            var _modInfos = modInfos
+            var runs = modInfos
                 .Where(m => m.ModNo == modNo)
                 .Select(m => new ModInfo
                 {
@@ -31,18 +30,18 @@ namespace PICalcService.Application.Services
 
             // EndDate is filled in by the loop below, since each run's end depends on the run
             // after it.
-            int listCount = _modInfos.Count;
+            int listCount = runs.Count;
 
             for (int i = 0; i < listCount; i++)
             {
-                int curFlg = _modInfos[i].FlagUO;
+                int curFlg = runs[i].FlagUO;
                 // The last run compares with itself, so it is never seen as a flag change.
-                int nextFlg = (i + 1) < listCount ? _modInfos[i + 1].FlagUO : curFlg;
+                int nextFlg = (i + 1) < listCount ? runs[i + 1].FlagUO : curFlg;
 
-                _modInfos[i].EndDate = CalculateEndDate(_modInfos, i, curFlg, nextFlg);
+                runs[i].EndDate = CalculateEndDate(runs, i, curFlg, nextFlg);
             }
 
-            return _modInfos;
+            return runs;
         }
 
         private DateTime? CalculateEndDate(List<ModInfo> modInfo, int index, int curFlg, int nextFlg)
@@ -70,7 +69,7 @@ namespace PICalcService.Application.Services
         /// </summary>
         private IEnumerable<Report490DataModel> GetTransactionsPart2(IEnumerable<TranTestDll> tranTests, IEnumerable<ModInfo> modInfos, int modNo, Func<TranTestDll, bool> whereClause)
         {
-            var _transcripts = tranTests
+            return tranTests
                 .Where(tranTest => tranTest.ModNo == modNo)
                 .SelectMany(tranTest => _tranCodeRepository.GetAll(), (tranTest, tranCode) => new { tranTest, tranCode })
                 .Where(c => c.tranTest.TranCode == c.tranCode.Code)
@@ -100,8 +99,6 @@ namespace PICalcService.Application.Services
                     TranType = c.c.tranTest.TranType,
                     PrintBalanceInd = false
                 });
-
-            return _transcripts;
         }
 
         private IEnumerable<Report490DataModel> GetTransactionsPart2Group(IEnumerable<Report490DataModel> transcripts)
@@ -127,7 +124,7 @@ namespace PICalcService.Application.Services
             .Select(c => new { c, Sec = c.c.grp.Max(grow => grow.SectionCode) })
             .Select(c => new { c, Sr2 = c.c.c.grp.Max(grow => grow.SortCode) });
 
-            var transcript = initialGrouping
+            return initialGrouping
             .Select(c => new Report490DataModel
             {
                 StartDate = c.c.c.c.grp.Key.StartDate,
@@ -145,8 +142,6 @@ namespace PICalcService.Application.Services
                 TranType = c.c.c.c.grp.Key.TranType,
                 PrintBalanceInd = false
             });
-
-            return transcript;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace PICalcService.Application.Services
         {
             // A transaction that matches several buckets or several periods yields one line per
             // match, so the same posting can appear more than once.
-            var result = tranRes
+            return tranRes
                 .Where(tran => tran.RunSet == modNo)
                 .SelectMany(tran => _reportBucketRepository.GetAll(), (tran, reportBucket) => new { tran, reportBucket })
                 .Where(c => c.tran.AppBuck == c.reportBucket.Bucket)
@@ -35,7 +35,7 @@ namespace PICalcService.Application.Services
                 .Select(c => {
                     // Dates are stored as yyyyMMdd numbers, e.g. 20230415 parses to 15 April 2023.
                     // EndDate is taken from the posting date, not the transaction's own end date.
-                    var model = new Report490DataModel
+                    return new Report490DataModel
                     {
                         TransactionDate = c.tran.Date.ToString().ParseDate("yyyyMMdd"),
                         StartDate = c.tran.StartDate.ToString().ParseDate("yyyyMMdd"),
@@ -57,10 +57,7 @@ namespace PICalcService.Application.Services
                         TranType = 0,
                         PrintBalanceInd = false
                     };
-                    return model;
                 });
-
-            return result;
         }
 
         /// <summary>

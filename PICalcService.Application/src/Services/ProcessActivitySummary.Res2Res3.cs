@@ -23,7 +23,7 @@ namespace PICalcService.Application.Services
             // The report bucket repository is read inside the join for each matching result, so
             // its cost grows with the number of results in the run. The query is deferred and runs
             // again each time the result is enumerated.
-            var res = (from tran in tranRes
+            return (from tran in tranRes
                        where tran.RunSet == modNo
                        from reportBucket in _reportBucketRepository.GetAll()
                        where tran.AppBuck == reportBucket.Bucket
@@ -54,8 +54,6 @@ namespace PICalcService.Application.Services
                            TranType = 0,
                            PrintBalanceInd = false
                        });
-            
-            return res;
         }
 
         /// <summary>

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PICalcService.Application.Services.Interfaces;
-using PICalcService.Core;
 using PICalcService.Core.Entities;
 using PICalcService.Core.Entities.Dll;
 using PICalcService.Core.Helpers;
-using PICalcService.Core.Interfaces;
 using PICalcService.Core.Models;
 
 namespace PICalcService.Application.Services

@@ -1,9 +1,7 @@
-using NLog;
 using PICalcService.Application.Services.Interfaces;
 using PICalcService.Core.Entities;
 using PICalcService.Core.Entities.Dll;
 using PICalcService.Core.Helpers;
-using PICalcService.Core.Interfaces;
 using PICalcService.Core.Models;
 using System;
 using System.Collections.Generic;
@@ -23,7 +21,7 @@ namespace PICalcService.Application.Services
         {
             // Cross-joins every transaction of this run with every report bucket and then every
             // period, so a row that matches more than one period is returned once per match.
-            var transcripts = tranRes.Where(tran => tran.RunSet == modNo)
+            return tranRes.Where(tran => tran.RunSet == modNo)
                 .SelectMany(tran => _reportBucketRepository.GetAll(), (tran, reportBucket) => new { tran, reportBucket })
                 .Where(c => c.tran.AppBuck == c.reportBucket.Bucket)
                 .SelectMany(c => modInfos, (c, modInfo) => new { c, modInfo })
@@ -74,7 +72,6 @@ namespace PICalcService.Application.Services
                         PrintBalanceInd = false
                     };
                 });
-            return transcripts;
         }
         #endregion
         #region GetTransactionsRes5Group

@@ -4,7 +4,6 @@ using PICalcService.Core.Responses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PICalcService.Core.Helpers;
 
 namespace PICalcService.Application.Services
 {
