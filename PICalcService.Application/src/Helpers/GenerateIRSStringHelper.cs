@@ -216,23 +216,23 @@ namespace PICalcService.Application.Helpers
 		{
 			#region[ Declarations ]
 			StringBuilder idrsEntity;
-			int lenght = 0;
+			int length = 0;
 			#endregion[ Declarations ]
 
 			#region[ Process ]
 			// Three spaces of padding ensure the string reaches index 164 before positions 160 to
 			// 163 are overwritten with "0204".
-			lenght = idrsString.Length + 3; 
-			idrsEntity = new StringBuilder(lenght);
-			idrsEntity.Append(' ', lenght);
+			length = idrsString.Length + 3; 
+			idrsEntity = new StringBuilder(length);
+			idrsEntity.Append(' ', length);
 			idrsEntity.Remove(0, idrsString.Length);
 			idrsEntity.Insert(0, idrsString);
 			idrsEntity.Remove(160, 4);
 			idrsEntity.Insert(160, "0204");
 			// Everything from 164 on becomes spaces, so the entity request keeps the same total
 			// length.
-			idrsEntity.Remove(164, (lenght - 164));
-			idrsEntity.Append(' ', (lenght - 164));
+			idrsEntity.Remove(164, (length - 164));
+			idrsEntity.Append(' ', (length - 164));
 
 			#endregion[ Process ]
 
@@ -269,8 +269,8 @@ namespace PICalcService.Application.Helpers
 		{
 			#region[ Declarations ]
 			StringBuilder cfolStringForEntity;
-			string imfString = "00000000NYNNNNNNNNNNNNNNN000  ";
-			string bmfString = "00000000NYNNNNNNNNNN";
+			string bmfFlags = "00000000NYNNNNNNNNNNNNNNN000  ";
+			string imfFlags = "00000000NYNNNNNNNNNN";
 			#endregion[ Declarations ]
 
 			#region[ Process ]
@@ -278,15 +278,15 @@ namespace PICalcService.Application.Helpers
 			cfolStringForEntity.Append(cfolString);
 			if (imfBmf == ImfBmfType.BMF)
 			{
-				// The strings look swapped, but BMF really does take the 30-character text and IMF
-				// the 20-character one; they overwrite the flag area starting at offset 26.
-				cfolStringForEntity.Remove(26, imfString.Length);
-				cfolStringForEntity.Insert(26, imfString);
+				// BMF takes the 30-character text and IMF the 20-character one; they overwrite the
+				// flag area starting at offset 26.
+				cfolStringForEntity.Remove(26, bmfFlags.Length);
+				cfolStringForEntity.Insert(26, bmfFlags);
 			}
 			else 
 			{
-				cfolStringForEntity.Remove(26, bmfString.Length);
-				cfolStringForEntity.Insert(26, bmfString);
+				cfolStringForEntity.Remove(26, imfFlags.Length);
+				cfolStringForEntity.Insert(26, imfFlags);
 			}
 			#endregion[ Process ]
 

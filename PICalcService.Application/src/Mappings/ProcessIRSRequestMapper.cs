@@ -22,7 +22,7 @@ namespace PICalcService.Application.Mappings
 			// TaxType must hold a numeric code; a non-numeric value throws FormatException before
 			// the validation exception.
 			var taxType = GetTaxTypeByCode(repositoryTaxType, model);
-			var processIRSRequest = new ProcessIRSRequest
+			return new ProcessIRSRequest
 			{
 				DateFrom = DateTimeHelper.ParseDate(model.DateFrom),
 				DateTo = DateTimeHelper.ParseDate(model.DateTo),
@@ -33,8 +33,6 @@ namespace PICalcService.Application.Mappings
 				Server = GetServer(model, repositoryServer),
 				Seid = model.Seid
 			};
-
-			return processIRSRequest;
 		}
 
 		private static TaxType GetTaxTypeByDesc(IRepository<TaxType> taxTypeRepository, CalcInfoModel model)

@@ -156,13 +156,13 @@ namespace PICalcService.Application.Services
             int index = 0;
 
             // Get all the possible TranCanc rows from table PICALCSDB_SQL.TRANC_CANC_TABLE
-            foreach (var trancCanc in _repositoryTranCanc.GetAll().OrderBy(tc => tc.Code))
+            foreach (var tranCanc in _repositoryTranCanc.GetAll().OrderBy(tc => tc.Code))
             {
                 // Sorted by Code, with the spare last slot left as a default struct.
                 tranCancs[index] = new STranCanc
                 {
-                    Code = trancCanc.Code,
-                    RevCode = trancCanc.RevCode,
+                    Code = tranCanc.Code,
+                    RevCode = tranCanc.RevCode,
                 };
                 index++;
             }

@@ -30,7 +30,7 @@ namespace PICalcService.Application.Services
 
         public (IEnumerable<ReportEstIndDataModel> reports, IEnumerable<EstIndRepInstallmentsModel> reportsInstallments)
             LoadReportTable(IEnumerable<EstIndPayDll> estIndPays,
-                    IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode,
+                    IDictionary<(int penCode, int penNum), int> reportLinkNumberPenCode,
                     IEnumerable<PenaltyResultDll> penaltyResults, EstIndCalcModel estIndCalc, Module module,
                     IEnumerable<EstIndOtherModel> estIndOthers)
         {

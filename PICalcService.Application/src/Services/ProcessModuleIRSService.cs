@@ -109,7 +109,7 @@ namespace PICalcService.Application.Services
 		{
 			// Callers guarantee a non-empty string here; an empty one would throw
 			// IndexOutOfRangeException.
-			return !Equals(dataResponse[0], 'M');
+			return dataResponse[0] != 'M';
 		}
 
 		/// <summary>

@@ -11,7 +11,7 @@ namespace PICalcService.Application.Services.Interfaces
     public interface IProcessEstInd
     {
         (IEnumerable<ReportEstIndDataModel> reports, IEnumerable<EstIndRepInstallmentsModel> reportsInstallments) 
-            LoadReportTable(IEnumerable<EstIndPayDll> estIndPays, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, EstIndCalcModel estIndCalc, Module module, IEnumerable<EstIndOtherModel> estIndOthers);
+            LoadReportTable(IEnumerable<EstIndPayDll> estIndPays, IDictionary<(int penCode, int penNum), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, EstIndCalcModel estIndCalc, Module module, IEnumerable<EstIndOtherModel> estIndOthers);
 
         ReportHeaderModel GetHeader(int reportLinkNumber, int reportCode, System.DateTime runToDate, CalcInfoModel calcInfo);
     }

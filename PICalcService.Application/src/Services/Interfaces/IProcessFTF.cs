@@ -11,10 +11,9 @@ namespace PICalcService.Application.Services.Interfaces
     public interface IProcessFTF
     {
         /// <summary>
-        /// The penalty code of each report line comes from the key formed by its link number and
-        /// report code.
+        /// Each penalty's report link number is found under its (code, number) pair.
         /// </summary>
-        IEnumerable<ReportFTFDataModel> LoadReportTable(IEnumerable<FTFa1Dll> ftfa1s, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module);
+        IEnumerable<ReportFTFDataModel> LoadReportTable(IEnumerable<FTFa1Dll> ftfa1s, IDictionary<(int penCode, int penNum), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module);
 
         ReportHeaderModel GetHeader(int reportLinkNumber, int reportCode, System.DateTime runToDate, CalcInfoModel calcInfo);
     }

@@ -11,10 +11,9 @@ namespace PICalcService.Application.Services.Interfaces
     public interface IProcessFTP
     {
         /// <summary>
-        /// Penalty results are matched to report lines through the penalty code stored under each
-        /// pair of link number and report code.
+        /// Each penalty's report link number is found under its (code, number) pair.
         /// </summary>
-        IEnumerable<ReportFTPDataModel> LoadReportTable(IEnumerable<FTPa2Dll> ftpa2s, IEnumerable<FTPa3Dll> ftpa3s, IEnumerable<FTPNoticeModel> ftpNotices, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module);
+        IEnumerable<ReportFTPDataModel> LoadReportTable(IEnumerable<FTPa2Dll> ftpa2s, IEnumerable<FTPa3Dll> ftpa3s, IEnumerable<FTPNoticeModel> ftpNotices, IDictionary<(int penCode, int penNum), int> reportLinkNumberPenCode, IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<FTPCalcModel> ftpCalcs, Module module);
 
         ReportHeaderModel GetHeader(int reportLinkNumber, int reportCode, System.DateTime runToDate, CalcInfoModel calcInfo);
     }

@@ -11,11 +11,10 @@ namespace PICalcService.Application.Services.Interfaces
     public interface IProcessFraudAccuracy
     {
         /// <summary>
-        /// The dictionary resolves each pair of link number and report code to its penalty code
-        /// before penalty results are read.
+        /// The dictionary gives each penalty's report link number under its (code, number) pair.
         /// </summary>
         IEnumerable<ReportFraudAccuracyDataModel> LoadReportTable(IEnumerable<FraudAccuracyDll> fraudAccuracies, 
-            IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, 
+            IDictionary<(int penCode, int penNum), int> reportLinkNumberPenCode, 
             IEnumerable<PenaltyResultDll> penaltyResults, IEnumerable<AccCalcModel> accCalcs,
             Module module);
 

@@ -14,11 +14,11 @@ namespace PICalcService.Application.Services.Interfaces
         /// Expects penalty and interest computation to have run first, since their responses are
         /// required inputs.
         /// </summary>
-        ReportsDataModel RunReports(ResponseINCalc responseINCalc, ResponseProcessQUAMERAGetData responseQUAMERAGetData, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, ResponseINPenalty responseINPenalty, InputProcessModel inputProcess, DateTime runToDate, IEnumerable<EstIndOtherModel> estIndOthers);
+        ReportsDataModel RunReports(ResponseINCalc responseINCalc, ResponseProcessQUAMERAGetData responseQUAMERAGetData, IDictionary<(int penCode, int penNum), int> reportLinkNumberPenCode, ResponseINPenalty responseINPenalty, InputProcessModel inputProcess, DateTime runToDate, IEnumerable<EstIndOtherModel> estIndOthers);
         /// <summary>
-        /// Headers use the same mapping from link number and report code to penalty code as the
-        /// report rows.
+        /// Headers use the same mapping from a penalty's (code, number) pair to its link number as
+        /// the report rows.
         /// </summary>
-        IEnumerable<ReportHeaderModel> GetHeaders(ResponseProcessQUAMERAGetData responseQUAMERAGetData, ResponseINPenalty responseINPenalty, IDictionary<(int reportLinkNumber, int reportCode), int> reportLinkNumberPenCode, InputProcessModel inputProcess, DateTime runToDate);
+        IEnumerable<ReportHeaderModel> GetHeaders(ResponseProcessQUAMERAGetData responseQUAMERAGetData, ResponseINPenalty responseINPenalty, IDictionary<(int penCode, int penNum), int> reportLinkNumberPenCode, InputProcessModel inputProcess, DateTime runToDate);
     }
 }
