@@ -157,7 +157,7 @@ namespace PICalcService.Application.Services
                 // GetTransactions5Res.
                 if (modInfo.FlagComp == false)
                 {
-                    var tempSum = 0.0;
+                    var periodSum = 0.0;
                     foreach (var tran in transcripts)
                     {
                         int UorO = 0;
@@ -176,13 +176,13 @@ namespace PICalcService.Application.Services
                         // under/over flag.
                         if (tran.EndDate >= modInfo.StartDate && tran.EndDate < modInfo.EndDate && modInfo.FlagUO == UorO && tran.AddToBalance == false)
                         {
-                            tempSum += tran.ComputedInterestAmount;
+                            periodSum += tran.ComputedInterestAmount;
                         }
                     }
                     // A period whose matching rows sum to exactly zero gets no added row.
-                    if (tempSum != 0)
+                    if (periodSum != 0)
                     {
-                        tempSum = 0;
+                        periodSum = 0;
                         // An added row is built only when no row ends exactly on the period end
                         // date, so a period that already has a closing entry gets no second one.
                         if (transcripts.Where(tran => tran.EndDate == modInfo.EndDate).Count() == 0)
@@ -194,7 +194,7 @@ namespace PICalcService.Application.Services
                                 // that only decided whether to add a row.
                                 if (tran.EndDate >= modInfo.StartDate && tran.EndDate < modInfo.EndDate)
                                 {
-                                    tempSum += tran.ComputedInterestAmount;
+                                    periodSum += tran.ComputedInterestAmount;
                                 }
                             }
                             // Create new Activity Summary Record
@@ -203,7 +203,7 @@ namespace PICalcService.Application.Services
                                 StartDate=modInfo.EndDate,
                                 EndDate=modInfo.EndDate,
                                 TransactionDescription="Added Interest",
-                                InterestComputedOnAmount=tempSum,
+                                InterestComputedOnAmount=periodSum,
                                 InterestFactorAmount=0,
                                 ComputedInterestAmount=0,
                                 BalanceAmount=0,
