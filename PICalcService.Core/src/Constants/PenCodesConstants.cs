@@ -1,5 +1,4 @@
 using PICalcService.Core.Enums;
-using System;
 using System.Collections.Generic;
 
 namespace PICalcService.Core.Constants

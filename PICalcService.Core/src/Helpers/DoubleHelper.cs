@@ -25,10 +25,10 @@ namespace PICalcService.Core.Helpers
 
             // Relative comparison, suitable for cases in which the computation is iterative
             // and its control variable can vary over many decades of values.
-            double mostPreciseValue = Math.Max(Math.Abs(doubleOne), Math.Abs(doubleTwo));
+            double largerMagnitude = Math.Max(Math.Abs(doubleOne), Math.Abs(doubleTwo));
             // This relative test only matters once the larger magnitude exceeds 1, where 1% of it
             // is more than 0.01.
-            return diff < mostPreciseValue * testVal;
+            return diff < largerMagnitude * testVal;
         }
     }
 }

@@ -1,4 +1,3 @@
-using PICalcService.Core.Entities;
 using PICalcService.Core.Enums;
 using System;
 

@@ -1,4 +1,3 @@
-using PICalcService.Core.Enums;
 using System;
 
 namespace PICalcService.Core.Models

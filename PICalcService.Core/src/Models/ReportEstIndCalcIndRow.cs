@@ -17,7 +17,7 @@ namespace PICalcService.Core.Models
         public DateTime InstDate { get; set; }
         public int YearMonth { get; set; }
         public int PDateHead { get; set; }
-        public double InstYearMonth { get; set; }
+        public double InstPaidAmount { get; set; }
         public DateTime QtrStart { get; set; }
         public DateTime QtrEnd { get; set; }
         public DateTime PerStart { get; set; }

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;
 using PICalcService.Core.Validators;
-using System;
 namespace PICalcService.Core.Requests
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using System.Web;
 
 namespace PICalcService.Core.Responses
 {

@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
-using PICalcService.Core.Entities;
 using PICalcService.Core.Requests;
-using PICalcService.Core.Responses;
 
 namespace PICalcService.Core.Responses
 {

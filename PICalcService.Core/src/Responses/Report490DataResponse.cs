@@ -1,6 +1,4 @@
 using Newtonsoft.Json;
-using PICalcService.Core.Entities;
-using PICalcService.Core.Interfaces;
 
 namespace PICalcService.Core.Responses
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Web;
 using Newtonsoft.Json;
 using PICalcService.Core.Models;
 namespace PICalcService.Core.Responses

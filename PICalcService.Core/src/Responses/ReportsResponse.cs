@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System;
-using System.Web;
 
 namespace PICalcService.Core.Responses
 {

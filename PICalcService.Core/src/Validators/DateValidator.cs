@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using PICalcService.Core.Requests;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection;

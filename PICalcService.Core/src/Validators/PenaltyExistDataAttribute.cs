@@ -1,5 +1,4 @@
 using PICalcService.Core.Requests;
-using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;

@@ -1,4 +1,3 @@
-using PICalcService.Core.Attributes;
 
 namespace PICalcService.Core.Entities.Dll
 {
