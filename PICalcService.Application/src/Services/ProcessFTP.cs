@@ -184,7 +184,7 @@ namespace PICalcService.Application.Services
                 LevyInd = n.Levy,
                 JeopardyInd = n.Jeopardy,
                 NoticePenaltyAmount = n.TotalAmount,
-                ComputeThoroughDate = runToDate,
+                ComputeThroughDate = runToDate,
                 BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No",
                 SuspendedInd = "No",
             }).OrderBy(f => f.NoticeDate).ToList();
@@ -229,7 +229,7 @@ namespace PICalcService.Application.Services
                         transactionReport.TotalAmount = principal;
                         transactionReport.PenaltyBalanceAmount = 0.00;
                         transactionReport.TransactionDescription = $"Balance as of {(penaltyCode == PenaltyCodeF2 ? "Return Due Date (" : "End of Grace Period (")}{(penaltyCode == PenaltyCodeF2 ? returnDue.Value.ToShortDateString() : finalDate.Value.ToShortDateString())})";
-                        transactionReport.ComputeThoroughDate = runToDate;
+                        transactionReport.ComputeThroughDate = runToDate;
                         transactionReport.SubSectionCode = SubSectionBalance;
                         transactionReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                         transactionReport.SuspendedInd = "No";
@@ -279,7 +279,7 @@ namespace PICalcService.Application.Services
                             penaltyReport.TotalAmount = 0;
                             penaltyReport.PenaltyBalanceAmount = dblPen;
                             penaltyReport.TransactionDescription = $"Penalty ({startDate.ToShortDateString()}-{endDate.ToShortDateString()})";
-                            penaltyReport.ComputeThoroughDate = runToDate;
+                            penaltyReport.ComputeThroughDate = runToDate;
                             penaltyReport.SubSectionCode = SubSectionPenalty;
                             penaltyReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                             penaltyReport.SuspendedInd = "No";
@@ -315,7 +315,7 @@ namespace PICalcService.Application.Services
                                     penaltyTaxReport.PenaltyRate = 0.00001;
                                     penaltyTaxReport.TotalAmount = altTax;
                                     penaltyTaxReport.TransactionDescription = $"Taxes (through {altDate.ToShortDateString()})";
-                                    penaltyTaxReport.ComputeThoroughDate = runToDate;
+                                    penaltyTaxReport.ComputeThroughDate = runToDate;
                                     penaltyTaxReport.SubSectionCode = SubSectionTaxes;
                                     penaltyTaxReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                                     penaltyTaxReport.SuspendedInd = "No";
@@ -339,7 +339,7 @@ namespace PICalcService.Application.Services
                                     // date, this text uses endDate, the end of the stretch just
                                     // closed.
                                     penaltyPaymentReport.TransactionDescription = $"Payments (through {endDate.ToShortDateString()})";
-                                    penaltyPaymentReport.ComputeThoroughDate = runToDate;
+                                    penaltyPaymentReport.ComputeThroughDate = runToDate;
                                     penaltyPaymentReport.SubSectionCode = SubSectionPayments;
                                     penaltyPaymentReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                                     penaltyPaymentReport.SuspendedInd = "No";
@@ -370,7 +370,7 @@ namespace PICalcService.Application.Services
                             penaltyReport.TotalAmount = 0;
                             penaltyReport.PenaltyBalanceAmount = dblPen;
                             penaltyReport.TransactionDescription = $"Penalty ({startDate.ToShortDateString()}-{endDate.ToShortDateString()})";
-                            penaltyReport.ComputeThoroughDate = runToDate;
+                            penaltyReport.ComputeThroughDate = runToDate;
                             penaltyReport.SubSectionCode = SubSectionPenalty;
                             penaltyReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                             penaltyReport.SuspendedInd = "No";
@@ -400,7 +400,7 @@ namespace PICalcService.Application.Services
                     adjustmentReport.TransactionDescription = _tranCodeRepository.GetAll().First(tc => tc.Code == penaltyResult.Code).Desc;
                     adjustmentReport.SuspensionStartDate = DateTimeHelper.ParseDate(penaltyResult.SuspDate.ToString(), "yyyyMMdd").Value;
                     adjustmentReport.AdjustedDate = DateTimeHelper.ParseDate(penaltyResult.AdjDate.ToString(), "yyyyMMdd").Value;
-                    adjustmentReport.ComputeThoroughDate = runToDate;
+                    adjustmentReport.ComputeThroughDate = runToDate;
                     adjustmentReport.BankruptcyInd = ftpCalc.BankAgr ? "Yes" : "No";
                     adjustmentReport.SuspendedInd = "No";
                     reports.Add(adjustmentReport);
@@ -428,7 +428,7 @@ namespace PICalcService.Application.Services
                 BalanceComputeAmount = report.BalanceComputeAmount,
                 BankruptcyInd = report.BankruptcyInd,
                 CalculationMonthsNum = report.CalculationMonthsNum,
-                ComputeThoroughDate = report.ComputeThoroughDate,
+                ComputeThroughDate = report.ComputeThroughDate,
                 InstallAgreeEndDate = report.InstallAgreeEndDate,
                 InstallAgreeInd = report.InstallAgreeInd,
                 InstallAgreeStartDate = report.InstallAgreeStartDate,

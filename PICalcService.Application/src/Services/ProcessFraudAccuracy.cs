@@ -186,7 +186,7 @@ public class ProcessFraudAccuracy(
                                     fa.NotDate.ToString(),
                                     "yyyyMMdd"
                                 ),
-                                ComputeThoughDate = DateTimeHelper.ParseDate(
+                                ComputeThroughDate = DateTimeHelper.ParseDate(
                                     fa.ThruDate.ToString(),
                                     "yyyyMMdd"
                                 ),
@@ -199,7 +199,7 @@ public class ProcessFraudAccuracy(
                                 TotalTaxAmount = fa.TotTax,
                                 ComputedPenaltyAmount = fa.RateComp,
                                 PreInterestAmount = fa.IntPre,
-                                PosInterestAmount = fa.IntPost,
+                                PostInterestAmount = fa.IntPost,
                                 InterestRate = fa.IntRate,
                                 CompInterestAmount = fa.IntComp,
                                 PenaltyResultAmount = fa.PenRes,
@@ -290,14 +290,14 @@ public class ProcessFraudAccuracy(
                 ReturnDueDate = reportSection2.ReturnDueDate,
                 WithExtReturnDueDate = reportSection2.WithExtReturnDueDate,
                 NoticeDate = reportSection2.NoticeDate,
-                ComputeThoughDate = reportSection2.ComputeThoughDate,
+                ComputeThroughDate = reportSection2.ComputeThroughDate,
                 TaxAssessmentDate = report.TaxAssessmentDate,
                 PenaltyRate = report.PenaltyRate,
                 AdjustmentTotalAmount = report.AdjustmentTotalAmount,
                 TotalTaxAmount = report.TotalTaxAmount,
                 ComputedPenaltyAmount = report.ComputedPenaltyAmount,
                 PreInterestAmount = report.PreInterestAmount,
-                PosInterestAmount = report.PosInterestAmount,
+                PostInterestAmount = report.PostInterestAmount,
                 InterestRate = report.InterestRate,
                 CompInterestAmount = report.CompInterestAmount,
                 PenaltyResultAmount = report.PenaltyResultAmount,

@@ -65,7 +65,7 @@ namespace PICalcService.Core.Converters
                 row["ext_date"] = (object)item.WithExtReturnDueDate ?? DBNull.Value;
                 row["not_date"] = (object)item.NoticeDate ?? DBNull.Value;
                 // The property name reads "Though", not "Through"; the report column is thru_date.
-                row["thru_date"] = (object)item.ComputeThoughDate ?? DBNull.Value;
+                row["thru_date"] = (object)item.ComputeThroughDate ?? DBNull.Value;
                 row["taxassdate"] = (object)item.TaxAssessmentDate ?? DBNull.Value;
                 // The numeric and text fields get no DBNull fallback, so they are assigned exactly
                 // as the model holds them.
@@ -74,7 +74,7 @@ namespace PICalcService.Core.Converters
                 row["tot_tax"] = item.TotalTaxAmount;
                 row["rate_comp"] = item.ComputedPenaltyAmount;
                 row["int_pre"] = item.PreInterestAmount;
-                row["int_post"] = item.PosInterestAmount;
+                row["int_post"] = item.PostInterestAmount;
                 row["int_rate"] = item.InterestRate;
                 row["int_comp"] = item.CompInterestAmount;
                 row["penres"] = item.PenaltyResultAmount;

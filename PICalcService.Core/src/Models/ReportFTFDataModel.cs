@@ -5,8 +5,7 @@ namespace PICalcService.Core.Models
     /// <summary>
     /// Failure to file report data row. IncomeReturnInd, FraudulentInd and SuspendedInd are string
     /// indicators. The amounts run from monthly through concurrent FTP and pre-minimum to minimum
-    /// and total, with MinPenaltyThresholdAmount alongside. The member names TransactionDescrption
-    /// and ComputeThoughDt stay as spelled, since any serializer or mapper binds to them by name.
+    /// and total, with MinPenaltyThresholdAmount alongside.
     /// </summary>
     public class ReportFTFDataModel
     {
@@ -20,7 +19,7 @@ namespace PICalcService.Core.Models
         public double PenaltyRate { get; set; }
         public string IncomeReturnInd { get; set; }
         public string FraudulentInd { get; set; }
-        public DateTime? ComputeThoughDt { get; set; }
+        public DateTime? ComputeThroughDt { get; set; }
         public double InterestBalanceAmount { get; set; }
         public double MonthlyPenaltyAmount { get; set; }
         public double InitialCompPenaltyAmount { get; set; }
@@ -30,7 +29,7 @@ namespace PICalcService.Core.Models
         public double TotalPenaltyAmount { get; set; }
         public int SectionCode { get; set; }
         public int TransactionCode { get; set; }
-        public string TransactionDescrption { get; set; }
+        public string TransactionDescription { get; set; }
         public DateTime? TransactionDate { get; set; }
         public double TransactionAmount { get; set; }
         public DateTime? SuspensionStartDate { get; set; }

@@ -27,7 +27,7 @@ namespace PICalcService.Core.Models
         public double NoticePenaltyAmount { get; set; }
         public double TotalAmount { get; set; }
         public string TransactionDescription { get; set; }
-        public DateTime? ComputeThoroughDate { get; set; }
+        public DateTime? ComputeThroughDate { get; set; }
         public int SubSectionCode { get; set; }
         public int TransactionCode { get; set; }
         public DateTime? TransactionDate { get; set; }

@@ -5,8 +5,7 @@ namespace PICalcService.Core.Models
     /// <summary>
     /// Fraud and accuracy penalty report data row. It carries penalty code and number plus section
     /// code, pre- and post-interest amounts, and the resulting penalty. Nullable dates may be
-    /// absent. The member names ComputeThoughDate and PosInterestAmount stay as spelled, since
-    /// bindings use these names.
+    /// absent.
     /// </summary>
     public class ReportFraudAccuracyDataModel
     {
@@ -19,14 +18,14 @@ namespace PICalcService.Core.Models
         public DateTime? ReturnDueDate { get; set; }
         public DateTime? WithExtReturnDueDate { get; set; }
         public DateTime? NoticeDate { get; set; }
-        public DateTime? ComputeThoughDate { get; set; }
+        public DateTime? ComputeThroughDate { get; set; }
         public DateTime? TaxAssessmentDate { get; set; }
         public double PenaltyRate { get; set; }
         public double AdjustmentTotalAmount { get; set; }
         public double TotalTaxAmount { get; set; }
         public double ComputedPenaltyAmount { get; set; }
         public double PreInterestAmount { get; set; }
-        public double PosInterestAmount { get; set; }
+        public double PostInterestAmount { get; set; }
         public double InterestRate { get; set; }
         public double CompInterestAmount { get; set; }
         public double PenaltyResultAmount { get; set; }

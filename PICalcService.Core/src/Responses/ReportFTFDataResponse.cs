@@ -31,7 +31,7 @@ namespace PICalcService.Core.Responses
         [JsonProperty("fraudulentInd")]
         public String FraudulentInd { get; set; }
         [JsonProperty("computeThoughDt")]
-        public String ComputeThoughDt { get; set; }
+        public String ComputeThroughDt { get; set; }
         /// <summary>
         /// The JSON key is spelled "intrestBalanceAmt" and clients read that exact string.
         /// </summary>
@@ -58,7 +58,7 @@ namespace PICalcService.Core.Responses
         [JsonProperty("transactionCd")]
         public int TransactionCode { get; set; }
         [JsonProperty("transactionDsc")]
-        public String TransactionDescrption { get; set; }
+        public String TransactionDescription { get; set; }
         [JsonProperty("transactionDt")]
         public String TransactionDate { get; set; }
         [JsonProperty("transactionAmt")]

@@ -52,7 +52,7 @@ namespace PICalcService.Core.Responses
         /// on the JSON.
         /// </summary>
         [JsonProperty("computeThoughDt")]
-        public String ComputeThoroughDate { get; set; }
+        public String ComputeThroughDate { get; set; }
         [JsonProperty("subsectionCd")]
         public int SubSectionCode { get; set; }
         [JsonProperty("transactionCd")]

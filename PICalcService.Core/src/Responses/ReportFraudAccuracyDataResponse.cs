@@ -43,7 +43,7 @@ namespace PICalcService.Core.Responses
         /// contract.
         /// </summary>
         [JsonProperty("computeThoughDt")]
-        public string ComputeThoughDate { get; set; }
+        public string ComputeThroughDate { get; set; }
 
         [JsonProperty("taxAssessmentDt")]
         public string TaxAssessmentDate { get; set; }
@@ -63,11 +63,8 @@ namespace PICalcService.Core.Responses
         [JsonProperty("preInterestAmt")]
         public double PreInterestAmount { get; set; }
 
-        /// <summary>
-        /// The C# name is PosInterestAmount, but the key is "postInterestAmt".
-        /// </summary>
         [JsonProperty("postInterestAmt")]
-        public double PosInterestAmount { get; set;}
+        public double PostInterestAmount { get; set;}
 
         [JsonProperty("interestRt")]
         public double InterestRate { get; set; }

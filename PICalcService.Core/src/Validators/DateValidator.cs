@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.Globalization;
 using System.Reflection;
 
 namespace PICalcService.Core.Validators
@@ -22,7 +23,7 @@ namespace PICalcService.Core.Validators
 
             // The length check also rejects forms like "1/5/2024", so month and day must be two
             // digits.
-            if (date.Length != 10 || !DateTime.TryParseExact(date, "MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out _))
+            if (date.Length != 10 || !DateTime.TryParseExact(date, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out _))
             {
                 return new ValidationResult($"The {jsonProperty} field must be a valid date in MM/dd/yyyy format.");
             }
@@ -46,7 +47,7 @@ namespace PICalcService.Core.Validators
                 return ValidationResult.Success;
             }
 
-            if (date.Length != 10 || !DateTime.TryParseExact(date, "MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out _))
+            if (date.Length != 10 || !DateTime.TryParseExact(date, "MM/dd/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out _))
             {
                 return new ValidationResult($"{jsonProperty} must be 0 or a valid date in MM/dd/yyyy format.");
             }

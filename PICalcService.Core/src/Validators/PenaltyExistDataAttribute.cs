@@ -43,14 +43,14 @@ namespace PICalcService.Core.Validators
             }
 
             // With no requested codes the list stays empty and the check passes.
-            var matchingPenaltyCodes = penSectionsInMain
+            var codesWithoutData = penSectionsInMain
                                          .Where(code => interestPenaltyCodes != null && interestPenaltyCodes.Contains(code))
                                          .Where(code => !penSectionsData.Contains(code))
                                          .ToList();
 
-            if (matchingPenaltyCodes.Any())
+            if (codesWithoutData.Any())
             {
-                return new ValidationResult($"Invalid Penalties: {string.Join(", ", matchingPenaltyCodes)}. " +
+                return new ValidationResult($"Invalid Penalties: {string.Join(", ", codesWithoutData)}. " +
                     $"These codes do not have defined penalties.");
             }
 

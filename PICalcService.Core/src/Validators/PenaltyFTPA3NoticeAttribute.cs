@@ -24,9 +24,9 @@ namespace PICalcService.Core.Validators
 
             // Without FTP_Calc data for the penalty there is nothing for a notice to apply to, so
             // the check passes.
-            bool hasPenAdata = ftpData != null && ftpData.Any(f => f.PenSection == "6651 (a)(3)"); //Check if the FTP_Calc has a penalty 6651 (a)(3)
+            bool hasA3Data = ftpData != null && ftpData.Any(f => f.PenSection == "6651 (a)(3)"); //Check if the FTP_Calc has a penalty 6651 (a)(3)
 
-            if (hasPenAdata)
+            if (hasA3Data)
             {
                 if (ftpNotice == null || !ftpNotice.Any(f => f.PenSection == "6651 (a)(3)")) //Check if FTP_Not contains a penalty 6651 (a)(3) (at least 1 notice)
                 {
