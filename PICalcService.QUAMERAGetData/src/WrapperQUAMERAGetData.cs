@@ -24,13 +24,13 @@ namespace PICalcService.QUAMERAGetData
         private static extern int QUAMERAGetData_func2([In] int tinCnt, [In] int callCode, byte[] idrs, byte[] cfol,
                                                    [In] SModule[] currModule, [In] STran[] currTran, [In] SModVal[] currModval, [In] STranVal[] currTranval, [In] SStatus[] currStatus, [In] SNotice[] currNotice, [In] SMfstat[] currMfstat, [In] SAbstract[] currAbstract, [In] SLiability[] currLiability, [In] SRetAbstr[] currRetAbstr, [In] Statered[] currStatered, [In] STinVal[] currTinVal, [In] STranProc[] currTranProc, [In] STaxType[] currTaxType, [In] STranCanc[] currTranCanc, [In] STranCode[] currTranCode, [In] SCycle[] currCycle, [In] SEstCorpCalc[] currEstCorpCalc, [In] SEstCorpOther[] currEstCorpOther, [In] SPenMain[] currPenMain,
                                                   [In] SModule[] newModule, [In] STran[] newTran, [In] SModVal[] newModVal, [In] STranVal[] newTranVal, [In] SStatus[] newStatus, [In] SNotice[] newNotice, [In] SMfstat[] newMfstat, [In] SAbstract[] newAbstract, [In] SLiability[] newLiability, [In] SRetAbstr[] newRetAbstr, [In] Statered[] newStatered, [In] STinVal[] newTinVal, [In] STranProc[] newTranProc, [In] STaxType[] newTaxType, [In] STranCanc[] newTranCanc, [In] STranCode[] newTranCode, [In] SCycle[] newCycle, [In] SEstCorpCalc[] newEstCorpCalc, [In] SEstCorpOther[] newEstCorpOther, [In] SPenMain[] newPenMain,
-                                                  [In] SValCode[] valCodes, [In, Out] ref System.IntPtr outFiles, byte[] sysDataPath);
+                                                  [In] SValCode[] valCodes, [In, Out] ref IntPtr outFiles, byte[] sysDataPath);
 
         private readonly IParserQUAMERAGetData _parserQUAMERAGetData;
 
-        public WrapperQUAMERAGetData(IParserQUAMERAGetData parserGetDataQUAMERA)
+        public WrapperQUAMERAGetData(IParserQUAMERAGetData parserQUAMERAGetData)
         {
-            _parserQUAMERAGetData = parserGetDataQUAMERA;
+            _parserQUAMERAGetData = parserQUAMERAGetData;
         }
 
         public ResponseQUAMERAGetData QUAMERAGetData(byte[] bidrs, byte[] bcfol,
@@ -45,7 +45,7 @@ namespace PICalcService.QUAMERAGetData
             {
                 // The data path from the XmlFilePath app setting is passed to the library as ASCII
                 // bytes; a missing setting makes GetBytes throw before the native call.
-                var Temp = System.Text.Encoding.ASCII.GetBytes(ConfigurationManager.AppSettings["XmlFilePath"]);
+                var dataPath = Encoding.ASCII.GetBytes(ConfigurationManager.AppSettings["XmlFilePath"]);
 
                 // The two leading arguments are fixed at 1, and the argument order must follow the
                 // extern signature exactly, since the marshaller matches by position.
@@ -59,7 +59,7 @@ namespace PICalcService.QUAMERAGetData
                                newInput.Liability, newInput.RetAbstr, newInput.Statered, newInput.TinVal,
                                newInput.TranProc, newInput.TaxType, newInput.TranCanc, newInput.TranCode,
                                newInput.Cycle, newInput.EstCorpCalc, newInput.EstCorpOther,
-                               newInput.PenMain, valCodes, ref outfile, Temp);
+                               newInput.PenMain, valCodes, ref outfile, dataPath);
 
                 // Any nonzero code is a failure; the message carries the code and the idrs and
                 // cfol bytes so the failing account can be traced.
@@ -68,12 +68,12 @@ namespace PICalcService.QUAMERAGetData
                     throw new Exception($"Result with error QUAMERAGetData.dll N:{res}; idrs: {Encoding.Default.GetString(bidrs)}; cfol: {Encoding.Default.GetString(bcfol)}");
                 }
 
-                var dll = _parserQUAMERAGetData.ParserCSV(outfile);
+                var response = _parserQUAMERAGetData.ParserCSV(outfile);
 
                 // Freed only after parsing, because the parser reads straight from this memory.
                 Marshal.FreeBSTR(outfile);
 
-                return dll;
+                return response;
             }
             catch(Exception e)
             {

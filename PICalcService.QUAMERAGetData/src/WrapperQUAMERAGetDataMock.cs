@@ -26,9 +26,7 @@ namespace PICalcService.QUAMERAGetData
         {
             string json = File.ReadAllText(filePath);
 
-            ResponseQUAMERAGetData data = JsonConvert.DeserializeObject<ResponseQUAMERAGetData>(json);
-
-            return data;
+            return JsonConvert.DeserializeObject<ResponseQUAMERAGetData>(json);
         }
     }
 }
