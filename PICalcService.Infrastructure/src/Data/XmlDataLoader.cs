@@ -1,4 +1,3 @@
-using System.Collections.Concurrent;
 using System.Data;
 using System.IO;
 
@@ -17,11 +16,11 @@ namespace PICalcService.Infrastructure.Data
 
             foreach (var file in files)
             {
-                var tempSet = new DataSet();
-                tempSet.ReadXml(file);
+                var fileSet = new DataSet();
+                fileSet.ReadXml(file);
                 // Tables with the same name in several files merge into one table, so their rows
                 // are combined.
-                _dataSet.Merge(tempSet);
+                _dataSet.Merge(fileSet);
             }
         }
 
