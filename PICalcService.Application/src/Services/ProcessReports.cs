@@ -120,7 +120,7 @@ namespace PICalcService.Application.Services
 
             List<ReportHeaderModel> reportHeaders = new();
 
-            // The activity summary calcInfo depends on the RunInterest flag, not on whether an
+            // The activity summary header depends on the RunInterest flag, not on whether an
             // interest response exists.
             if (calcInfo.RunInterest)
             {
@@ -136,7 +136,7 @@ namespace PICalcService.Application.Services
             }
 
             // Failure-to-pay headers come from the input calculations rather than the engine
-            // output, so a calculation with a link number gets a calcInfo even if the engine
+            // output, so a calculation with a link number gets a header even if the engine
             // returned no rows for it.
             foreach (var ftp in ftpCalcs)
             {
