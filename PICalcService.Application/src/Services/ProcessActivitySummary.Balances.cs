@@ -190,7 +190,6 @@ namespace PICalcService.Application.Services
                     lastDate = transData[index - 1].StartDate;
                 }
             }
-            transcripts = transData;
         }
 
         private IEnumerable<Report490DataModel> GetFinalTransactionsFromPart2(IEnumerable<Report490DataModel> transcripts)
@@ -298,21 +297,21 @@ namespace PICalcService.Application.Services
         {
             if (tin.Length > 0)
             {
-                string pattern1 = "^\\d{3}-\\d{2}-\\d{4}$";
+                string ssnPattern = "^\\d{3}-\\d{2}-\\d{4}$";
                 // This pattern is not anchored, so it also matches when two-and-seven digit groups
                 // sit inside a longer string.
-                string pattern2 = "\\d{2}-\\d{7}";
-                Match match1 = Regex.Match(tin, pattern1);
-                Match match2 = Regex.Match(tin, pattern2);
+                string einPattern = "\\d{2}-\\d{7}";
+                Match ssnMatch = Regex.Match(tin, ssnPattern);
+                Match einMatch = Regex.Match(tin, einPattern);
 
-                if (match1.Success)
+                if (ssnMatch.Success)
                 {
                     // For 123-45-6789 this keeps the characters from index 7 on and returns
                     // ***-**-6789.
                     return "***-**-" + tin.Substring(7);
                 }
 
-                if (match2.Success)
+                if (einMatch.Success)
                 {
                     // For 12-3456789 this keeps the characters from index 6 on and also returns
                     // ***-**-6789, so both formats print alike.
@@ -328,10 +327,10 @@ namespace PICalcService.Application.Services
             return tin;
         }
 
-        private string SetFactorWithFactorCode(int factorCode, int Report03)
+        private string SetFactorWithFactorCode(int factorCode, int report03)
         {
             // Report03 values 1 and 2 select the special form of the factor text.
-            bool isSpecial = (Report03 == 1 || Report03 == 2);
+            bool isSpecial = (report03 == 1 || report03 == 2);
 
             if (FactorConstants.FactorDictionary.TryGetValue((factorCode, isSpecial), out var value))
             {
